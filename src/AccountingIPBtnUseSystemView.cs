@@ -1,0 +1,42 @@
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.mediation.impl;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Button that toggles the accounting link and turns its label black on hover.
+/// </summary>
+public class AccountingIPBtnUseSystemView : View, IPointerEnterHandler, IPointerExitHandler
+{
+    [Inject(ContextKeys.CONTEXT_DISPATCHER)]
+    public strange.extensions.dispatcher.eventdispatcher.api.IEventDispatcher contextdispatcher { get; set; }
+
+    [Inject]
+    public IEventDispatcher dispatcher { get; set; }
+
+    public void isOnClick()
+    {
+        // Both this mediator and the canvas mediator listen for this event; the canvas mediator
+        // relabels from ws_state.
+        contextdispatcher.Dispatch(AccountingSystemEvent.ButtonEvent.USE_SYSTEM);
+    }
+
+    void OnDestroy()
+    {
+        dispatcher.Dispatch(GamesEvent.GameEvents.ON_DESTROY);
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        this.GetComponentInChildren<Text>().color = Color.black;
+        // The sprite is loaded by Resources path on every hover. Exit does not restore it, so the
+        // highlight stays.
+        this.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+    }
+}

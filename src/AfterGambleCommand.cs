@@ -1,0 +1,38 @@
+using GamesEvent;
+using LineEvent;
+using strange.extensions.command.impl;
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using UnityEngine;
+
+/// <summary>
+/// Runs after a gamble ends.
+/// </summary>
+public class AfterGambleCommand : EventCommand
+{
+    [Inject(ContextKeys.CONTEXT_DISPATCHER)]
+    public IEventDispatcher dispatcher { get; set; }
+    [Inject]
+    public IMathRNG rng { get; set; }
+    [Inject]
+    public IBaseGameHistory baseHistory { get; set; }
+    [Inject]
+    public IRecoveryGameState recoveryState { get; set; }
+    [Inject]
+    public IBaseGameRecovery baseRecovery { get; set; }
+    [Inject]
+    public IPlatFormService plat { get; set; }
+    [Inject]
+    public IGameData game { get; set; }
+    [Inject]
+    public IMathStrips strips { get; set; }	
+	[Inject]
+	public IFunctionSetting funData { get; set; }
+    
+    public override void Execute()
+    {
+        // evt.data must read as "true" or "false"; bool.Parse throws FormatException on anything
+        // else.
+        bool.Parse(evt.data.ToString());
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty lifecycle hooks; this class adds nothing over MonoBehaviour as shown.
+/// </summary>
+public class BaseBehaviour : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

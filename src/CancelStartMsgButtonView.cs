@@ -1,0 +1,23 @@
+using strange.extensions.mediation.impl;
+using GamesEvent;
+using strange.extensions.dispatcher.eventdispatcher.api;
+
+/// <summary>
+/// Forwards mouse clicks to CancelStartMsgButtonMediator through the view-local dispatcher.
+/// </summary>
+public class CancelStartMsgButtonView : View
+{
+    [Inject]
+    public IEventDispatcher dispatcher { get; set; }
+
+    void OnMouseDown()
+    {
+        dispatcher.Dispatch(ButtonEvent.ButtonEvents.AUTO_BUTTON_ON_CLICK);
+    }
+
+    void OnDestroy()
+    {
+        dispatcher.Dispatch(GameEvents.ON_DESTROY);
+    }
+
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using strange.extensions.dispatcher.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.mediation.impl;
+
+public class DenomBackGroundView : View
+{
+  //
+  // Constructor
+  //
+  public DenomBackGroundView() : base()
+  {
+  }
+  
+  [Inject]
+  public IEventDispatcher dispatcher { get; set; }
+  
+  /// <summary>
+  /// Raises ON_DESTROY on this view's dispatcher so the mediator can clean up.
+  /// </summary>
+  void OnDestroy() {
+    dispatcher.Dispatch(GamesEvent.GameEvents.ON_DESTROY);
+  }
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using LitJson;
+using strange.extensions.command.impl;
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+
+public class GemBeforeShowWinCommand :EventCommand
+{
+	[Inject(ContextKeys.CONTEXT_DISPATCHER)]
+	public IEventDispatcher dispatcher {get;set;}
+	[Inject]
+	public IMathStrips strips {get;set;}
+	[Inject]
+	public IMathRNG rng{ get;set; }
+	[Inject]
+	public IGameState state{ get;set; }
+	[Inject]
+	public IReelData reelData{ get;set; }
+	/// <summary>
+	/// In the free game, a reel is locked once every visible row shows symbol 0.
+	/// </summary>
+	public override void Execute()
+	{
+		{
+			byte result;
+			uint[] stripX;
+			byte tempCount;
+			for (byte i = 0; i < rng.haveC1.Length; i++)
+			{
+				result = 0;
+				tempCount = 0;
+				if (state.currentScene== GamesEvent.GameScenes.BASE_GAME)
+				{
+					stripX = strips.getBaseGameStripByReelNum(i);
+				}
+				else
+				{
+					stripX = strips.getFreeGameStripByReelNum(i);
+				}
+
+				for (byte y = 0; y < strips.reelYCount; y++)
+				{
+					// A position past the end of the strip wraps to index 0. With a strip length
+					// of 30 and a stop of 29, row 0 reads 29 and rows 1 and 2 both read 0, because
+					// the index resets instead of advancing.
+					if (rng.baseGameRNG[i] + y >= stripX.Length)
+					{
+						tempCount = 0;
+					}
+					else
+					{
+						tempCount = (byte)(rng.baseGameRNG[i] + y);
+					}
+					if (stripX[tempCount] == 0)
+					{
+						result++;
+					}
+				}
+				// Locks are only ever set here and never cleared, so a locked reel stays locked
+				// until the array is reallocated.
+				if (state.currentScene== GamesEvent.GameScenes.FREE_GAME && reelData.reelLocked[i] == false && result == strips.reelYCount)
+				{
+					reelData.reelLocked[i] = true;
+				}
+			}
+		}
+
+	}
+}

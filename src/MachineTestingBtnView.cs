@@ -1,0 +1,43 @@
+using UnityEngine;
+using strange.extensions.mediation.impl;
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// The button's behaviour depends on its GameObject name, which MachineTestingCanvasMediator sets
+/// when it creates the button.
+/// </summary>
+public class MachineTestingBtnView : View, IPointerEnterHandler, IPointerExitHandler {
+	[Inject(ContextKeys.CONTEXT_DISPATCHER)]
+	public IEventDispatcher contextdispatcher {get;set;}
+	public void isOnClick ()
+	{
+		// A name that matches no case does nothing.
+		switch (name) {
+		case "ButtonSetting":
+			contextdispatcher.Dispatch (GameMenuEvent.GameMenuEvents.LOAD_TESTING_BUTTON_SCENE, name);
+			break;
+		case "SoundTesting":
+			contextdispatcher.Dispatch (GameMenuEvent.GameMenuEvents.LOAD_TESTING_SOUND_SCENE, name);
+			break;
+		case "PhotoTesting":
+			contextdispatcher.Dispatch (GameMenuEvent.GameMenuEvents.LOAD_TESTING_SCREEN_SCENE, name);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Highlights on hover. Exit does not restore the look.
+	/// </summary>
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		GetComponentInChildren<Text>().color = Color.black;
+		GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
+	}
+
+	public void OnPointerExit(PointerEventData eventData)
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+
+public class MeterState : IMeterState
+{
+
+	
+	public bool waitThreadOutState { get; set; }
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Symbol behaviour.
+/// Manages symbol specific actions
+/// </summary>
+public class SymbolFlickerBehaviour : StateMachineBehaviour {
+
+}

@@ -1,0 +1,16 @@
+using strange.extensions.mediation.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
+
+public class TopCameraView : View
+{
+    [Inject]
+    public IEventDispatcher dispatcher { get; set; }
+
+    /// <summary>
+    /// Raises ON_DESTROY so that the mediator unregisters its listeners.
+    /// </summary>
+    private void OnDestroy()
+    {
+        this.dispatcher.Dispatch(GamesEvent.GameEvents.ON_DESTROY);
+    }
+}
