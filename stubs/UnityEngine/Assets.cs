@@ -1,0 +1,96 @@
+// Stand-in for Unity's assets: Resources (plain-text prefabs, else blank placeholders), AssetBundle, WWW, Sprite, Texture2D, AudioClip, Material.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		public static Object Load(string path) { return Load<GameObject>(path); }
+
+		public static T Load<T>(string path) where T : Object
+		{
+			Object asset;
+			string key = typeof(T).Name + ":" + path;
+			if (!Engine.assets.TryGetValue(key, out asset))
+			{
+				string file = Path.Combine(Engine.ResourcesRoot, path + ".prefab");
+				string name = path.Substring(path.LastIndexOf('/') + 1);
+				if (typeof(T) != typeof(GameObject)) asset = Blank<T>(name);
+				else asset = File.Exists(file) ? ReadPrefab(file) : new GameObject(name, false);
+				Engine.assets[key] = asset;
+			}
+			return (T)asset;
+		}
+
+		public static T[] LoadAll<T>(string path) where T : Object
+		{
+			return Enumerable.Range(0, 10).Select(i => Blank<T>(path + "_" + i)).ToArray();
+		}
+
+		public static void UnloadUnusedAssets() { }
+
+		internal static T Blank<T>(string name) where T : Object
+		{
+			T asset = (T)Activator.CreateInstance(typeof(T), true);
+			asset._name = name;
+			return asset;
+		}
+
+		// One object a line, "name: Type1, Type2", two spaces of indent per child level; the result is a template.
+		static GameObject ReadPrefab(string file)
+		{
+			List<Transform> open = new List<Transform>();
+			foreach (string line in File.ReadAllLines(file).Where(l => l.Trim().Length > 0))
+			{
+				int depth = (line.Length - line.TrimStart().Length) / 2;
+				string[] parts = line.Trim().Split(':');
+				GameObject g = new GameObject(parts[0].Trim(), false);
+				if (parts.Length > 1)
+					foreach (string type in parts[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
+						g.Attach(FindType(type));
+				if (depth > 0) g.transform.parent = open[depth - 1];
+				open.RemoveRange(depth, open.Count - depth);
+				open.Add(g.transform);
+			}
+			return open[0].gameObject;
+		}
+
+		static Type FindType(string name)
+		{
+			return AppDomain.CurrentDomain.GetAssemblies()
+				.SelectMany(a => new[] { name, "UnityEngine." + name, "UnityEngine.UI." + name }.Select(n => a.GetType(n)))
+				.FirstOrDefault(t => t != null) ?? throw new ArgumentException("prefab component type not found: " + name);
+		}
+	}
+
+	public class AssetBundle : Object
+	{
+		// Null when the file is not there.
+		public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle() : null; }
+		public T LoadAsset<T>(string name) where T : Object { return Resources.Blank<T>(name); }
+	}
+
+	// Legacy download: done at once, always giving a blank bundle.
+	public class WWW : IDisposable
+	{
+		public AssetBundle assetBundle = new AssetBundle();
+		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(); }
+		public void Dispose() { }
+	}
+
+	public class Texture2D : Object
+	{
+		public int width = 64, height = 64;
+	}
+
+	public class Sprite : Object
+	{
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
+	}
+
+	public class AudioClip : Object { }
+	public class Material : Object { }
+}
