@@ -1,5 +1,4 @@
 using UnityEngine;
-using EOSlot_Prototype;
 using strange.extensions.mediation.impl;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using EOSlot_Prototype;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

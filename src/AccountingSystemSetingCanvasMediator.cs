@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using EOSlot_Prototype;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
-using GamesEvent;
-using StateData;
+using static GamesEvent;
 
 /// <summary>
 /// Drives the settings canvas: status text, ON/OFF label, and whether the keypad is shown.

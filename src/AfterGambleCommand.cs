@@ -1,5 +1,5 @@
-using GamesEvent;
-using LineEvent;
+using static GamesEvent;
+using static LineEvent;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;

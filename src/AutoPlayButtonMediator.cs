@@ -1,5 +1,4 @@
-using GamesEvent;
-using GamesService;
+using static GamesEvent;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

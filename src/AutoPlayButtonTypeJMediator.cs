@@ -1,4 +1,4 @@
-using GamesEvent;
+using static GamesEvent;
 using UnityEngine;
 
 public class AutoPlayButtonTypeJMediator : AutoPlayButtonMediator

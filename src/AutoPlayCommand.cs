@@ -1,8 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using GamesEvent;
-using HighLowEvent;
-using LineEvent;
+using static GamesEvent;
+using static LineEvent;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
@@ -137,7 +136,7 @@ public class AutoPlayCommand : EventCommand
 			else
 			{
 				// A spin is requested only when the game is idle or has finished showing a win.
-				if (state.currentState == GameStates.IDLE || (state.currentState == GameStates.SHOW_WIN_DONE && state.currentScene == GameScenes.BASE_GAME))
+				if (state.currentState == GameStates.GAME_IDLE || (state.currentState == GameStates.SHOW_WIN_DONE && state.currentScene == GameScenes.BASE_GAME))
 				{
 					dispatcher.Dispatch(GameEvents.CHECK_SPIN);
 				}

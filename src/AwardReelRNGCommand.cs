@@ -1,5 +1,5 @@
 using strange.extensions.command.impl;
-using LineEvent;
+using static LineEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 /// <summary>

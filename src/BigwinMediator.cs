@@ -1,6 +1,5 @@
 using System.Collections;
-using GamesEvent;
-using GamesService;
+using static GamesEvent;
 using UnityEngine;
 
 /// <summary>

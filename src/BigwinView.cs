@@ -1,6 +1,6 @@
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using GamesEvent;
+using static GamesEvent;
 
 /// <summary>
 /// The big-win overlay view; a click anywhere on its collider is reported to BigwinMediator as a

@@ -1,5 +1,4 @@
-using GamesEvent;
-using GameWebSocketClient;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
 using System;
 using UnityEngine;
@@ -73,19 +72,19 @@ public class CenterMsgMediator : CommonMediator
 		// resumed spin shows the spin message again.
 		if(recoveryState.needRecovery){
 			
-			if(recoveryState.currentState == GamesEvent.GameStates.NONE){
+			if(recoveryState.currentState == (int)GamesEvent.GameStates.GAME_IDLE){
 				txt.text = string.Empty;
 			}
 			
-			if(recoveryState.currentState == GamesEvent.GameStates.LISTENER){
+			if(recoveryState.currentState == (int)GamesEvent.GameStates.REEL_ROLLING){
 				txt.text = getSpinMsgByLanguage();
 			}
 			
 			
 		}else{
-			// Outside recovery only NONE and FREE_GAME clear the text; any other state keeps
+			// Outside recovery only GAME_IDLE and FREE_GAME clear the text; any other state keeps
 			// whatever the TextMesh already holds.
-			if (state.currentState == GamesEvent.GameStates.NONE) {
+			if (state.currentState == GamesEvent.GameStates.GAME_IDLE) {
 				txt.text = string.Empty;
 			} else if (state.currentState == GamesEvent.GameStates.FREE_GAME) {
 				txt.text = string.Empty;

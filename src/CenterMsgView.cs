@@ -1,5 +1,5 @@
 using strange.extensions.mediation.impl;
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.api;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using Gaming.Audio;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

@@ -1,6 +1,3 @@
-using Assets.script.Mediator.RESTConfiguration;
-using Assets.Scripts.Mediator.DerivativeCommand;
-using Assets.Scripts.Services;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Utils.Language;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.api;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Services;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using Assets.Scripts.Utils;
-using Assets.Scripts.Utils.Language;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

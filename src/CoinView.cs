@@ -1,5 +1,3 @@
-using Gaming.Audio;
-using Gaming.Utility;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

@@ -1,4 +1,4 @@
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

@@ -2,7 +2,6 @@ using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using System.Collections;
-using Common;
 
 public class DenomCameraMediator : EventMediator
 {

@@ -1,9 +1,8 @@
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using GamesService;
 
 /// <summary>
 /// One entry in the denomination picker; view.index selects its value from functionSet.Denom and

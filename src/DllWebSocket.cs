@@ -185,7 +185,7 @@ public class DllWebSocket : IWebSocket
     }
     void OnMessage(object sender, WebSocketSharp.MessageEventArgs e)
 	{
-        if (e.Type == WebSocketSharp.Opcode.PING)
+        if (e.IsPing)
             return;
 
         RecvType recvType = new RecvType();
@@ -318,14 +318,14 @@ public class DllWebSocket : IWebSocket
 public class MessageQueue : IDisposable
 {
     private volatile bool _enabled;
-    private Queue<Object> myQueue = null;
-    private Object myQueueLock = null;
+    private Queue<object> myQueue = null;
+    private object myQueueLock = null;
 
     public MessageQueue()
         : base()
     {
         _enabled = true;
-        this.myQueue = new Queue<Object>();
+        this.myQueue = new Queue<object>();
         this.myQueueLock = new object();
     }
 
@@ -344,7 +344,7 @@ public class MessageQueue : IDisposable
         _enabled = false;
     }
 
-    public void Enqueue(Object item)
+    public void Enqueue(object item)
     {
         lock (myQueueLock)
         {
@@ -353,7 +353,7 @@ public class MessageQueue : IDisposable
         }
     }
 
-    public Object Dequeue()
+    public object Dequeue()
     {
         lock (myQueueLock)
         {

@@ -3,8 +3,6 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using DG.Tweening;
-using Gaming.Audio;
-using Gaming.Utility;
 using UnityEngine.UI;
 
 /// <summary>

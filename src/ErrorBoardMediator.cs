@@ -1,4 +1,4 @@
-using SystemEvent;
+using static SystemEvent;
 using strange.extensions.mediation.impl;
 using System;
 using UnityEngine;

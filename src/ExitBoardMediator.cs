@@ -1,4 +1,4 @@
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

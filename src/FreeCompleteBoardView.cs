@@ -1,5 +1,4 @@
 using UnityEngine;
-using myUtils;
 using strange.extensions.mediation.impl;
 
 public class FreeCompleteBoardView : View 

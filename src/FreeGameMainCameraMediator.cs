@@ -1,6 +1,5 @@
-using Ixrimex;
-using GamesEvent;
-using IOButtonEvent;
+using static GamesEvent;
+using static IOButtonEvent;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;

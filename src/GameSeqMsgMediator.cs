@@ -1,5 +1,4 @@
-using GamesEvent;
-using GameWebSocketClient;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -196,7 +196,10 @@ public class GamesEvent
         GAME_MENU_ACCOUNT,
         HAND_PAY,
         CASH_OVER,
-        JACKPOT
+        JACKPOT,
+        // Read by RightMsgMediator and the auto-spin test mediators; nothing sets them yet.
+        NO_FIVE_SYMBOL_IN_SCREEN,
+        WASH
     }
 
     public enum HelpEvents

@@ -1,6 +1,5 @@
 using UnityEngine;
-using GamesEvent;
-using GamesMath;
+using static GamesEvent;
 
 /// <summary>
 /// Free-spin counter showing played spins against the maximum for the selected free-spin option.

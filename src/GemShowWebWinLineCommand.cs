@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using GameWebSocketServer;
-using GamesEvent;
-using LineEvent;
+using static GamesEvent;
+using static LineEvent;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;

@@ -1,9 +1,9 @@
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using ButtonEvent;
+using static ButtonEvent;
 using System.Collections;
 using UnityEngine;
-using ReelEvent;
+using static ReelEvent;
 
 /// <summary>
 /// Stops the reels after a spin, all at once or one at a time. Reel 3 gets a slow stop when symbol

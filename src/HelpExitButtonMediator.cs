@@ -1,6 +1,6 @@
-using IOButtonEvent;
-using GamesEvent;
-using ButtonEvent;
+using static IOButtonEvent;
+using static GamesEvent;
+using static ButtonEvent;
 using UnityEngine;
 using strange.extensions.dispatcher.eventdispatcher.api;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 /// <summary>

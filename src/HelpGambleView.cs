@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using GamesEvent;
+using static GamesEvent;
 
 /// <summary>
 /// Exists so its mediator gets the injected dispatcher and hears of its destruction.

@@ -52,7 +52,7 @@ public class HelpNextButtonMediator:CommonMediator
 	
 	private void initObjData()
 	{
-		if(state.currentState == GamesEvent.GameStates.BASE_GAME)
+		if(state.currentState == GamesEvent.GameStates.GAME_IDLE)
 		{
 			
 		}else if(state.currentState == GamesEvent.GameStates.FREE_SELECT)

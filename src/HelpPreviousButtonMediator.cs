@@ -49,7 +49,7 @@ public class HelpPreviousButtonMediator:CommonMediator
 	
 	private void initObjData()
 	{
-		if(state.currentState == GamesEvent.GameStates.BASE_GAME)
+		if(state.currentState == GamesEvent.GameStates.GAME_IDLE)
 		{
 			
 		}else if(state.currentState == GamesEvent.GameStates.FREE_SELECT)

@@ -1,7 +1,6 @@
-using SystemEvent;
-using GamesEvent;
+using static SystemEvent;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
-using GameWebSocketClient;
 using UnityEngine;
 
 public class IOSStartMsgMediator : CommonMediator

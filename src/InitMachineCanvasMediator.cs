@@ -69,8 +69,8 @@ public class InitMachineCanvasMediator : EventMediator {
 		if (InitState.RAMClearDone == true) {
 			return;
 		}
-		// The event payload is a ButtonStatus. Any status other than Down counts as a release.
-		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.Down) {
+		// The event payload is a ButtonStatus. Any status other than PRESSED counts as a release.
+		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.PRESSED) {
 			KeyAuto = true;
 			if ((KeyAuto == true) && (KeyStop == true) && (bWorking == false)) {
 				bWorking = true;
@@ -89,7 +89,7 @@ public class InitMachineCanvasMediator : EventMediator {
 		if (InitState.RAMClearDone == true) {
 			return;
 		}
-		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.Down) {
+		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.PRESSED) {
 			KeyStop = true;
 			if ((KeyAuto == true) && (KeyStop == true) && (bWorking == false)) {
 				bWorking = true;

@@ -147,7 +147,7 @@ public class JPwinMediator:CommonMediator
                     dispatcher.Dispatch(GamesEvent.GameEvents.AFTER_TAKE_WIN_OVER);
                 }
             }
-            else if (state.currentState == GamesEvent.GameStates.BASE_GAME)
+            else if (state.currentState == GamesEvent.GameStates.GAME_IDLE)
             {
                 hideBigWin();
             }
@@ -158,7 +158,7 @@ public class JPwinMediator:CommonMediator
 	{
 		if(state.currentScene == GamesEvent.GameScenes.BASE_GAME)
 		{
-			if(state.currentState == GamesEvent.GameStates.BASE_GAME || state.currentState == GamesEvent.GameStates.JACKPOT)
+			if(state.currentState == GamesEvent.GameStates.GAME_IDLE || state.currentState == GamesEvent.GameStates.JACKPOT)
 			{
 				if(jpPools.currentShowHit != null && !jpPools.showingHitJp)
 				{

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using GamesEvent;
-using GameWebSocketClient;
+using static GamesEvent;
 using GameWebSocketServer;
 using strange.extensions.mediation.impl;
 using UnityEngine;

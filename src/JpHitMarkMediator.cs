@@ -1,5 +1,4 @@
-using GamesEvent;
-using GameWebSocketClient;
+using static GamesEvent;
 using GameWebSocketServer;
 using strange.extensions.mediation.impl;
 using UnityEngine;
@@ -60,9 +59,9 @@ public class JpHitMarkMediator : CommonMediator
 			jpPools.currentShowHit = (ServerRequestJackpotHit)jpPools.hitJPQueue.Dequeue ();
 			titleSr.enabled = true;
 
-			// In NONE or JACKPOT the mark plays at once; otherwise it waits for NOT_WIN or
+			// In GAME_IDLE or JACKPOT the mark plays at once; otherwise it waits for NOT_WIN or
 			// AFTER_TAKE_WIN_OVER.
-			if ((state.currentState == GamesEvent.GameStates.NONE)
+			if ((state.currentState == GamesEvent.GameStates.GAME_IDLE)
 				|| state.currentState == GameStates.JACKPOT) {
 				startShowHitJp ();
 			}

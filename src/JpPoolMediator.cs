@@ -1,7 +1,6 @@
 using System.Collections;
-using GamesEvent;
+using static GamesEvent;
 using System;
-using GameWebSocketClient;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -4,17 +4,6 @@ using System;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
-//casino-common
-using casino.interfaces;
-using casino.utility;
-using GameRuleBase.utility;
-using GameRuleBase.interfaces;
-
-//casino-user
-using data;
-
-//casino-game
-using HotLineSlot.events;
 //###[include]###
 using GameWebSocketServer;
 //###[end]###
@@ -119,7 +108,7 @@ public class LeftMsgMediator : CommonMediator {
 	}
 	private void initObjData () {
 		switch( state.currentState ) {
-		case GamesEvent.GameStates.IDLE :
+		case GamesEvent.GameStates.GAME_IDLE :
 			this.win.color = this.lData.getColorByNormalType();
 			break;
 		case GamesEvent.GameStates.FREE_SELECT :

@@ -1,6 +1,6 @@
 using GameWebSocketServer;
-using GamesEvent;
-using LineEvent;
+using static GamesEvent;
+using static LineEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using GameWebSocketServer;
-using GamesEvent;
-using LineEvent;
-using ReelEvent;
+using static GamesEvent;
+using static LineEvent;
+using static ReelEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

@@ -5,12 +5,6 @@ using System.Collections;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
-//casino-common
-using casino.interfaces;
-
-//casino-game
-using HotLineSlot.events;
-
 /// <summary>
 /// Shows the logo pages from the base-game bundle one after another, advancing a page every 3
 /// seconds.

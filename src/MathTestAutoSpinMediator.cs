@@ -78,7 +78,7 @@ public class MathTestAutoSpinMediator: CommonMediator
                     // Closes help so that the game returns to a state the driver can spin from.
                     dispatcher.Dispatch(IOButtonEvent.InputButtonEvents.HelpExit, IOButtonEvent.ButtonStatus.PRESSED);
                 }
-                else if (state.currentState == GamesEvent.GameStates.IDLE)
+                else if (state.currentState == GamesEvent.GameStates.GAME_IDLE)
                 {
                     useButton();
                 }

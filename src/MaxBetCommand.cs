@@ -17,11 +17,11 @@ public class MaxBetCommand : EventCommand
 	public IGameData game{ get; set; }
 
 	/// <summary>
-	/// Only in IDLE does it raise the bet; in SHOW_WIN_DONE the same key takes the win instead.
+	/// Only in GAME_IDLE does it raise the bet; in SHOW_WIN_DONE the same key takes the win instead.
 	/// </summary>
 	public override void Execute ()
 	{
-		if (state.currentState == GamesEvent.GameStates.IDLE) {
+		if (state.currentState == GamesEvent.GameStates.GAME_IDLE) {
 			
 			// Highest entry of betList times the current line count; betList must not be empty.
 			game.betIndex = (byte)(game.betList.Length - 1);

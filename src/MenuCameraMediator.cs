@@ -1,5 +1,5 @@
-using GamesEvent;
-using IOButtonEvent;
+using static GamesEvent;
+using static IOButtonEvent;
 using strange.extensions.context.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;

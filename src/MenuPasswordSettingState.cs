@@ -30,6 +30,18 @@ public class MenuPasswordSettingState : IMenuPasswordSettingState
 		PwdAdmin = data.PwdAdmin;
 		PwdUser = data.PwdUser;
 	}
+
+	/// <summary>
+	/// The currentState values as int constants, the same numbers as PasswordSettingButtonEvent.PasswordStates.
+	/// </summary>
+	public static class PasswordSettingState
+	{
+		public const int None = (int)PasswordSettingButtonEvent.PasswordStates.NORMAL;
+		public const int PwdAdminOriginKeyin = (int)PasswordSettingButtonEvent.PasswordStates.ADMIN_ORG_KEYIN;
+		public const int PwdAdminChangeKeyin = (int)PasswordSettingButtonEvent.PasswordStates.ADMIN_CHANG_KEYIN;
+		public const int PwdUserOriginKeyin = (int)PasswordSettingButtonEvent.PasswordStates.USER_ORG_KEYIN;
+		public const int PwdUserChangeKeyin = (int)PasswordSettingButtonEvent.PasswordStates.USER_CHANG_KEYIN;
+	}
 }
 
 [StructLayout(LayoutKind.Sequential, Pack=4)]

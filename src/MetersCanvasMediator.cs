@@ -141,8 +141,8 @@ public class MetersCanvasMediator : EventMediator {
 
 	}
 	public void onKeyAutoPlay(IEvent evt){
-		// The payload is a ButtonStatus. Any status other than Down counts as a release.
-		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.Down) {
+		// The payload is a ButtonStatus. Any status other than PRESSED counts as a release.
+		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.PRESSED) {
 			KeyAuto = true;
 			if ((KeyAuto == true) && (KeyStop == true) && (bWorking == false)) {
 				bWorking = true;
@@ -156,7 +156,7 @@ public class MetersCanvasMediator : EventMediator {
 	}
 
 	public void onKeyStop5(IEvent evt){
-		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.Down) {
+		if ((IOButtonEvent.ButtonStatus)evt.data == IOButtonEvent.ButtonStatus.PRESSED) {
 			KeyStop = true;
 			if ((KeyAuto == true) && (KeyStop == true) && (bWorking == false)) {
 				bWorking = true;

@@ -1,10 +1,10 @@
 using GameWebSocketServer;
-using GamesEvent;
+using static GamesEvent;
 using Json;
 using LitJson;
 using Platform;
-using ReelEvent;
-using SystemEvent;
+using static ReelEvent;
+using static SystemEvent;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
@@ -98,10 +98,10 @@ public class OnlineWebSocket : IWebSocket
 	{
         ws = new WebSocket(ServerIP + "/User");
         ws.WaitTime = TimeSpan.FromSeconds(10);
-        ws.OnOpen = OnOpen;
-        ws.OnClose = OnClose;
-        ws.OnError = OnError;
-        ws.OnMessage = OnMessage;
+        ws.OnOpen += OnOpen;
+        ws.OnClose += OnClose;
+        ws.OnError += OnError;
+        ws.OnMessage += OnMessage;
        
         sendQueue = new MessageQueue();
         dataQueue = new MessageQueue();

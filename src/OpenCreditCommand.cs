@@ -46,13 +46,13 @@ public class OpenCreditCommand : EventCommand
 	public ISystemObj systemobj{ get; set; }
 
 	/// <summary>
-	/// Key-in only applies in IDLE; the input value is added to cash, and credit is recomputed from
+	/// Key-in only applies in GAME_IDLE; the input value is added to cash, and credit is recomputed from
 	/// cash and denom.
 	/// </summary>
 	public override void Execute ()
 	{
-		if (state.currentState == GamesEvent.GameStates.IDLE) {
-			string strIn = plat.GetKeyInValue().ToString();
+		if (state.currentState == GamesEvent.GameStates.GAME_IDLE) {
+			string strIn = plat.GetKeyInValue(false).ToString();
 			// Parsed before the "OFF" check, so an "OFF" value throws here.
 			uint  addCredit = uint.Parse(strIn);
 			if (!strIn.Equals("OFF"))
@@ -62,8 +62,8 @@ public class OpenCreditCommand : EventCommand
 				game.credit = Convert.ToInt64(Math.Floor(Math.Round(game.cash / Math.Round(game.denom,3),4)));
 				// Recovery state is set to base-game idle before saving, so a restart resumes
 				// there with the new credit.
-				recoveryState.currentScene =GamesEvent.GameScenes.BASE_GAME;
-				recoveryState.currentState =GamesEvent.GameStates.IDLE;
+				recoveryState.currentScene =(int)GamesEvent.GameScenes.BASE_GAME;
+				recoveryState.currentState =(int)GamesEvent.GameStates.GAME_IDLE;
 				dispatcher.Dispatch (GamesEvent.RecoveryEvents.SAVE_BASE_DATA);
 
 				root = contextView.GetComponent<GameBootstrap>();
@@ -75,9 +75,9 @@ public class OpenCreditCommand : EventCommand
 
 				dispatcher.Dispatch (GamesEvent.GameEvents.CREDIT_ON_PLUS);
 				ITotalEvent TE = injectionBinder.GetInstance<ITotalEvent>();
-				TE.EventType = (int)TotalEvent.TotalEvents.CREDIT;
-				TE.EventForm = (int)TotalEvent.TotalEventForm.IN;
-				TE.EventCode = (int)TotalEvent.TotalEventCode.CREDIT_KEY_IN;
+				TE.EventType = (int)SystemEvent.EventTypes.CREDIT;
+				TE.EventForm = (int)SystemEvent.EventForms.GAME;
+				TE.EventCode = (int)SystemEvent.GameEventCodes.ADD_CREDIT;
 				// Convert.ToInt32 throws if addCredit exceeds int.MaxValue.
 				TE.EventValue = Convert.ToInt32(addCredit);
 				plat.saveEvent(TE);
@@ -85,7 +85,7 @@ public class OpenCreditCommand : EventCommand
 				TE = null;
 				if (systemobj.IsUseAdminServer)
 				{
-					websocket.SendData(new SendMetersData("Meters",EEPromData.MachineID.ToString(),CreditMetersData.CreditIn,CreditMetersData.CreditOut,CreditMetersData.CoinIn,CreditMetersData.CoinOut,(uint)plat.GetKeyInValue(),(uint)plat.GetKeyOutValue(),(uint)plat.GetCoinWay1Value(),(uint)plat.GetCoinOutValuse()));
+					websocket.SendData(new SendMetersData("Meters",EEPromData.MachineID.ToString(),CreditMetersData.CreditIn,CreditMetersData.CreditOut,CreditMetersData.CoinIn,CreditMetersData.CoinOut,(uint)plat.GetKeyInValue(false),(uint)plat.GetKeyOutValue(false),(uint)plat.GetCoinWay1Value(false),(uint)plat.GetCoinOutValuse(false)));
 				}
 				// Cash at or above MaxCentLimit raises CASH_OVER after the credit is already
 				// added.

@@ -2,16 +2,6 @@
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
-//casino-common
-using casino.interfaces;
-using casino.utility;
-using GameRuleBase.utility;
-using GameRuleBase.interfaces;
-//casino-user
-using data;
-//casino-game
-using HotLineSlot.events;
-
 
 /// <summary>
 /// Shows the bet as text under a title sprite, and plays a sound on max bet.
@@ -72,7 +62,7 @@ public class PlayerBetMediator : CommonMediator {
 		if( recoveryState.needRecovery ) {
 			// Tells the shared objs that the bet widget has taken its recovery path.
 			objs.recoveryBet = true;
-			if( recoveryState.currentScene == GamesEvent.GameScenes.FREE_GAME ) {
+			if( recoveryState.currentScene == (int)GamesEvent.GameScenes.FREE_GAME ) {
 				tex = objs.freeGameBundle.LoadAsset<UnityEngine.Texture2D>( "free_bet" );
 			} else {
 				tex = objs.baseGameBundle.LoadAsset<UnityEngine.Texture2D>( "base_bet" );

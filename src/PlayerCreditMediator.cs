@@ -4,16 +4,6 @@ using System;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
-//casino-common
-using casino.interfaces;
-using casino.utility;
-using GameRuleBase.utility;
-using GameRuleBase.interfaces;
-//casino-user
-using data;
-//casino-game
-using HotLineSlot.events;
-
 
 /// <summary>
 /// Shows credit as cash divided by denom, and counts it up after line wins and jackpots.
@@ -158,11 +148,11 @@ public class PlayerCreditMediator : CommonMediator {
 		if( recoveryState.needRecovery ) {
 			// Tells the shared objs that the credit widget has taken its recovery path.
 			objs.recoveryCredit = true;
-			if( recoveryState.currentScene == GamesEvent.GameScenes.BASE_GAME ) {
+			if( recoveryState.currentScene == (int)GamesEvent.GameScenes.BASE_GAME ) {
 				tex = objs.baseGameBundle.LoadAsset<UnityEngine.Texture2D>( "base_credit" );
-			} else if( recoveryState.currentScene == GamesEvent.GameScenes.FREE_GAME ) {
+			} else if( recoveryState.currentScene == (int)GamesEvent.GameScenes.FREE_GAME ) {
 				tex = objs.freeGameBundle.LoadAsset<UnityEngine.Texture2D>( "free_credit" );
-			} else if( recoveryState.currentScene == GamesEvent.GameScenes.GAMBLE ) {
+			} else if( recoveryState.currentScene == (int)GamesEvent.GameScenes.GAMBLE ) {
 				tex = objs.gambleBundle.LoadAsset<UnityEngine.Texture2D>( "gamble_credit" );
 			}
 		} else if( state.currentScene == GamesEvent.GameScenes.BASE_GAME ) {

@@ -2,13 +2,6 @@
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
-//casino-common
-using casino.interfaces;
-using GameRuleBase.enums;
-
-//casino-game
-using HotLineSlot.events;
-
 /*
  * This class is olny used to dispatch RemoveView event
  * DIsRemoveView event OnDestroy

@@ -2,14 +2,6 @@
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
-//casino-common
-using casino.interfaces;
-using GameRuleBase.utility;
-using GameRuleBase.interfaces;
-
-//casino-game
-using HotLineSlot.events;
-
 
 /// <summary>
 /// Shows the line count as one sprite per line step, plus a title sprite on the first child.

@@ -1,6 +1,5 @@
 using UnityEngine;
-using GamesEvent;
-using GamesMath;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
 
 /// <summary>
@@ -117,8 +116,8 @@ public class PlayerWinMediator : CommonMediator
 		hash.Add("oncomplete","tweenOnCompleteCallBack");
 		iTween.ValueTo(view.gameObject,hash);
 		haveTween = true;
-		// The looping scoring sound only plays in the normal big-win state.
-		if(state.bigwinState == BigWinState.normal)
+		// The looping scoring sound only plays while no big win is on.
+		if(state.bigwinState == BigwinStates.BIG_WIN_OFF)
 		{
 			audio.clip = scoring;
 			audio.loop = true;
@@ -155,7 +154,7 @@ public class PlayerWinMediator : CommonMediator
 			nowAmount = rng.sumFreeWinAmount;
 			win.text = string.Format("{0:#,0}",rng.sumFreeWinAmount);
 		}
-		if(state.bigwinState == BigWinState.normal)
+		if(state.bigwinState == BigwinStates.BIG_WIN_OFF)
 		{
 			audio.clip = scoringEnd;
 			audio.loop = false;

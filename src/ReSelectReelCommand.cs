@@ -41,7 +41,7 @@ public class ReSelectReelCommand : EventCommand
 		// credit can cover at the current bet.
 		if (game.lineIndex < game.lineList.Length - 1)
 		{
-			if(state.currentState == GamesEvent.GameStates.IDLE)
+			if(state.currentState == GamesEvent.GameStates.GAME_IDLE)
 			{
 				for (int i = game.lineList.Length - 1; i >= 0; i--) {
 

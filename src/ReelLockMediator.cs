@@ -1,6 +1,5 @@
 using UnityEngine;
-using GamesEvent;
-using GamesMath;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
 
 public class ReelLockMediator : CommonMediator

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
  

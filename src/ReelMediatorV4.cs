@@ -1,12 +1,9 @@
 using UnityEngine;
-using GamesEvent;
-using ReelEvent;
-using SocketEvent;
-using RecoveryEvent;
-using LineEvent;
+using static GamesEvent;
+using static ReelEvent;
+using static LineEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using UI;
-using ButtonEvent;
+using static ButtonEvent;
 
 public class ReelMediatorV4 : CommonMediator{
 	protected GameObject[] symbols;
@@ -409,11 +406,11 @@ public class ReelMediatorV4 : CommonMediator{
 	/// </summary>
 	protected void initObjData(){
 		if(recoveryState.needRecovery){
-			if(recoveryState.currentState == BaseGameState.STARTROLLING){
+			if(recoveryState.currentState == (int)BaseGameState.STARTROLLING){
 				onSpin();
 				objs.recoveryReels[view.reelNum] = true;
 			}
-			else if(recoveryState.currentState == BaseGameState.HOLD){
+			else if(recoveryState.currentState == (int)BaseGameState.HOLD){
 				objs.recoveryReels[view.reelNum] = true;
 			}
 		}

@@ -1,9 +1,9 @@
 using UnityEngine;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.context.api;
-using ButtonEvent;
-using GamesEvent;
-using ReelEvent;
+using static ButtonEvent;
+using static GamesEvent;
+using static ReelEvent;
 
 public class ReelView : strange.extensions.mediation.impl.View{
 	public int reelNum;

@@ -1,6 +1,5 @@
 using UnityEngine;
-using GamesEvent;
-using GamesMath;
+using static GamesEvent;
 using strange.extensions.mediation.impl;
 
 /// <summary>
@@ -60,19 +59,19 @@ public class RightMsgMediator : CommonMediator
 	}
 
 	/// <summary>
-	/// On resume, the spin hint is only shown for the NORMAL_SPIN and NO_FIVE_SYMBOL_IN_SCREEN
+	/// On resume, the spin hint is only shown for the REEL_ROLLING and NO_FIVE_SYMBOL_IN_SCREEN
 	/// saved states. Any other state leaves the text as authored.
 	/// </summary>
 	private void initObjData(){
 		if (recoveryState.needRecovery) {
-			if(recoveryState.currentState == (int)GameStates.NORMAL_SPIN){
+			if(recoveryState.currentState == (int)GameStates.REEL_ROLLING){
 				txt.text = getSpinMsgByLanguage();
 			}else if(recoveryState.currentState == (int)GameStates.NO_FIVE_SYMBOL_IN_SCREEN)
 			{
 				txt.text = getSpinMsgByLanguage();
 			}
 		}else{
-			if(state.currentState == GameStates.NORMAL_SPIN){
+			if(state.currentState == GameStates.REEL_ROLLING){
 				txt.text = getSpinMsgByLanguage();
 			}else if(state.currentState == GameStates.FREE_GAME)
 			{

@@ -1,10 +1,9 @@
 using UnityEngine;
 using System;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using GamesEvent;
-using SystemEvent;
-using SocketEvent;
-using ButtonEvent;
+using static GamesEvent;
+using static SystemEvent;
+using static ButtonEvent;
 using LitJson;
 using strange.extensions.mediation.impl;
 
@@ -57,7 +56,7 @@ public class RootMediator : EventMediator{
 			case GameEvents.SERVER_LOCK:
 				// A lock applies only in the base game idle state. Otherwise it goes back on the
 				// queue with machineWantLock set, to be retried on a later command event.
-				if(state.currentState == BasegameStates.IDLE && state.currentScene == GameScenes.BASE_GAME){
+				if(state.currentState == GameStates.GAME_IDLE && state.currentScene == GameScenes.BASE_GAME){
 					state.machineLock = true;
 					dispatcher.Dispatch(GameEvents.SERVER_LOCK);
 					webSocket.responseState(data.webPageID, "Lock", true, "locked");

@@ -1,5 +1,4 @@
-using GamesEvent;
-using HighLowEvent;
+using static GamesEvent;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;

@@ -1,6 +1,5 @@
 using UnityEngine;
-using GamesEvent;
-using GamesMath;
+using static GamesEvent;
 
 /// <summary>
 /// End-of-free-games board. While Start is visible, a click closes the board and switches auto play

@@ -1,5 +1,5 @@
 using System.Collections;
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;

@@ -42,7 +42,7 @@ public class SaveGambleRecoveryCommand : EventCommand
 
       // The card colour is read only after the gamble has left INIT, since before that the gamble
       // poker colour list may hold no card.
-      if (gambleRecovery.gambleState != GamesEvent.GambleEvents.INIT)
+      if (gambleRecovery.gambleState != (int)GamesEvent.GambleEvents.INIT)
       {      
         gambleRecovery.cardColor = (byte)rng.gamblePokerColor[0];
       }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using ButtonEvent;
-using GamesEvent;
+using static ButtonEvent;
+using static GamesEvent;
 
 /// <summary>
 /// Color must match the texture names and the "red" and "black" strings its mediator compares.

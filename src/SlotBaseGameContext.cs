@@ -1,17 +1,16 @@
 using UnityEngine;
-using ButtonEvent;
-using GamesEvent;
-using ReelEvent;
+using static ButtonEvent;
+using static GamesEvent;
+using static ReelEvent;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
-using SystemEvent;
-using IOButtonEvent;
-using GameMenuEvent;
-using EventCanvasEvent;
-using PasswordSettingButtonEvent;
-using AccountingSystemEvent;
-using newFunctionSettingEvent;
-using PaltformEvent;
+using static SystemEvent;
+using static IOButtonEvent;
+using static GameMenuEvent;
+using static PasswordSettingButtonEvent;
+using static AccountingSystemEvent;
+using static newFunctionSettingEvent;
+using static PaltformEvent;
 
 /// <summary>
 /// Root StrangeIoC context for the cabinet. It maps game and operator-menu signals to commands,

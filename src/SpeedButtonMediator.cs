@@ -64,7 +64,7 @@ public class SpeedButtonMediator:CommonMediator
 		// Speed can change in any free-game state, but in the base-game scene only while in the
 		// BASE_GAME state.
 		if(state.currentScene == GamesEvent.GameScenes.FREE_GAME 
-		|| (state.currentScene == GamesEvent.GameScenes.BASE_GAME && state.currentState == GamesEvent.GameStates.BASE_GAME))
+		|| (state.currentScene == GamesEvent.GameScenes.BASE_GAME && state.currentState == GamesEvent.GameStates.GAME_IDLE))
 		{
 			// Convert.ToByte rounds the time scale, so a fractional scale such as 0.5 becomes 0,
 			// and the next step is 1.

@@ -24,7 +24,7 @@ public class SpeedButtonTypeJMediator : SpeedButtonMediator
     protected override void onClick()
     {
         if (state.currentScene == GamesEvent.GameScenes.FREE_GAME ||
-            (state.currentScene == GamesEvent.GameScenes.BASE_GAME && state.currentState == GamesEvent.GameStates.IDLE))
+            (state.currentScene == GamesEvent.GameScenes.BASE_GAME && state.currentState == GamesEvent.GameStates.GAME_IDLE))
         {
             // Rounds timeScale to a whole number and cycles 1→2→3→1. A scale of 0 also becomes 1.
             byte intSpeed = Convert.ToByte(Time.timeScale);

@@ -1,6 +1,6 @@
-using GamesEvent;
-using ButtonEvent;
-using IOButtonEvent;
+using static GamesEvent;
+using static ButtonEvent;
+using static IOButtonEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using System.Collections;

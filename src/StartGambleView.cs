@@ -1,8 +1,8 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using GamesEvent;
-using ButtonEvent;
+using static GamesEvent;
+using static ButtonEvent;
 
 /// <summary>
 /// The child "text" sprite and these sprites are what its mediator swaps.

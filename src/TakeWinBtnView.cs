@@ -1,8 +1,8 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using GamesEvent;
-using ButtonEvent;
+using static GamesEvent;
+using static ButtonEvent;
 
 /// <summary>
 /// Its mediator swaps the "text" child sprite and these sprites.

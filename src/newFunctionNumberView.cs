@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using GamesEvent;
-using newFunctionSettingEvent;
+using static GamesEvent;
+using static newFunctionSettingEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.context.api;
 

@@ -2,9 +2,9 @@ using Platform;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.context.api;
-using FunctionSettingButtonEvent;
+using static FunctionSettingButtonEvent;
 
 /// <summary>
 /// Mediator for a row button. It registers no listeners.

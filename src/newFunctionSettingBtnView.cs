@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.mediation.impl;
-using FunctionSettingButtonEvent;
+using static FunctionSettingButtonEvent;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 /// <summary>

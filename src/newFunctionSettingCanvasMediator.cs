@@ -6,10 +6,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine.UI;
 using UnityEngine;
-using GamesEvent;
+using static GamesEvent;
 using strange.extensions.context.api;
-using newFunctionSettingEvent;
-using FunctionSettingButtonEvent;
+using static newFunctionSettingEvent;
+using static FunctionSettingButtonEvent;
 using Object = UnityEngine.Object;
 
 /// <summary>

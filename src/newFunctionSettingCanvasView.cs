@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using GamesEvent;
+using static GamesEvent;
 
 /// <summary>
 /// Root view of the settings screen. Its OnDestroy starts the canvas mediator's OnRemove cleanup.

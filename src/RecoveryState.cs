@@ -1,0 +1,12 @@
+// Missing from the first commit: the round's state kept in IRecoveryGameState.currentState (an int).
+/// <summary>
+/// Numbers of GamesEvent.GameStates, since InitRecoveryDataCommand casts the int back to that state.
+/// idle: the round's RNG was not taken yet, so a restart draws again (GetReelRNGCommand draws only in
+/// REEL_ROLLING). takeRNG: the RNG was taken and the game is back to idle, the same value
+/// OpenCreditCommand saves (ReSelectReelCommand acts only in GAME_IDLE).
+/// </summary>
+public enum RecoveryState
+{
+	idle = (int)GamesEvent.GameStates.REEL_ROLLING,
+	takeRNG = (int)GamesEvent.GameStates.GAME_IDLE
+}

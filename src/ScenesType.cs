@@ -1,0 +1,12 @@
+// Missing from the first commit: the scene kept in IRecoveryGameState.currentScene (an int).
+/// <summary>
+/// Same numbers as GamesEvent.GameScenes, which other readers compare the same int with (FreeGame is
+/// the literal 3 of AutoPlayCommand and FreeTimesMediator).
+/// </summary>
+public enum ScenesType
+{
+	BaseGame = (int)GamesEvent.GameScenes.BASE_GAME,
+	SelectGame = (int)GamesEvent.GameScenes.FREE_GAME_SELECT,
+	FreeGame = (int)GamesEvent.GameScenes.FREE_GAME,
+	GambleGame = (int)GamesEvent.GameScenes.GAMBLE
+}
