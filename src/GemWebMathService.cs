@@ -23,5 +23,7 @@ public class GemWebMathService : WebMathService
         reelData.nowIconIndex = new int[strips.reelXCount];
         reelData.stopIndex = new int[strips.reelXCount];
         reelData.reelLocked = new bool[strips.reelXCount];
+        // The reels show the strips' start until the first result comes in.
+        rng.baseGameRNG = new uint[strips.reelXCount];
     }
 }

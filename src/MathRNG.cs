@@ -9,6 +9,7 @@ public class MathRNG : IMathRNG
 
 	public MathRNG ()
 	{
+		pokerHistory = new System.Collections.Generic.List<uint>();
 	}
 
 	public string gameSeqNum {

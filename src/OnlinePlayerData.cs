@@ -2,7 +2,7 @@
 /// <summary> 在線下的玩家補獲取的個人資訊,可自行使用場景的Onlne做使用 </summary>
 public class OnlinePlayerData : IPlayerData
 {
-    public OnlinePlayerData() : base() { }
+    public OnlinePlayerData() : base() { playerAccount = playerPassword = playerWebID = playerIP = string.Empty; }
 
     /// <summary> 遊戲會按照出場順序標號,以此做為韓網遊戲的辨別 </summary>
     public virtual string playGameID { get { return "3"; } set { } }

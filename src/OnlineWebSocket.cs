@@ -401,6 +401,8 @@ public class OnlineWebSocket : IWebSocket
     {
         // credit
         game.cash = loginData.Msg.PlayerCredit;
+        // display language (names the bundles and picks the message texts)
+        game.language = loginData.Msg.Language;
         // Lines
         game.lineList = loginData.Msg.Lines;
         game.lineIndex = (byte)loginData.Msg.DefaultLineIndex;

@@ -10,6 +10,7 @@ public class SystemObj : ISystemObj
 {
 	 
 	public SystemObj (){
+		serverLockCommands = new Queue();
 	}
 
 	public	 bool IsUseAdminServer

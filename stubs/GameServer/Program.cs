@@ -1,1 +1,283 @@
-class Program { static void Main() { } }
+// Stand-in for the game server: serves the game's protocol (src/GameWebSocketServer) on ws://127.0.0.1:<port>/User.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using LitJson;
+using WebSocketSharp;
+using WebSocketSharp.Server;
+
+public static class GameServerHost
+{
+	// Serves ws://127.0.0.1:<port>/User until disposed; a seed makes the random stops repeatable.
+	public static IDisposable Start(int port, int? seed = null)
+	{
+		string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "gem.json"));
+		Gem gem = JsonMapper.ToObject<Gem>(text);
+		JsonData raw = JsonMapper.ToObject(text);
+		gem.Login = raw["Login"];
+		gem.Jackpot = raw["Jackpot"];
+		Random rnd = seed.HasValue ? new Random(seed.Value) : new Random();
+		WebSocketServer server = new WebSocketServer(IPAddress.Loopback, port);
+		server.AddWebSocketService<Session>("/User", s => { s.gem = gem; s.rnd = rnd; });
+		server.Start();
+		return new Stopper { server = server };
+	}
+
+	class Stopper : IDisposable
+	{
+		public WebSocketServer server;
+		public void Dispose() { server.Stop(); }
+	}
+}
+
+static class Program
+{
+	static void Main(string[] args)
+	{
+		int port = int.Parse(args[0]);
+		using (GameServerHost.Start(port))
+		{
+			Console.WriteLine("GameServer listening on ws://127.0.0.1:" + port + "/User");
+			// Runs until stdin closes (or Ctrl+C).
+			while (Console.ReadLine() != null) { }
+		}
+	}
+}
+
+#pragma warning disable CS0649 // filled by LitJson
+// The data file beside the program (gem.json).
+class Gem
+{
+	public string GameID, MathName, RTP;
+	public string[] SymbolID;
+	public uint[][] Base, Free;
+	public int[][] Lines, Pays;
+	public int Trigger, FreeSpins, FreeMax;
+	public double[] Multipliers, Times;
+	// Sent as they stand in the file (kept out of the mapping).
+	internal JsonData Login, Jackpot;
+}
+
+// Every field any request carries that the server reads.
+class Req
+{
+	public string Type, GameID, MathName, Select, SelectType;
+	public int Line, Bet, SelectIndex;
+	public double Denom;
+	public long Win;
+}
+#pragma warning restore CS0649
+
+// Base64 of DES over UTF-8 JSON, key and IV as the client's Encryptor/Decryptor derive them.
+static class Frame
+{
+	static readonly byte[] key = Fold("<DES_KEY_PLACEHOLDER>"), iv = Fold("<DES_IV_PLACEHOLDER>");
+
+	static byte[] Fold(string s)
+	{
+		byte[] h = MD5.HashData(Encoding.ASCII.GetBytes(s));
+		byte[] r = new byte[8];
+		for (int i = 0; i < 8; i++) r[i] = (byte)(h[i] ^ h[i + 8]);
+		return r;
+	}
+
+	public static string Encrypt(string json)
+	{
+		using (DES des = DES.Create())
+		{
+			byte[] b = Encoding.UTF8.GetBytes(json);
+			return Convert.ToBase64String(des.CreateEncryptor(key, iv).TransformFinalBlock(b, 0, b.Length));
+		}
+	}
+
+	public static string Decrypt(string data)
+	{
+		using (DES des = DES.Create())
+		{
+			byte[] b = Convert.FromBase64String(data);
+			return Encoding.UTF8.GetString(des.CreateDecryptor(key, iv).TransformFinalBlock(b, 0, b.Length));
+		}
+	}
+}
+
+// One connection: login, strips, spins (keeping the free-game count as the client does), gamble, lucky select.
+class Session : WebSocketBehavior
+{
+	static int serial;
+	public Gem gem;
+	public Random rnd;
+	bool login;
+	int freeLeft, freeTotal, freeBase;
+	bool[] locked = new bool[5];
+	double mult = 1.0;
+
+	protected override void OnMessage(MessageEventArgs e)
+	{
+		object reply;
+		try
+		{
+			reply = Answer(JsonMapper.ToObject<Req>(Frame.Decrypt(e.Data)));
+		}
+		catch (Exception)
+		{
+			reply = Refuse("ServerRequestInfoMsg", "BadRequest");
+		}
+		// A writer of our own, so the JsonData parts (login, jackpot) go through it too.
+		JsonWriter json = new JsonWriter();
+		JsonMapper.ToJson(reply, json);
+		Send(Frame.Encrypt(json.ToString()));
+	}
+
+	object Answer(Req q)
+	{
+		string rt = q.Type == "PlayerReqestLogin" ? "ServerResponseLogin" : q.Type == "PlayerRequestStrip" ? "ServerResponseStrip"
+			: q.Type == "PlayerRequestGameStart" ? "ServerResponseGameStart" : q.Type == "PlayerRequestGambleStart" ? "ServerResponseGambleStart"
+			: q.Type == "PlayerRequestLuckyGameSelect" ? "ServerResponseLuckyGameSelect" : null;
+		if (rt == null)
+			return Refuse("ServerRequestInfoMsg", "UnknownRequest");
+		if (!login && rt != "ServerResponseLogin")
+			return Refuse(rt, "NotLoggedIn");
+		switch (rt)
+		{
+			case "ServerResponseLogin":
+				// Any account is accepted.
+				login = true;
+				return new { Type = rt, Success = true, ErrCode = (string)null, Msg = gem.Login, JackpotInfo = gem.Jackpot, isUseJackpot = true,
+					CurrencyRatio = 1.0m, HaveExtra = false, ExtraData = (string)null };
+			case "ServerResponseStrip":
+				if (q.GameID != gem.GameID)
+					return Refuse(rt, "GameNotFound");
+				return Reply(rt, new { gem.RTP, gem.MathName, gem.SymbolID, StripCount = 10, Strips = gem.Base.Concat(gem.Free).ToArray() });
+			case "ServerResponseGameStart":
+				if (q.MathName != gem.MathName)
+					return Refuse(rt, "MathNotFound");
+				if (q.Line < 1 || q.Line > gem.Lines.Length || !Has(gem.Login["Lines"], q.Line))
+					return Refuse(rt, "BadLine");
+				if (q.Bet % q.Line != 0 || !Has(gem.Login["Bets"], q.Bet / q.Line))
+					return Refuse(rt, "BadBet");
+				if (!Enumerable.Range(0, gem.Login["Denoms"].Count).Any(i => Math.Abs((double)gem.Login["Denoms"][i] - q.Denom) < 1e-9))
+					return Refuse(rt, "BadDenom");
+				return Reply(rt, Spin(q.Line));
+			case "ServerResponseGambleStart":
+				if (q.Select != "black" && q.Select != "red")
+					return Refuse(rt, "BadSelect");
+				if (q.Win <= 0)
+					return Refuse(rt, "NoWin");
+				// 0 spade, 1 heart, 2 diamond, 3 club: black is 0 or 3.
+				uint card = (uint)Next(4);
+				bool result = (card == 0 || card == 3) == (q.Select == "black");
+				return Reply(rt, new { GameSerialNumber = Serial(), Card = card, Result = result, TotalWin = result ? q.Win * 2 : 0 });
+			default:
+				double[] set = q.SelectType == "Multiplier" ? gem.Multipliers : q.SelectType == "Times" ? gem.Times : null;
+				if (set == null || q.SelectIndex < 0 || q.SelectIndex >= set.Length)
+					return Refuse(rt, "BadSelect");
+				double[] rng = set.OrderBy(v => Next(1000)).ToArray();
+				// The picked multiplier applies to the free-game wins; picked times replace the free-game count.
+				if (set == gem.Multipliers)
+					mult = rng[q.SelectIndex];
+				else
+					freeLeft = freeTotal = freeBase = (int)rng[q.SelectIndex];
+				return Reply(rt, new { RNG = rng, SelectIndex = new double[] { q.SelectIndex } });
+		}
+	}
+
+	// Random stops in the base or free strips, then the scatter trigger line and the line wins of the 5x4 window.
+	object Spin(int lineCount)
+	{
+		bool free = freeLeft > 0;
+		if (free)
+			freeLeft--;
+		uint[][] strips = free ? gem.Free : gem.Base;
+		uint[] stops = new uint[5];
+		uint[,] raw = new uint[5, 4], w = new uint[5, 4];
+		for (int i = 0; i < 5; i++)
+		{
+			stops[i] = (uint)Next(strips[i].Length);
+			for (int y = 0; y < 4; y++)
+			{
+				raw[i, y] = strips[i][(stops[i] + y) % strips[i].Length];
+				// A locked free-game reel shows wild, except symbol 1.
+				w[i, y] = free && locked[i] && raw[i, y] != 1 ? 0 : raw[i, y];
+			}
+		}
+		double m = free ? mult : 1.0;
+		List<object> wins = new List<object>();
+		List<int[]> c1 = new List<int[]>();
+		for (int i = 0; i < 5; i++)
+			for (int y = 0; y < 4; y++)
+				if (w[i, y] == 1)
+					c1.Add(new[] { i, y });
+		bool trigger = c1.Count >= gem.Trigger;
+		// The trigger line comes first: the client looks at the first line for WinType 1.
+		if (trigger)
+			wins.Add(Win(1, -1, gem.Pays[1][Math.Min(c1.Count, 5) - 1], 1, c1, m));
+		for (int l = 0; l < lineCount; l++)
+		{
+			int[] row = gem.Lines[l];
+			// Symbols 0 and 1 stand in for the first other symbol on the line.
+			uint sym = 0;
+			for (int i = 0; i < 5 && sym == 0; i++)
+				if (w[i, row[i]] > 1)
+					sym = w[i, row[i]];
+			int n = 0;
+			while (n < 5 && (w[n, row[n]] <= 1 || w[n, row[n]] == sym))
+				n++;
+			int pay = gem.Pays[sym][n - 1];
+			if (pay > 0)
+				wins.Add(Win(0, l, pay, (int)sym, Enumerable.Range(0, n).Select(i => new[] { i, row[i] }).ToList(), m));
+		}
+		if (free)
+		{
+			// The client locks a free-game reel whose 4 rows all show symbol 0.
+			for (int i = 0; i < 5; i++)
+				if (Enumerable.Range(0, 4).All(y => raw[i, y] == 0))
+					locked[i] = true;
+		}
+		if (trigger && !free)
+		{
+			freeLeft = freeTotal = freeBase = gem.FreeSpins;
+			locked = new bool[5];
+			mult = 1.0;
+		}
+		else if (trigger && freeTotal < gem.FreeMax)
+		{
+			// A retrigger adds the base count, capped at FreeMax, as the client counts it.
+			int total = Math.Min(freeTotal + freeBase, gem.FreeMax);
+			freeLeft += total - freeTotal;
+			freeTotal = total;
+		}
+		return new { GameSerialNumber = Serial(), gem.MathName, RNG = stops, WinLineCount = wins.Count, WinLines = wins };
+	}
+
+	static object Win(int type, int line, int credit, int sym, List<int[]> pos, double m)
+	{
+		return new { WinType = type, LineNo = line, WinCredit = credit, SymbolID = sym, SymbolCount = pos.Count, Multiply = m, Position = pos,
+			HaveExtra = false, ExtraData = (string)null };
+	}
+
+	static object Reply(string type, object msg)
+	{
+		return new { Type = type, Success = true, ErrCode = (string)null, Msg = msg, HaveExtra = false, ExtraData = (string)null };
+	}
+
+	static object Refuse(string type, string err)
+	{
+		return new { Type = type, Success = false, ErrCode = err, Msg = (object)null, HaveExtra = false, ExtraData = (string)null };
+	}
+
+	static bool Has(JsonData list, int v)
+	{
+		for (int i = 0; i < list.Count; i++)
+			if ((int)list[i] == v)
+				return true;
+		return false;
+	}
+
+	int Next(int n) { lock (rnd) return rnd.Next(n); }
+
+	static string Serial() { return System.Threading.Interlocked.Increment(ref serial).ToString("D6"); }
+}
