@@ -138,8 +138,8 @@ public class OnlineWebSocket : IWebSocket
             {
                 // Free other state (managed objects).
             }
-            // Close socket
-            ws.Close();
+            // Close socket (none when connect was never called)
+            if (ws != null) ws.Close();
             ws = null;
 
             // Free AES

@@ -79,7 +79,6 @@ public class PlatformTests : IDisposable
 		run.Dispose();
 		run = GameRun.Start(false, "-log");
 		IFunctionSetting fun = Get<IFunctionSetting>();
-		Get<IFunctionState>().DenomSelection = new[] { false, true, true };
 		fun.DenomSelection = new[] { false, true, true };
 		Dispatch(newFunctionSettingEvent.SaveEvent.SAVE_DENOM_SELECTION);
 		fun.MaxCentLimit = 500000;
@@ -195,8 +194,9 @@ public class PlatformTests : IDisposable
 		for (byte i = 0; i < buttons.MAX_BTN_NUM; i++)
 			Assert.Equal(2, buttons.peekBtnState(i));
 		Assert.True(Plat.SetButtonOutputByID(3, 1));
-		run.RunUntil(() => false, 3);
 		Assert.Equal(1, Plat.con.Outputs[3]);
+		Assert.True(Plat.SetButtonOutputByID(3, 0));
+		Assert.Equal(0, Plat.con.Outputs[3]);
 	}
 
 	[Fact]
