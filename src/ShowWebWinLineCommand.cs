@@ -32,7 +32,7 @@ public class ShowWebWinLineCommand : EventCommand
 	protected bool hitFreeGame;
 	// Lines keep flickering one after another while set.
 	protected bool loop;
-	// Lines taken for display so far; the first round is over while it is still 1.
+	// Lines taken for display; 1 until the first round over all lines is done.
 	protected int showCount;
 
 	protected void Listen(bool isListen)
