@@ -6,9 +6,10 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
+using System.Net.WebSockets;
+using System.Threading;
+using System.Threading.Tasks;
 using LitJson;
-using WebSocketSharp;
-using WebSocketSharp.Server;
 
 public static class GameServerHost
 {
@@ -21,16 +22,64 @@ public static class GameServerHost
 		gem.Login = raw["Login"];
 		gem.Jackpot = raw["Jackpot"];
 		Random rnd = seed.HasValue ? new Random(seed.Value) : new Random();
-		WebSocketServer server = new WebSocketServer(IPAddress.Loopback, port);
-		server.AddWebSocketService<Session>("/User", s => { s.gem = gem; s.rnd = rnd; });
-		server.Start();
-		return new Stopper { server = server };
+		HttpListener listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/User/");
+		listener.Start();
+		Accept(listener, gem, rnd);
+		return listener;
 	}
 
-	class Stopper : IDisposable
+	static async void Accept(HttpListener listener, Gem gem, Random rnd)
 	{
-		public WebSocketServer server;
-		public void Dispose() { server.Stop(); }
+		while (listener.IsListening)
+		{
+			HttpListenerContext context;
+			try { context = await listener.GetContextAsync(); }
+			catch (Exception) { return; }
+			if (!context.Request.IsWebSocketRequest)
+			{
+				context.Response.StatusCode = 400;
+				context.Response.Close();
+				continue;
+			}
+			Serve((await context.AcceptWebSocketAsync(null)).WebSocket, new Session { gem = gem, rnd = rnd });
+		}
+	}
+
+	// One text frame in, one text frame out, until the client closes.
+	static async void Serve(WebSocket ws, Session session)
+	{
+		byte[] buffer = new byte[1 << 16];
+		try
+		{
+			while (ws.State == WebSocketState.Open)
+			{
+				MemoryStream data = new MemoryStream();
+				WebSocketReceiveResult r;
+				do
+				{
+					r = await ws.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+					data.Write(buffer, 0, r.Count);
+				} while (!r.EndOfMessage);
+				if (r.MessageType == WebSocketMessageType.Close)
+				{
+					await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None);
+					return;
+				}
+				bool isLogin;
+				string reply = session.OnMessage(Encoding.UTF8.GetString(data.ToArray()), out isLogin);
+				// The client logs in from its OnOpen handler, and its websocket library (websocket-sharp
+				// on .NET) cannot take a message that comes in before that handler has returned: the
+				// login's answer waits a moment.
+				if (isLogin)
+					await Task.Delay(200);
+				await ws.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(reply)), WebSocketMessageType.Text, true, CancellationToken.None);
+			}
+		}
+		catch (Exception)
+		{
+			// the client went away
+		}
 	}
 }
 
@@ -105,7 +154,7 @@ static class Frame
 }
 
 // One connection: login, strips, spins (keeping the free-game count as the client does), gamble, lucky select.
-class Session : WebSocketBehavior
+class Session
 {
 	static int serial;
 	public Gem gem;
@@ -115,12 +164,15 @@ class Session : WebSocketBehavior
 	bool[] locked = new bool[5];
 	double mult = 1.0;
 
-	protected override void OnMessage(MessageEventArgs e)
+	public string OnMessage(string data, out bool isLogin)
 	{
 		object reply;
+		isLogin = false;
 		try
 		{
-			reply = Answer(JsonMapper.ToObject<Req>(Frame.Decrypt(e.Data)));
+			Req q = JsonMapper.ToObject<Req>(Frame.Decrypt(data));
+			isLogin = q.Type == "PlayerReqestLogin";
+			reply = Answer(q);
 		}
 		catch (Exception)
 		{
@@ -129,7 +181,7 @@ class Session : WebSocketBehavior
 		// A writer of our own, so the JsonData parts (login, jackpot) go through it too.
 		JsonWriter json = new JsonWriter();
 		JsonMapper.ToJson(reply, json);
-		Send(Frame.Encrypt(json.ToString()));
+		return Frame.Encrypt(json.ToString());
 	}
 
 	object Answer(Req q)
