@@ -20,6 +20,8 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			Engine.level = name;
+			// The scene itself is not here; the screen shows which one is up.
+			Console.WriteLine("[level " + name + "]");
 			Engine.doomed.AddRange(Engine.objects.Where(g => g.transform.parent is null && !g.kept));
 		}
 
