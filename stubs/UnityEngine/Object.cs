@@ -154,6 +154,7 @@ namespace UnityEngine
 		// A direct child by exact name.
 		public Transform FindChild(string name) { return children.FirstOrDefault(k => k.gameObject._name == name); }
 		public Transform GetChild(int index) { return children[index]; }
+		public int childCount { get { return children.Count; } }
 		public void Rotate(Vector3 eulerAngles) { }
 	}
 

@@ -45,10 +45,18 @@ namespace strange.extensions.context.impl
 			if (contextView != null)
 				contextView.context = this;
 			injectionBinder.Inject(view, null);
-			foreach (View early in View.waiting.ToArray())
-				if (Above(early.transform) == this)
-					early.Register(false);
+			// The views already under the ContextView (the boot scene's) are mediated before START,
+			// whichever of them Unity wakes first.
+			Sweep(view.transform);
 			dispatcher.Dispatch(ContextEvent.START);
+		}
+
+		static void Sweep(Transform t)
+		{
+			foreach (View v in t.GetComponents<View>())
+				v.Register(false);
+			for (int i = 0; i < t.childCount; i++)
+				Sweep(t.GetChild(i));
 		}
 
 		protected virtual void mapBindings()

@@ -1,5 +1,4 @@
 // Stands for StrangeIoC's View: a MonoBehaviour that registers with a context, which injects it and mediates it.
-using System.Collections.Generic;
 using strange.extensions.context.impl;
 using UnityEngine;
 
@@ -7,9 +6,6 @@ namespace strange.extensions.mediation.impl
 {
 	public class View : MonoBehaviour
 	{
-		// Views that woke with no started context above them; a context starting above them takes them.
-		internal static readonly List<View> waiting = new List<View>();
-
 		public bool registeredWithContext { get; set; }
 
 		internal EventMediator mediator;
@@ -19,8 +15,7 @@ namespace strange.extensions.mediation.impl
 		// so registers in Start, after the caller has set it up.
 		protected void Awake()
 		{
-			if (!Register(false))
-				waiting.Add(this);
+			Register(false);
 		}
 
 		protected void Start()
@@ -45,7 +40,6 @@ namespace strange.extensions.mediation.impl
 				context = MVCSContext.current;
 			if (context == null)
 				return false;
-			waiting.Remove(this);
 			context.AddView(this);
 			return true;
 		}
