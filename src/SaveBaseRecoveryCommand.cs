@@ -44,6 +44,7 @@ public class SaveBaseRecoveryCommand : EventCommand
         baseRecovery.denomIndex = game.denomIndex;
         baseRecovery.language = game.language.ToCharArray();
         baseRecovery.rng = rng.baseGameRNG;
+        plat.saveBaseGameRecoveryData(baseRecovery);
 
         // needRecovery is true only while the save runs, so the stored flow state marks the game
         // as needing recovery. The in-memory flag is cleared afterward.

@@ -50,26 +50,20 @@ public class StartTests
 		}
 	}
 
-	// Switched off mid-round: StopCommand closes the platform, and the next start restores the
-	// round once the login has brought the lists it restores into.
+	// Switched off after a key-in: StopCommand closes the platform, and the next start restores the
+	// saved round once the login has brought the lists it restores into.
 	[Fact]
 	public void RestartStopsThenRecoversAfterTheLogin()
 	{
 		using (GameRun run = GameRun.Start())
 		{
 			ISystemObj before = run.Get<ISystemObj>();
-			IPlatFormService plat = run.Get<IPlatFormService>();
-			IBaseGameRecovery round = run.Get<IBaseGameRecovery>();
-			round.cash = 12.5;
-			plat.saveBaseGameRecoveryData(round);
-			IRecoveryGameState flow = run.Get<IRecoveryGameState>();
-			flow.currentScene = (int)ScenesType.BaseGame;
-			flow.needRecovery = true;
-			plat.updateCurrentGameFlowState(flow);
+			run.Press(KeyCode.KeypadPlus);
+			Assert.Equal(100, run.Get<IGameData>().cash);
 
 			run.Restart();
 			Assert.False(before.PlatformReady);
-			Assert.Equal(12.5, run.Get<IGameData>().cash);
+			Assert.True(run.RunUntil(() => run.Get<IGameData>().cash == 100));
 			Assert.Equal("BaseGameSceneTypeJ", Application.loadedLevelName);
 			Assert.Empty(Engine.Errors);
 		}
