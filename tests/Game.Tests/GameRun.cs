@@ -28,8 +28,9 @@ public sealed class GameRun : IDisposable
 		GameRun run = new GameRun();
 		Directory.CreateDirectory(run.Folder);
 		Directory.SetCurrentDirectory(run.Folder);
+		// A fixed seed: the server draws the same stops on every run.
 		if (withServer)
-			run.server = GameServerHost.Start(new Uri(run.Address).Port);
+			run.server = GameServerHost.Start(new Uri(run.Address).Port, 1);
 		run.args = args.Length > 0 ? args.Select(a => a.Replace("{server}", run.Address)).ToArray() : new[] { run.Address };
 		run.Launch();
 		return run;

@@ -42,13 +42,14 @@ public class InputTests : IDisposable
 	public void SpaceSpinsAndTheReelsStopOneByOne()
 	{
 		run.Press(KeyCode.KeypadPlus);
-		Record(ReelEvent.ReelEvents.STOP_RELL_ONE_BY_ONE);
+		// A reel after two scatters stops slowly, under its own event.
+		Record(ReelEvent.ReelEvents.STOP_RELL_ONE_BY_ONE, ReelEvent.ReelEvents.STOP_RELL_ONE_BY_ONE_AND_SLOW);
 		run.Press(KeyCode.Space);
 		Assert.Equal(GameStates.REEL_ROLLING, State.currentState);
 		Assert.Equal(100 - Game.bet * 0.01, Game.cash, 6);
 		Assert.True(run.RunUntil(() => seen.Count == 5));
 		Assert.NotNull(Rng.gameSeqNum);
-		Assert.Equal(Enumerable.Range(0, 5).Select(i => "STOP_RELL_ONE_BY_ONE:" + i), seen);
+		Assert.Equal(Enumerable.Range(0, 5).Select(i => ":" + i), seen.Select(e => e.Substring(e.IndexOf(':'))));
 		Assert.Empty(Engine.Errors);
 	}
 
