@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -19,7 +20,7 @@ namespace UnityEngine
 				string file = Path.Combine(Engine.ResourcesRoot, path + ".prefab");
 				string name = path.Substring(path.LastIndexOf('/') + 1);
 				if (typeof(T) != typeof(GameObject)) asset = Blank<T>(name);
-				else asset = File.Exists(file) ? ReadPrefab(file) : new GameObject(name, false);
+				else asset = File.Exists(file) ? Parse(File.ReadAllLines(file), false) : new GameObject(name, false);
 				Engine.assets[key] = asset;
 			}
 			return (T)asset;
@@ -39,15 +40,17 @@ namespace UnityEngine
 			return asset;
 		}
 
-		// One object a line, "name: Type1, Type2", two spaces of indent per child level; the result is a template.
-		static GameObject ReadPrefab(string file)
+		// One object a line, "name: Type1, Type2", two spaces of indent per child level: a template, or
+		// live objects woken together once the whole tree is built, as a scene load does.
+		internal static GameObject Parse(IEnumerable<string> lines, bool live)
 		{
 			List<Transform> open = new List<Transform>();
-			foreach (string line in File.ReadAllLines(file).Where(l => l.Trim().Length > 0))
+			foreach (string line in lines.Where(l => l.Trim().Length > 0))
 			{
 				int depth = (line.Length - line.TrimStart().Length) / 2;
 				string[] parts = line.Trim().Split(':');
-				GameObject g = new GameObject(parts[0].Trim(), false);
+				GameObject g = new GameObject(parts[0].Trim(), live);
+				if (live && depth == 0) g.activeSelf = false;
 				if (parts.Length > 1)
 					foreach (string type in parts[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
 						g.Attach(FindType(type));
@@ -55,14 +58,23 @@ namespace UnityEngine
 				open.RemoveRange(depth, open.Count - depth);
 				open.Add(g.transform);
 			}
+			if (live) open[0].gameObject.SetActive(true);
 			return open[0].gameObject;
 		}
 
+		// The loaded assemblies first, then the ones they reference (the game's may not be loaded yet).
 		static Type FindType(string name)
 		{
-			return AppDomain.CurrentDomain.GetAssemblies()
+			Assembly[] loaded = AppDomain.CurrentDomain.GetAssemblies();
+			return loaded.Concat(loaded.SelectMany(a => a.GetReferencedAssemblies()).Select(Referenced).Where(a => a != null))
 				.SelectMany(a => new[] { name, "UnityEngine." + name, "UnityEngine.UI." + name }.Select(n => a.GetType(n)))
 				.FirstOrDefault(t => t != null) ?? throw new ArgumentException("prefab component type not found: " + name);
+		}
+
+		static Assembly Referenced(AssemblyName name)
+		{
+			try { return Assembly.Load(name); }
+			catch (Exception) { return null; }
 		}
 	}
 

@@ -63,6 +63,9 @@ namespace UnityEngine
 
 		public static void Run(int frames) { for (int i = 0; i < frames; i++) Tick(); }
 
+		// Scene objects from a layout in the prefab files' form (the boot objects, a test's scene), woken together.
+		public static GameObject Build(string layout) { return Resources.Parse(layout.Split('\n'), true); }
+
 		public static bool RunUntil(Func<bool> done, int maxFrames)
 		{
 			for (int i = 0; i < maxFrames && !done(); i++) Tick();

@@ -41,7 +41,7 @@ public sealed class GameRun : IDisposable
 	{
 		Engine.Reset();
 		commandLine.SetValue(null, new[] { "Game" }.Concat(args).ToArray());
-		Boot = Build("GameBootstrap: GameBootstrap\n  RootView: RootView\n    msg: TextMesh");
+		Boot = Engine.Build("GameBootstrap: GameBootstrap\n  RootView: RootView\n    msg: TextMesh");
 		RunUntil(() => Application.loadedLevelName != null && Get<IMathStrips>().baseGameStripList.Count > 0 || GameObject.Find("ErrorBoard") != null);
 		Engine.Run(2);
 	}
@@ -84,35 +84,6 @@ public sealed class GameRun : IDisposable
 		commandLine.SetValue(null, oldArgs);
 		Directory.SetCurrentDirectory(oldDir);
 		Directory.Delete(Folder, true);
-	}
-
-	// Scene objects as the prefab files give them: "name: Type1, Type2", two spaces of indent per
-	// child level; built inactive, then woken together as a scene load does.
-	public static GameObject Build(string layout)
-	{
-		List<GameObject> open = new List<GameObject>();
-		foreach (string line in layout.Split('\n'))
-		{
-			int depth = (line.Length - line.TrimStart().Length) / 2;
-			string[] parts = line.Trim().Split(':');
-			GameObject g = new GameObject(parts[0].Trim());
-			if (depth == 0)
-				g.SetActive(false);
-			else
-				g.transform.parent = open[depth - 1].transform;
-			foreach (string type in parts[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
-				g.AddComponent(TypeNamed(type));
-			open.RemoveRange(depth, open.Count - depth);
-			open.Add(g);
-		}
-		open[0].SetActive(true);
-		return open[0];
-	}
-
-	static Type TypeNamed(string name)
-	{
-		return typeof(GameBootstrap).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)
-			?? typeof(GameObject).Assembly.GetType("UnityEngine.UI." + name);
 	}
 
 	static int FreePort()

@@ -90,8 +90,8 @@ public class InputTests : IDisposable
 	[Fact]
 	public void DenomKeyOpensTheChoiceAndAPickChangesTheDenom()
 	{
-		Camera camera = GameRun.Build("DenomCamera: DenomCameraView, Camera").GetComponent<Camera>();
-		GameRun.Build("Denom: DenomView\n  denom_title: SpriteRenderer");
+		Camera camera = Engine.Build("DenomCamera: DenomCameraView, Camera").GetComponent<Camera>();
+		Engine.Build("Denom: DenomView\n  denom_title: SpriteRenderer");
 		Engine.Run(2);
 		run.Press(KeyCode.KeypadPlus);
 		run.Press("d");

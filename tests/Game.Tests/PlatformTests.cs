@@ -48,7 +48,7 @@ public class PlatformTests : IDisposable
 	[Fact]
 	public void CoinSettingClickCyclesAndStaysAfterRestart()
 	{
-		GameObject text = GameRun.Build("AttendantKeyIn: Text, CoinSettingTextView");
+		GameObject text = Engine.Build("AttendantKeyIn: Text, CoinSettingTextView");
 		run.RunUntil(() => text.GetComponent<CoinSettingTextMediator>() != null, 10);
 		Dispatch(CoinSettingButtonEvent.ButtonEvents.CLICK_BUTTON, "AttendantKeyIn");
 		Assert.Equal("500", text.GetComponent<Text>().text);

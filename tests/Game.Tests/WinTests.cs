@@ -15,14 +15,14 @@ public class WinTests
 	{
 		for (int x = 0; x < 5; x++)
 		{
-			GameRun.Build("Reel" + x + ": ReelView, AudioSource, AudioSource").GetComponent<ReelView>().reelNum = x;
+			Engine.Build("Reel" + x + ": ReelView, AudioSource, AudioSource").GetComponent<ReelView>().reelNum = x;
 			for (int y = 0; y < 4; y++)
-				GameRun.Build("Box_" + x + y + ": LineBoxView, Animation, SpriteRenderer");
+				Engine.Build("Box_" + x + y + ": LineBoxView, Animation, SpriteRenderer");
 		}
 		for (int i = 0; i < 50; i++)
-			GameRun.Build("Line_" + i + ": LineView, Animation, SpriteRenderer\n  amount: TextMesh\n  num: TextMesh, MeshRenderer");
-		GameRun.Build("PlayerCredit: PlayerCreditView, SpriteRenderer\n  txt: TextMesh");
-		GameRun.Build("PlayerWin: PlayerWinView, SpriteRenderer, AudioSource\n  txt: TextMesh");
+			Engine.Build("Line_" + i + ": LineView, Animation, SpriteRenderer\n  amount: TextMesh\n  num: TextMesh, MeshRenderer");
+		Engine.Build("PlayerCredit: PlayerCreditView, SpriteRenderer\n  txt: TextMesh");
+		Engine.Build("PlayerWin: PlayerWinView, SpriteRenderer, AudioSource\n  txt: TextMesh");
 		Engine.Run(2);
 	}
 
