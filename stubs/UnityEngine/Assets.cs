@@ -41,7 +41,8 @@ namespace UnityEngine
 		}
 
 		// One object a line, "name: Type1, Type2", two spaces of indent per child level: a template, or
-		// live objects woken together once the whole tree is built, as a scene load does.
+		// live objects woken together once the whole tree is built, as a scene load does. A Button's
+		// onClick call is written "Button(Type.method)": the public method of the object's component Type.
 		internal static GameObject Parse(IEnumerable<string> lines, bool live)
 		{
 			List<Transform> open = new List<Transform>();
@@ -51,9 +52,20 @@ namespace UnityEngine
 				string[] parts = line.Trim().Split(':');
 				GameObject g = new GameObject(parts[0].Trim(), live);
 				if (live && depth == 0) g.activeSelf = false;
+				UI.Button button = null;
+				string[] call = null;
 				if (parts.Length > 1)
 					foreach (string type in parts[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
-						g.Attach(FindType(type));
+					{
+						string[] t = type.TrimEnd(')').Split('(');
+						Component c = g.Attach(FindType(t[0]));
+						if (t.Length > 1) { button = (UI.Button)c; call = t[1].Split('.'); }
+					}
+				if (button != null)
+				{
+					button.onClickTarget = (MonoBehaviour)g.GetComponent(FindType(call[0]));
+					button.onClickMethod = call[1];
+				}
 				if (depth > 0) g.transform.parent = open[depth - 1];
 				open.RemoveRange(depth, open.Count - depth);
 				open.Add(g.transform);

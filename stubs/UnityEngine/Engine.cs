@@ -76,10 +76,14 @@ namespace UnityEngine
 		public static void Press(string key) { pending.Add(key); }
 		public static void Press(KeyCode key) { pending.Add(Input.Name(key)); }
 
-		// A mouse click reaches the object only through an enabled collider.
+		// A mouse click: on an active object's enabled uGUI Button it invokes onClick; it reaches the object's
+		// OnMouseDown/OnMouseUp only through an enabled collider.
 		public static void Click(GameObject target)
 		{
-			if (!target.live || target.destroyed || !target.GetComponents<Collider2D>().Any(c => c.enabled)) return;
+			if (!target.live || target.destroyed) return;
+			UI.Button button = target.GetComponent<UI.Button>();
+			if (button != null && button.enabled && target.activeInHierarchy && button.onClickTarget != null) Send(button.onClickTarget, button.onClickMethod);
+			if (!target.GetComponents<Collider2D>().Any(c => c.enabled)) return;
 			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>()) Send(mb, "OnMouseDown");
 			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>()) Send(mb, "OnMouseUp");
 		}

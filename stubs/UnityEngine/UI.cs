@@ -20,8 +20,12 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 	}
 
+	// Its onClick as a prefab wires it (no script reaches onClick): one persistent call to a public method of a
+	// component on the same object.
 	public class Button : Behaviour
 	{
+		internal MonoBehaviour onClickTarget;
+		internal string onClickMethod;
 		public Image image { get { return GetComponent<Image>(); } }
 	}
 
