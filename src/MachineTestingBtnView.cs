@@ -22,7 +22,7 @@ public class MachineTestingBtnView : View, IPointerEnterHandler, IPointerExitHan
 		case "SoundTesting":
 			contextdispatcher.Dispatch (GameMenuEvent.GameMenuEvents.LOAD_TESTING_SOUND_SCENE, name);
 			break;
-		case "PhotoTesting":
+		case "ScreenTesting":
 			contextdispatcher.Dispatch (GameMenuEvent.GameMenuEvents.LOAD_TESTING_SCREEN_SCENE, name);
 			break;
 		}

@@ -431,6 +431,7 @@ public class SlotBaseGameContext : MVCSContext
 		commandBinder.Bind(GameMenuEvents.LOAD_EVENT_LIST_SCENE).To<LoadSceneCommand>();
 		commandBinder.Bind(GameMenuEvents.LOAD_TESTING_BUTTON_SCENE).To<LoadSceneCommand>();
 		commandBinder.Bind(GameMenuEvents.LOAD_TESTING_SOUND_SCENE).To<LoadSceneCommand>();
+		commandBinder.Bind(GameMenuEvents.LOAD_TESTING_SCREEN_SCENE).To<LoadSceneCommand>();
 		commandBinder.Bind(GameMenuEvents.LOAD_TESTING_SCENE).To<LoadSceneCommand>();
 		commandBinder.Bind(GameMenuEvents.LOAD_CLEAR_AUDIT_RECORDS_SCENE).To<LoadSceneCommand>();
 		// The event name is spelled LOAS here. Any code that dispatches it must use the same
