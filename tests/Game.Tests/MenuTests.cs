@@ -1,0 +1,118 @@
+// The operator menu's pages through the real context: each page's canvas as its scene holds it, the
+// rows and buttons its mediator builds from the shipped prefabs, then a click on a built button or a key.
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : IDisposable
+{
+	readonly GameRun run = GameRun.Start();
+	IPlatFormService Plat { get { return run.Get<IPlatFormService>(); } }
+
+	public void Dispose() { run.Dispose(); }
+
+	// The page's canvas, mediated, with its built rows mediated in turn.
+	static void Build(string layout)
+	{
+		Engine.Build(layout);
+		Engine.Run(3);
+	}
+
+	static void Click(string name)
+	{
+		Engine.Click(GameObject.Find(name));
+		Engine.Run(2);
+	}
+
+	static string Shown(string row, string child) { return GameObject.Find(row).transform.FindChild(child).GetComponent<Text>().text; }
+
+	// Without an admin login the list holds the password, event and history entries.
+	[Fact]
+	public void ListEntryLoadsItsPage()
+	{
+		Build("SettingTestListMenuCanvas: SettingTestListMenuCanvasView");
+		Assert.Equal("登入管理者權限", Shown("PasswordSetting", "Text"));
+		Click("PasswordSetting");
+		Assert.Equal("_0_4_PasswordSetting", Application.loadedLevelName);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void PasswordButtonStartsItsKeyIn()
+	{
+		Build("PasswordSettingCanvas: PasswordSettingCanvasView");
+		Assert.Equal("初始化機台", Shown("InitializeMachine", "Text"));
+		Click("AdministratorOriginalPassword");
+		Assert.Equal((int)PasswordSettingButtonEvent.PasswordStates.ADMIN_ORG_KEYIN, run.Get<IMenuPasswordSettingState>().currentState);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Each button shows its value in the text below it; a click steps the value.
+	[Fact]
+	public void CoinButtonStepsItsValue()
+	{
+		Build("CoinSettingCanvas: CoinSettingCanvasView");
+		int before = Plat.GetKeyInValue(false);
+		Assert.Equal(before.ToString(), Shown("AttendantKeyIn", "AttendantKeyIn"));
+		Click("AttendantKeyIn");
+		Assert.NotEqual(before, Plat.GetKeyInValue(false));
+		Assert.Equal(Plat.GetKeyInValue(false).ToString(), Shown("AttendantKeyIn", "AttendantKeyIn"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A credit-limit row opens the scene's keypad; the typed value is taken on Confirm.
+	[Fact]
+	public void FunctionRowTakesTheTypedValue()
+	{
+		string keys = string.Concat(Enumerable.Range(0, 10).Select(i => "UBtn_Num" + i).Concat(new[] { "UBtn_Confirm", "UBtn_Clear" })
+			.Select(n => "\n  " + n + ": Button(newFunctionNumberView.isOnClick), newFunctionNumberView"));
+		string denoms = string.Concat(new[] { "0.01", "0.025", "0.05", "0.1", "0.25", "0.5", "1", "2.5", "5", "Confirm" }.Select(d => "\n  UBtn_Denom_" + d));
+		Build("newFunctionSettingCanvas: newFunctionSettingCanvasView" + keys + denoms);
+		Click("MaxCentLimit");
+		foreach (string key in new[] { "Clear", "Num5", "Num0", "Num0", "Num0", "Num0", "Num0", "Confirm" })
+			Click("UBtn_" + key);
+		Assert.Equal(500000ul, run.Get<IFunctionSetting>().MaxCentLimit);
+		Assert.Equal(500000ul, ulong.Parse(Shown("MaxCentLimit", "MaxCentLimit"), NumberStyles.AllowThousands, CultureInfo.InvariantCulture));
+		Assert.Null(GameObject.Find("UBtn_Num5"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Nine rows of month, day, hour and minute; row 6 is the last power-on.
+	[Fact]
+	public void RecordsPageShowsItsTimes()
+	{
+		Build("RecordsSettingCanvas: RecordsSettingCanvasView");
+		Platform.udsTime on = Plat.getRecordsSettingData().LastMachinePowerOnTime;
+		Assert.Equal(new[] { on.Month, on.Day, on.Hour, on.Minute }.Select(v => v.ToString()),
+			Enumerable.Range(0, 4).Select(y => GameObject.Find("TimeText_" + y + "_6").GetComponent<Text>().text));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Theory]
+	[InlineData("ButtonSetting", "_0_7_1_ButtonTesting")]
+	[InlineData("SoundTesting", "_0_7_2_SoundTesting")]
+	[InlineData("ScreenTesting", "_0_7_3_ScreenTesting")]
+	public void MachineTestingEntryLoadsItsPage(string entry, string level)
+	{
+		Build("MachineTestingCanvas: MachineTestingCanvasView");
+		Click(entry);
+		Assert.Equal(level, Application.loadedLevelName);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The key's image is lit while the key is down.
+	[Fact]
+	public void ButtonTestingLightsThePressedKey()
+	{
+		Build("ButtonSettingCanvas: ButtonSettingCanvasView");
+		Image stop1 = GameObject.Find("StopFirstReel").GetComponent<Image>();
+		Engine.Press("1");
+		Engine.Tick();
+		Assert.Equal("ButtonLight", stop1.sprite.name);
+		Engine.Tick();
+		Assert.Equal("ButtonUnLight", stop1.sprite.name);
+		Assert.Null(GameObject.Find("Spin").GetComponent<Image>().sprite);
+		Assert.Empty(Engine.Errors);
+	}
+}
