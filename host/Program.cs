@@ -22,22 +22,24 @@ static class Program
 
 		Console.WriteLine("Keys (then Enter): a 1-5 g n m k d l as typed, space = Space, + and - = keypad +/-, h = F2, e = Esc. End of input or Ctrl+C stops.");
 		ConcurrentQueue<char> typed = new ConcurrentQueue<char>();
-		bool stop = false;
+		bool stop = false, ended = false;
 		Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop = true; };
 		new Thread(() =>
 		{
 			string line;
 			while ((line = Console.ReadLine()) != null)
 				foreach (char c in line) typed.Enqueue(c);
-			stop = true;
+			ended = true;
 		}) { IsBackground = true }.Start();
 
 		boot.SetActive(true);
 		for (int frame = 0; !stop; frame++)
 		{
 			char c;
-			// One key every third frame: down in one frame, up in the next.
-			if (frame % 3 == 0 && typed.TryDequeue(out c))
+			// One key every third frame once the start is done (a level loaded, or the OFF LINE
+			// board): down in one frame, up in the next. End of input stops after the keys typed.
+			bool ready = frame % 3 == 0 && (Application.loadedLevelName != null || GameObject.Find("ErrorBoard") != null);
+			if (ready && typed.TryDequeue(out c))
 			{
 				if (c == ' ') Engine.Press(KeyCode.Space);
 				else if (c == '+') Engine.Press(KeyCode.KeypadPlus);
@@ -46,6 +48,8 @@ static class Program
 				else if (c == 'e') Engine.Press(KeyCode.Escape);
 				else Engine.Press(c.ToString());
 			}
+			else if (ready && ended)
+				break;
 			Engine.Tick();
 			Thread.Sleep(33);
 		}

@@ -169,7 +169,7 @@ public class AccountingIPTextMediator : EventMediator
                 break;
             case "UText_Port":
                 IPitem = 5;
-                myText.text = ws_state.ServerPort.ToString();
+                myText.text = ((ushort)ws_state.ServerPort).ToString();
                 break;
                 default:
                 break;
@@ -539,9 +539,8 @@ public class AccountingIPTextMediator : EventMediator
                 ws_state.ServerIP[3] = System.Convert.ToInt32(myText.text);
                 break;
             case 5:
-                // Convert.ToInt16 throws OverflowException above 32767, although typing allows up
-                // to 65535.
-                ws_state.ServerPort = System.Convert.ToInt16(myText.text);
+                // A port above 32767 is kept as a negative short (see IWebsocketState).
+                ws_state.ServerPort = (short)System.Convert.ToUInt16(myText.text);
                 break;
             default:
                 break;
@@ -554,7 +553,7 @@ public class AccountingIPTextMediator : EventMediator
         contextDispatcher.Dispatch(AccountingSystemEvent.SaveEvent.SAVE_SETTING);
 
         string tmpIP;
-        tmpIP = ws_state.ServerIP[0].ToString() + "." + ws_state.ServerIP[1].ToString() + "." + ws_state.ServerIP[2].ToString() + "." + ws_state.ServerIP[3].ToString() + ":" + ws_state.ServerPort.ToString();
+        tmpIP = ws_state.ServerIP[0].ToString() + "." + ws_state.ServerIP[1].ToString() + "." + ws_state.ServerIP[2].ToString() + "." + ws_state.ServerIP[3].ToString() + ":" + ((ushort)ws_state.ServerPort).ToString();
         state.currenStateInfo = "目前設定為開啟系統連線，IP" + tmpIP + "，重開機後生效";
         
     }

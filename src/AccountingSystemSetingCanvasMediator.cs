@@ -85,7 +85,7 @@ public class AccountingSystemSetingCanvasMediator : EventMediator
         {
             string tmpIP;
 
-            tmpIP = ws_state.ServerIP[0].ToString() + "." + ws_state.ServerIP[1].ToString() + "." + ws_state.ServerIP[2].ToString() + "." + ws_state.ServerIP[3].ToString() + ":" + ws_state.ServerPort.ToString();
+            tmpIP = ws_state.ServerIP[0].ToString() + "." + ws_state.ServerIP[1].ToString() + "." + ws_state.ServerIP[2].ToString() + "." + ws_state.ServerIP[3].ToString() + ":" + ((ushort)ws_state.ServerPort).ToString();
 
             state.currenStateInfo = "目前設定為開啟系統連線，網路位址：" + tmpIP + "若有更改設定，重新啟動後生效";
 

@@ -1,4 +1,4 @@
-// Missing from the first commit: the base-game recovery states ReelMediatorV4 reads.
+// The base-game recovery states ReelMediatorV4 reads.
 /// <summary>
 /// Compared with IRecoveryGameState.currentState: STARTROLLING is a round whose RNG is drawn again
 /// (RecoveryState.idle), HOLD one whose reels stay at the restored stops (RecoveryState.takeRNG).

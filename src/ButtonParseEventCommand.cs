@@ -38,10 +38,15 @@ public class ButtonParseEventCommand : EventCommand
 		{
 			return;
 		}
-		// While the reels roll, Spin stops them all and Stop1-5 stop one reel each (index 0-4).
+		// While the reels roll, Spin stops them all, Stop1-5 stop one reel each (index 0-4) and
+		// AutoPlay switches auto play off in the base game.
 		if (now == GameStates.REEL_ROLLING)
 		{
-			if (key == InputButtonEvents.Spin)
+			if (key == InputButtonEvents.AutoPlay && baseGame && state.autoPlayState == AutoPlayStates.AUTO_PLAY_ON)
+			{
+				dispatcher.Dispatch(GameEvents.CHANGE_AUTO_SWITCH, false);
+			}
+			else if (key == InputButtonEvents.Spin)
 			{
 				dispatcher.Dispatch(GameEvents.STOP_ALL_REEL);
 			}
@@ -127,8 +132,8 @@ public class ButtonParseEventCommand : EventCommand
 			case InputButtonEvents.CheckAccount:
 				if (idle && state.autoPlayState == AutoPlayStates.AUTO_PLAY_OFF) dispatcher.Dispatch(GameEvents.TO_CHECK_ACCOUNT);
 				break;
-			// OpenHistory: the first commit has no history browser (ON_HISTORY_MODE is bound to
-			// nothing and nothing leaves GameStates.HISTORY), so the press is dropped.
+			// OpenHistory: there is no history browser (ON_HISTORY_MODE is bound to nothing and
+			// nothing leaves GameStates.HISTORY), so the press is dropped.
 		}
 	}
 }

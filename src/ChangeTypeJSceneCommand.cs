@@ -104,6 +104,13 @@ public class ChangeTypeJSceneCommand : EventCommand
         {
             Application.LoadLevel("Meters");
         }
+        else if (evt.type.Equals(ButtonEvent.ButtonEvents.CHANG_LANGUAGE))
+        {
+            // Switches between the two languages the messages know ("tw" and English).
+            game.language = game.language == "tw" ? "en" : "tw";
+            objs.baseGameBundle = null;
+            this.loadBundle("base_game");
+        }
         else if (evt.type.Equals(GamesEvent.GameEvents.INIT_DONE) || evt.type.Equals(GamesEvent.GameEvents.RECOVERY_TO_BASE))
         {
             state.lastScene = GamesEvent.GameScenes.INIT;

@@ -1,4 +1,4 @@
-// The project's JSON helper (missing from the first commit), over LitJson.
+// The project's JSON helper, over LitJson.
 using LitJson;
 
 namespace Json

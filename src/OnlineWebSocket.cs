@@ -429,7 +429,7 @@ public class OnlineWebSocket : IWebSocket
             functionSet.DenomSelection[i] = true;
         }
         //set double up limit time
-        game.gambleMaxTimesLimit = (byte)loginData.Msg.GambleLimit;
+        game.gambleMaxTimesLimit = (byte)loginData.Msg.GambleTimes;
         game.gambleTimesLimit = game.gambleMaxTimesLimit;
 
         //set Dou.WinLimit

@@ -159,8 +159,9 @@ public class PlayerCreditMediator : CommonMediator {
 			tex = objs.baseGameBundle.LoadAsset<UnityEngine.Texture2D>( "base_credit" );
 		} else if( state.currentScene == GamesEvent.GameScenes.FREE_GAME ) {
 			tex = objs.freeGameBundle.LoadAsset<UnityEngine.Texture2D>( "free_credit" );
+		} else if( state.currentScene == GamesEvent.GameScenes.GAMBLE ) {
+			tex = objs.gambleBundle.LoadAsset<UnityEngine.Texture2D>( "gamble_credit" );
 		}
-		// A scene with no matching branch leaves tex null, and this line then throws.
 		this.titleSr.sprite = UnityEngine.Sprite.Create(tex , new UnityEngine.Rect(0,0 , tex.width , tex.height ) , new UnityEngine.Vector2(0.5f, 0.5f) );
 		tex = null;
 	}

@@ -1,4 +1,4 @@
-// Missing from the first commit: the round's state kept in IRecoveryGameState.currentState (an int).
+// The round's state kept in IRecoveryGameState.currentState (an int).
 /// <summary>
 /// Numbers of GamesEvent.GameStates, since InitRecoveryDataCommand casts the int back to that state.
 /// idle: the round's RNG was not taken yet, so a restart draws again (GetReelRNGCommand draws only in

@@ -86,6 +86,8 @@ public class RootView : View
 	  // The flag is not cleared here, so while it stays set LOCK and HAVE_ERROR are sent again
 	  // every frame.
 	  if(systemobj.websocketOffLine)onWebSocketError();
+	  // The cabinet's button board, beside the keyboard below.
+	  CheckButtonInput();
 	  
 	  if(Input.GetKeyDown("a")){
 		  dispatcher.Dispatch(IOButtonEvent.InputButtonEvents.AutoPlay,IOButtonEvent.ButtonStatus.PRESSED);

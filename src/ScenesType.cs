@@ -1,4 +1,4 @@
-// Missing from the first commit: the scene kept in IRecoveryGameState.currentScene (an int).
+// The scene kept in IRecoveryGameState.currentScene (an int).
 /// <summary>
 /// Same numbers as GamesEvent.GameScenes, which other readers compare the same int with (FreeGame is
 /// the literal 3 of AutoPlayCommand and FreeTimesMediator).

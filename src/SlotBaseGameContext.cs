@@ -73,6 +73,8 @@ public class SlotBaseGameContext : MVCSContext
 		commandBinder.Bind(ButtonEvent.ButtonEvents.CHANG_BET_CUT).To<ChangeBetCommand>();
 		commandBinder.Bind(GameEvents.MAX_BET).To<MaxBetCommand>();
 		commandBinder.Bind(ButtonEvent.ButtonEvents.DENOM_BUTTON_ON_SELECT).To<ChangeDenomCommand>();
+		// The language key reloads the base-game bundle under the new language before the logo reads it.
+		commandBinder.Bind(ButtonEvent.ButtonEvents.CHANG_LANGUAGE).To<ChangeTypeJSceneCommand>();
 		// Spin requests go through CheckCanSpinCommand first. If that check fails, CAN_NOT_SPIN
 		// runs UnSelectReelCommand instead of starting a spin.
 		commandBinder.Bind(GameEvents.CHECK_SPIN).To<CheckCanSpinCommand>();

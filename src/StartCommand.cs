@@ -39,6 +39,9 @@ public class StartCommand : EventCommand
     [Inject]
     public IWebSocket websocket { get; set; }
 
+    [Inject]
+    public IWebsocketState ws_state { get; set; }
+
     public override void Execute()
     {
         // As a player reads its command line: "-log" turns the log on, the first argument that is
@@ -66,6 +69,8 @@ public class StartCommand : EventCommand
         // What the platform keeps (connect has read the function settings).
         plat.readMenuPwd();
         plat.readAccountingSystemSetting();
+        // The accounting page's "use system" switch says whether the accounting system is used.
+        systemobj.IsUseAdminServer = ws_state.isUsedWebSocket;
         plat.readMeters();
         plat.ReadCreditMeter();
 

@@ -1,6 +1,6 @@
 // Stands for the cabinet platform device (vendor library Platform.clsPlatform): battery-backed
 // records, kept in one file in the working folder so they last across restarts, and the button
-// board, on which no button is held and which keeps the lamp outputs set on it.
+// board, which keeps a held state per button that its caller can set and the lamp outputs set on it.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -68,10 +68,12 @@ namespace Platform
 			return true;
 		}
 
-		/// <summary>Button input: 0 pressed, 1 released. No button is held.</summary>
+		/// <summary>Button inputs (0 held, 1 released), all released until a caller holds one.</summary>
+		public byte[] Inputs { get; } = Enumerable.Repeat((byte)1, 17).ToArray();
+
 		public byte GetInput(byte id)
 		{
-			return 1;
+			return Inputs[id];
 		}
 
 		public bool SetOutput(byte id, byte value)

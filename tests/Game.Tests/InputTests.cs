@@ -158,7 +158,8 @@ public class InputTests : IDisposable
 		Assert.Equal(entered, State.currentState);
 	}
 
-	// 5 doubles up a shown win below the gamble limit, starting the gamble from that win.
+	// 5 doubles up a shown win below the gamble limit, starting the gamble from that win with the
+	// login's GambleTimes rounds.
 	[Theory]
 	[InlineData(50, true)]
 	[InlineData(10000, false)]
@@ -173,7 +174,7 @@ public class InputTests : IDisposable
 		{
 			Assert.Equal("GambleScene", Application.loadedLevelName);
 			Assert.Equal(win, Rng.sumGambleAmount);
-			Assert.Equal(Game.gambleMaxTimesLimit, Game.gambleTimesLimit);
+			Assert.Equal(5, Game.gambleTimesLimit);
 		}
 	}
 
