@@ -100,22 +100,23 @@ public class MendTests : IDisposable
 	}
 
 	// The accounting page's keypad takes port 40000: it is kept (as a negative short), read back after
-	// a restart and shown as typed. The keys are pressed as their buttons' onClick does.
+	// a restart and shown as typed. The keys are clicked; the port's field is selected as its input
+	// field's select event does.
 	[Fact]
 	public void PortAbove32767IsSavedAndShownAsTyped()
 	{
 		Text port = Engine.Build("UText_Port: AccountingIPTextView, Text").GetComponent<Text>();
-		AccountingIPNumberView four = Engine.Build("UBtn_Num4: AccountingIPNumberView").GetComponent<AccountingIPNumberView>();
-		AccountingIPNumberView zero = Engine.Build("UBtn_Num0: AccountingIPNumberView").GetComponent<AccountingIPNumberView>();
 		AccountingIPInputView input = Engine.Build("UInput_Port: AccountingIPInputView").GetComponent<AccountingIPInputView>();
-		AccountingIPBtnSubmitView submit = Engine.Build("UBtn_Submit: AccountingIPBtnSubmitView").GetComponent<AccountingIPBtnSubmitView>();
+		GameObject four = Engine.Build("UBtn_Num4: AccountingIPNumberView, Button(AccountingIPNumberView.isOnClick)");
+		GameObject zero = Engine.Build("UBtn_Num0: AccountingIPNumberView, Button(AccountingIPNumberView.isOnClick)");
+		GameObject submit = Engine.Build("UBtn_Submit: AccountingIPBtnSubmitView, Button(AccountingIPBtnSubmitView.isOnClick)");
 		Engine.Run(2);
 		input.isOnSelected();
-		four.isOnClick();
+		Engine.Click(four);
 		for (int i = 0; i < 4; i++)
-			zero.isOnClick();
+			Engine.Click(zero);
 		Assert.Equal("40000", port.text);
-		submit.isOnClick();
+		Engine.Click(submit);
 		Assert.Contains(":40000，", run.Get<IAccountingSystemState>().currenStateInfo);
 
 		run.Restart();
