@@ -13,24 +13,25 @@ using LitJson;
 
 public static class GameServerHost
 {
-	// Serves ws://127.0.0.1:<port>/User until disposed; a seed makes the random stops repeatable.
-	public static IDisposable Start(int port, int? seed = null)
+	// Serves ws://127.0.0.1:<port>/User until disposed; a seed makes the random stops and jackpot hits
+	// repeatable, and a hit chance, when given, stands for every pool's chance in gem.json.
+	public static IDisposable Start(int port, int? seed = null, double? hitChance = null)
 	{
 		string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "gem.json"));
 		Gem gem = JsonMapper.ToObject<Gem>(text);
-		JsonData raw = JsonMapper.ToObject(text);
-		gem.Login = raw["Login"];
-		gem.Jackpot = raw["Jackpot"];
-		Random rnd = seed.HasValue ? new Random(seed.Value) : new Random();
-		HttpListener listener = new HttpListener();
-		listener.Prefixes.Add("http://127.0.0.1:" + port + "/User/");
-		listener.Start();
-		Accept(listener, gem, rnd);
-		return listener;
+		gem.Login = JsonMapper.ToObject(text)["Login"];
+		Server server = new Server { gem = gem, hitChance = hitChance, pools = (double[])gem.Jackpot.PoolAmt.Clone() };
+		server.rnd = seed.HasValue ? new Random(seed.Value) : new Random();
+		server.jp = seed.HasValue ? new Random(seed.Value) : new Random();
+		server.listener.Prefixes.Add("http://127.0.0.1:" + port + "/User/");
+		server.listener.Start();
+		Accept(server);
+		return server;
 	}
 
-	static async void Accept(HttpListener listener, Gem gem, Random rnd)
+	static async void Accept(Server server)
 	{
+		HttpListener listener = server.listener;
 		while (listener.IsListening)
 		{
 			HttpListenerContext context;
@@ -42,13 +43,17 @@ public static class GameServerHost
 				context.Response.Close();
 				continue;
 			}
-			Serve((await context.AcceptWebSocketAsync(null)).WebSocket, new Session { gem = gem, rnd = rnd });
+			Session session = new Session { server = server, gem = server.gem, rnd = server.rnd, ws = (await context.AcceptWebSocketAsync(null)).WebSocket };
+			lock (server.sessions)
+				server.sessions.Add(session);
+			Serve(session);
 		}
 	}
 
-	// One text frame in, one text frame out, until the client closes.
-	static async void Serve(WebSocket ws, Session session)
+	// One text frame in, its answer out (and, after a spin, the jackpot's pushes), until the client closes.
+	static async void Serve(Session session)
 	{
+		WebSocket ws = session.ws;
 		byte[] buffer = new byte[1 << 16];
 		try
 		{
@@ -64,22 +69,85 @@ public static class GameServerHost
 				if (r.MessageType == WebSocketMessageType.Close)
 				{
 					await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None);
-					return;
+					break;
 				}
-				bool isLogin;
-				string reply = session.OnMessage(Encoding.UTF8.GetString(data.ToArray()), out isLogin);
-				// The client logs in from its OnOpen handler, and its websocket library (websocket-sharp
-				// on .NET) cannot take a message that comes in before that handler has returned: the
-				// login's answer waits a moment.
-				if (isLogin)
-					await Task.Delay(200);
-				await ws.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(reply)), WebSocketMessageType.Text, true, CancellationToken.None);
+				await session.OnMessage(Encoding.UTF8.GetString(data.ToArray()));
 			}
 		}
 		catch (Exception)
 		{
 			// the client went away
 		}
+		lock (session.server.sessions)
+			session.server.sessions.Remove(session);
+	}
+}
+
+// What the connections share: the data, the draws, the jackpot pools and the open sockets.
+class Server : IDisposable
+{
+	public Gem gem;
+	public Random rnd, jp;
+	public double? hitChance;
+	public double[] pools;
+	public readonly List<Session> sessions = new List<Session>();
+	public readonly HttpListener listener = new HttpListener();
+
+	// A paid spin's share goes to each pool, and a pool may be hit: the hit goes to its winner, the news to
+	// the other machines, and the pool starts again from its seed; then every machine gets the new pools.
+	public void Play(Session winner, double stake)
+	{
+		Pools jackpot = gem.Jackpot;
+		int hit = -1;
+		double won = 0;
+		string info;
+		lock (pools)
+		{
+			for (int i = 0; i < pools.Length; i++)
+				pools[i] = Math.Round(pools[i] + stake * jackpot.Share[i], 4);
+			for (int i = 0; i < pools.Length && hit < 0; i++)
+				if (jp.NextDouble() < (hitChance ?? jackpot.Chance[i]))
+				{
+					hit = i;
+					won = pools[i];
+					pools[i] = jackpot.PoolAmt[i];
+				}
+			info = Frame.Json(PoolInfo());
+		}
+		Session[] all;
+		lock (sessions)
+			all = sessions.Where(s => s.ready).ToArray();
+		if (hit >= 0)
+		{
+			winner.Send(Frame.Json(new { Type = "ServerRequestJackpotHit", PoolID = jackpot.PoolID[hit], PoolName = jackpot.PoolName[hit], PoolAmt = won,
+				HaveExtra = false, ExtraData = (string)null }));
+			string news = Frame.Json(new { Type = "ServerRequestJackpotHitBrocast", PoolID = jackpot.PoolID[hit], PoolName = jackpot.PoolName[hit],
+				PoolAmt = won, PlayerID = winner.account, PlayerName = winner.account, winner.WebID, GameServerID = winner.number.ToString(),
+				HaveExtra = false, ExtraData = (string)null });
+			foreach (Session s in all.Where(s => s != winner))
+				s.Send(news);
+		}
+		foreach (Session s in all)
+			s.Send(info);
+	}
+
+	public object PoolInfo()
+	{
+		lock (pools)
+			return new { Type = "ServerRequestJackpotInfo", gem.Jackpot.PoolID, gem.Jackpot.PoolName, PoolAmt = (double[])pools.Clone(),
+				HaveExtra = false, ExtraData = (string)null };
+	}
+
+	// Each open websocket is closed with a close handshake before the listener goes, so that the listener
+	// writes nothing more into a live socket.
+	public void Dispose()
+	{
+		Session[] open;
+		lock (sessions)
+			open = sessions.ToArray();
+		foreach (Session s in open)
+			s.Close();
+		listener.Close();
 	}
 }
 
@@ -105,16 +173,25 @@ class Gem
 	public string[] SymbolID;
 	public uint[][] Base, Free;
 	public int[][] Lines, Pays;
-	public int Trigger, FreeSpins, FreeMax;
+	public int Trigger, FreeSpins, FreeMax, MaxLineBet;
 	public double[] Multipliers, Times;
-	// Sent as they stand in the file (kept out of the mapping).
-	internal JsonData Login, Jackpot;
+	public Pools Jackpot;
+	// Sent as it stands in the file (kept out of the mapping).
+	internal JsonData Login;
+}
+
+// The jackpot pools: their seeds (PoolAmt), the share of each paid spin's bet each takes, the chance a spin hits each.
+class Pools
+{
+	public int[] PoolID;
+	public string[] PoolName;
+	public double[] PoolAmt, Share, Chance;
 }
 
 // Every field any request carries that the server reads.
 class Req
 {
-	public string Type, GameID, MathName, Select, SelectType;
+	public string Type, GameID, MathName, Select, SelectType, Account, WebID;
 	public int Line, Bet, SelectIndex;
 	public double Denom;
 	public long Win;
@@ -143,6 +220,14 @@ static class Frame
 		}
 	}
 
+	// A writer of our own, so the JsonData parts (the login) go through it too.
+	public static string Json(object msg)
+	{
+		JsonWriter json = new JsonWriter();
+		JsonMapper.ToJson(msg, json);
+		return Encrypt(json.ToString());
+	}
+
 	public static string Decrypt(string data)
 	{
 		using (DES des = DES.Create())
@@ -156,18 +241,27 @@ static class Frame
 // One connection: login, strips, spins (keeping the free-game count as the client does), gamble, lucky select.
 class Session
 {
-	static int serial;
+	static int serial, connections;
+	public Server server;
 	public Gem gem;
 	public Random rnd;
+	public WebSocket ws;
+	// Logged in and answered: the jackpot's pushes may go to it.
+	public volatile bool ready;
+	public string account, WebID;
+	// The machine's number on this server (GameServerID in the news of its hit).
+	public readonly int number = Interlocked.Increment(ref connections);
 	bool login;
 	int freeLeft, freeTotal, freeBase;
 	bool[] locked = new bool[5];
-	double mult = 1.0;
+	double mult = 1.0, stake;
+	Task sending = Task.CompletedTask;
 
-	public string OnMessage(string data, out bool isLogin)
+	public Task OnMessage(string data)
 	{
 		object reply;
-		isLogin = false;
+		bool isLogin = false;
+		stake = 0;
 		try
 		{
 			Req q = JsonMapper.ToObject<Req>(Frame.Decrypt(data));
@@ -178,10 +272,35 @@ class Session
 		{
 			reply = Refuse("ServerRequestInfoMsg", "BadRequest");
 		}
-		// A writer of our own, so the JsonData parts (login, jackpot) go through it too.
-		JsonWriter json = new JsonWriter();
-		JsonMapper.ToJson(reply, json);
-		return Frame.Encrypt(json.ToString());
+		// The client logs in from its OnOpen handler, and its websocket library (websocket-sharp on .NET)
+		// cannot take a message that comes in before that handler has returned: the login's answer waits
+		// a moment, and the pushes queue behind it.
+		Task sent = Send(Frame.Json(reply), isLogin ? 200 : 0);
+		ready = login;
+		if (stake > 0)
+			server.Play(this, stake);
+		return sent;
+	}
+
+	// Frames go out one after another in the order given: never two at once on the socket.
+	public Task Send(string frame, int delay = 0)
+	{
+		lock (ws)
+			return sending = sending.ContinueWith(async t =>
+			{
+				await Task.Delay(delay);
+				await ws.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(frame)), WebSocketMessageType.Text, true, CancellationToken.None);
+			}).Unwrap();
+	}
+
+	// The server's close handshake, after what is queued; the client's answer is awaited a moment.
+	public void Close()
+	{
+		Task closed;
+		lock (ws)
+			closed = sending = sending.ContinueWith(t => ws.CloseAsync(WebSocketCloseStatus.EndpointUnavailable, null, CancellationToken.None)).Unwrap();
+		try { closed.Wait(2000); }
+		catch (Exception) { }
 	}
 
 	object Answer(Req q)
@@ -198,7 +317,9 @@ class Session
 			case "ServerResponseLogin":
 				// Any account is accepted.
 				login = true;
-				return new { Type = rt, Success = true, ErrCode = (string)null, Msg = gem.Login, JackpotInfo = gem.Jackpot, isUseJackpot = true,
+				account = q.Account;
+				WebID = q.WebID;
+				return new { Type = rt, Success = true, ErrCode = (string)null, Msg = gem.Login, JackpotInfo = server.PoolInfo(), isUseJackpot = true,
 					CurrencyRatio = 1.0m, HaveExtra = false, ExtraData = (string)null };
 			case "ServerResponseStrip":
 				if (q.GameID != gem.GameID)
@@ -209,10 +330,14 @@ class Session
 					return Refuse(rt, "MathNotFound");
 				if (q.Line < 1 || q.Line > gem.Lines.Length || !Has(gem.Login["Lines"], q.Line))
 					return Refuse(rt, "BadLine");
-				if (q.Bet % q.Line != 0 || !Has(gem.Login["Bets"], q.Bet / q.Line))
+				// Any whole bet per line up to the largest the game's rules can set.
+				if (q.Bet % q.Line != 0 || q.Bet / q.Line < 1 || q.Bet / q.Line > gem.MaxLineBet)
 					return Refuse(rt, "BadBet");
 				if (!Enumerable.Range(0, gem.Login["Denoms"].Count).Any(i => Math.Abs((double)gem.Login["Denoms"][i] - q.Denom) < 1e-9))
 					return Refuse(rt, "BadDenom");
+				// A paid spin (not a free game) pays its share to the jackpot pools.
+				if (freeLeft == 0)
+					stake = q.Bet * q.Denom;
 				return Reply(rt, Spin(q.Line));
 			case "ServerResponseGambleStart":
 				if (q.Select != "black" && q.Select != "red")
