@@ -17,20 +17,23 @@ public sealed class GameRun : IDisposable
 	readonly string[] oldArgs = Environment.GetCommandLineArgs();
 	public readonly string Folder = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
 	public readonly string Address = "ws://127.0.0.1:" + FreePort();
-	IDisposable server;
+	internal IDisposable server;
 	string[] args;
 	public GameObject Boot;
 
 	// args: the command line after the program name, "{server}" standing for the server's address
 	// (default: the address alone).
-	public static GameRun Start(bool withServer = true, params string[] args)
+	public static GameRun Start(bool withServer = true, params string[] args) { return Start(withServer, null, args); }
+
+	// hitChance: the server's jackpot hit chance per spin, in place of gem.json's.
+	public static GameRun Start(bool withServer, double? hitChance, params string[] args)
 	{
 		GameRun run = new GameRun();
 		Directory.CreateDirectory(run.Folder);
 		Directory.SetCurrentDirectory(run.Folder);
 		// A fixed seed: the server draws the same stops on every run.
 		if (withServer)
-			run.server = GameServerHost.Start(new Uri(run.Address).Port, 1);
+			run.server = GameServerHost.Start(new Uri(run.Address).Port, 1, hitChance);
 		run.args = args.Length > 0 ? args.Select(a => a.Replace("{server}", run.Address)).ToArray() : new[] { run.Address };
 		run.Launch();
 		return run;

@@ -98,10 +98,10 @@ public class InputTests : IDisposable
 		Assert.Equal(GameStates.DENOM, State.currentState);
 		Assert.True(camera.enabled);
 
-		Engine.Click(GameObject.Find("Denom_1"));
-		Assert.Equal(0.1, Game.denom);
-		Assert.Equal(1000, Game.credit);
-		Assert.Equal(1000ul, Game.gambleWinLimit);
+		Engine.Click(GameObject.Find("Denom_8"));
+		Assert.Equal(5.0, Game.denom);
+		Assert.Equal(20, Game.credit);
+		Assert.Equal(20ul, Game.gambleWinLimit);
 		Assert.Equal(GameStates.GAME_IDLE, State.currentState);
 		Assert.False(camera.enabled);
 		Assert.Empty(Engine.Errors);

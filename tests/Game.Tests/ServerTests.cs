@@ -1,6 +1,9 @@
-// The requests the spin and start tests don't make: the gamble and the lucky select, sent by the
-// game's own client code (the context's IMathService and IWebSocket) to the server stand-in.
+// The requests the spin and start tests don't make: the gamble, the lucky select and a spin at a bet
+// the menu sets, sent by the game's own client code (the context's IMathService and IWebSocket) to
+// the server stand-in; and the server's stop.
+using System.IO;
 using strange.extensions.dispatcher.eventdispatcher.api;
+using UnityEngine;
 using Xunit;
 using static GamesEvent;
 
@@ -40,5 +43,46 @@ public class ServerTests : IDisposable
 		Assert.True(Rng.freeSpinTimes.Length > 2);
 		Assert.Equal(Rng.freeSpinTimes[2], Rng.retriggerBase);
 		Assert.True(Rng.retriggerBase > 0);
+	}
+
+	// Back from the operator menu the bets are 1 to the platform's largest multiple: a spin at 3 a
+	// line is accepted, and the game stays on line.
+	[Fact]
+	public void SpinAtABetTheMenuSetsIsAccepted()
+	{
+		IGameData game = run.Get<IGameData>();
+		run.Press(KeyCode.KeypadPlus);
+		run.Press("m");
+		Return2GameBtnView back = Engine.Build("Return2Game: Return2GameBtnView").GetComponent<Return2GameBtnView>();
+		Engine.Run(2);
+		back.isOnClick();
+		Engine.Run(2);
+		run.Press("2");
+		run.Press("2");
+		Assert.Equal(3, game.betList[game.betIndex]);
+		run.Press(KeyCode.Space);
+		Assert.True(run.RunUntil(() => Rng.gameSeqNum != null));
+		Assert.False(run.Get<ISystemObj>().websocketOffLine);
+	}
+
+	// The server stops while the game is connected: it closes the socket with a handshake first, so the
+	// game goes off line and its websocket library logs no fault.
+	[Fact]
+	public void ServerStopClosesTheGameCleanly()
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			run.server.Dispose();
+			Assert.True(run.RunUntil(() => run.Get<ISystemObj>().websocketOffLine));
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Equal("Link OnClose", run.Get<ISystemObj>().websocketOffLineErrorCode);
+		Assert.DoesNotContain("Fatal", log.ToString());
 	}
 }

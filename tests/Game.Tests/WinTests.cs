@@ -11,7 +11,7 @@ public class WinTests
 {
 	// The base-game scene's views: 5 reels (their symbols come from the Symbol prefab), 50 lines,
 	// the 5x4 line boxes, and the credit and win meters.
-	static void BuildBaseScene()
+	internal static void BuildBaseScene()
 	{
 		for (int x = 0; x < 5; x++)
 		{
