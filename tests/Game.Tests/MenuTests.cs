@@ -61,20 +61,42 @@ public class MenuTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The function page's canvas with the scene's keypad and denomination picker.
+	static readonly string[] Denoms = { "0.01", "0.025", "0.05", "0.1", "0.25", "0.5", "1", "2.5", "5" };
+	static readonly string FunctionCanvas = "newFunctionSettingCanvas: newFunctionSettingCanvasView"
+		+ string.Concat(Enumerable.Range(0, 10).Select(i => "UBtn_Num" + i).Concat(new[] { "UBtn_Confirm", "UBtn_Clear" })
+			.Select(n => "\n  " + n + ": Button(newFunctionNumberView.isOnClick), newFunctionNumberView"))
+		+ string.Concat(Denoms.Select(d => "\n  UBtn_Denom_" + d + ": Text, Button(newFunctionDenomView.isOnClick), newFunctionDenomView"))
+		+ "\n  UBtn_Denom_Confirm: Button(newFunctionDenomView.IsOnConfirm), newFunctionDenomView";
+
 	// A credit-limit row opens the scene's keypad; the typed value is taken on Confirm.
 	[Fact]
 	public void FunctionRowTakesTheTypedValue()
 	{
-		string keys = string.Concat(Enumerable.Range(0, 10).Select(i => "UBtn_Num" + i).Concat(new[] { "UBtn_Confirm", "UBtn_Clear" })
-			.Select(n => "\n  " + n + ": Button(newFunctionNumberView.isOnClick), newFunctionNumberView"));
-		string denoms = string.Concat(new[] { "0.01", "0.025", "0.05", "0.1", "0.25", "0.5", "1", "2.5", "5", "Confirm" }.Select(d => "\n  UBtn_Denom_" + d));
-		Build("newFunctionSettingCanvas: newFunctionSettingCanvasView" + keys + denoms);
+		Build(FunctionCanvas);
 		Click("MaxCentLimit");
 		foreach (string key in new[] { "Clear", "Num5", "Num0", "Num0", "Num0", "Num0", "Num0", "Confirm" })
 			Click("UBtn_" + key);
 		Assert.Equal(500000ul, run.Get<IFunctionSetting>().MaxCentLimit);
 		Assert.Equal(500000ul, ulong.Parse(Shown("MaxCentLimit", "MaxCentLimit"), NumberStyles.AllowThousands, CultureInfo.InvariantCulture));
 		Assert.Null(GameObject.Find("UBtn_Num5"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The Denomination row opens the picker of the nine denominations the login offers: a click on each
+	// toggles that one; on Confirm an empty set keeps the first.
+	[Fact]
+	public void DenominationPickerTogglesEachDenomination()
+	{
+		Build(FunctionCanvas);
+		bool[] saved = run.Get<IFunctionSetting>().DenomSelection;
+		Assert.All(saved.Take(9), Assert.True);
+		Click("Denomination");
+		foreach (string d in Denoms)
+			Click("UBtn_Denom_" + d);
+		Assert.All(run.Get<IFunctionState>().DenomSelection.Take(9), Assert.False);
+		Click("UBtn_Denom_Confirm");
+		Assert.Equal(new[] { true }.Concat(Enumerable.Repeat(false, 8)), saved.Take(9));
 		Assert.Empty(Engine.Errors);
 	}
 

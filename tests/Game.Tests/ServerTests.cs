@@ -53,9 +53,9 @@ public class ServerTests : IDisposable
 		IGameData game = run.Get<IGameData>();
 		run.Press(KeyCode.KeypadPlus);
 		run.Press("m");
-		Return2GameBtnView back = Engine.Build("Return2Game: Return2GameBtnView").GetComponent<Return2GameBtnView>();
+		GameObject back = Engine.Build("Return2Game: Return2GameBtnView, Button(Return2GameBtnView.isOnClick)");
 		Engine.Run(2);
-		back.isOnClick();
+		Engine.Click(back);
 		Engine.Run(2);
 		run.Press("2");
 		run.Press("2");
