@@ -34,5 +34,9 @@ public class AfterGambleCommand : EventCommand
         // evt.data must read as "true" or "false"; bool.Parse throws FormatException on anything
         // else.
         bool.Parse(evt.data.ToString());
+        // Back in the base game, idle with the gamble's result booked.
+        recoveryState.currentScene = (int)ScenesType.BaseGame;
+        recoveryState.currentState = (int)RecoveryState.takeRNG;
+        dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_GAMBLE_BACK_BASE_DATA);
     }
 }

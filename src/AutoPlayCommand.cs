@@ -43,10 +43,12 @@ public class AutoPlayCommand : EventCommand
             Listen(true);
             Retain();
         }
-        else if (state.currentState == GameStates.FREE_GAME)
+        else if (state.currentState == GameStates.FREE_GAME && state.autoPlayState == AutoPlayStates.AUTO_PLAY_ON)
         {
 			Listen(true);
-			dispatcher.Dispatch(GameEvents.CHECK_SPIN);
+			// Through the count, as a free game restored after its last spin has none left (its
+			// end switches auto play off, which is not a start).
+			goNextSpin();
 			isLoop = true;
 			Retain();
         }

@@ -97,6 +97,7 @@ public class CheckCanSpinCommand : EventCommand
 
                     //记录当前denom值
                     baseHistory.denom = game.denom;
+                    baseHistory.time = DateTime.Now.ToString("yyyy/MM/dd  HH:mm:ss").ToCharArray(0, 20);
 
                     //押注credit根据credit刷新
                     game.cash = Math.Round(game.cash - (game.bet * Math.Round(game.denom, 3)), 4);
@@ -106,8 +107,17 @@ public class CheckCanSpinCommand : EventCommand
 
                     game.havePlayGamble = false;
 
+                    // The bet is booked on the meters, and the charged round is saved rolling
+                    // with no stops yet.
+                    plat.saveMetersByFieldName(Math.Round(game.bet * Math.Round(game.denom, 3), 4), "BetCredit");
+                    plat.saveMetersByFieldName(1, "BetTimes");
+                    recoveryState.currentScene = (int)ScenesType.BaseGame;
+                    recoveryState.currentState = (int)RecoveryState.idle;
+                    baseRecovery.hadIntoFree = false;
+
                     // waitRNG is set before SPIN so the spin waits for a fresh RNG result.
                     rng.waitRNG = true;
+                    dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_BASE_DATA);
 
                     dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_CREDIT);
 

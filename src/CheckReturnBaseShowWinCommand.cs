@@ -27,7 +27,8 @@ public class CheckReturnBaseShowWinCommand : EventCommand
             rng.nowShowIndex = 0;
             dispatcher.Dispatch(ReelEvent.ReelEvents.START_SHOW_WIN_LINE);
         }
-        else if (rng.sumGambleAmount != 0 && rng.winLineDatas[0].SymbolID == 1)
+        // A round restored after a restart has no lines.
+        else if (rng.sumGambleAmount != 0 && rng.winLineDatas.Count > 0 && rng.winLineDatas[0].SymbolID == 1)
         {
             rng.winLineDatas = rng.backupwinLineDatas;
             rng.backupwinLineDatas = null;

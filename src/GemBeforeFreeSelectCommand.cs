@@ -47,5 +47,14 @@ public class GemBeforeFreeSelectCommand : EventCommand{
 		}
 		// This is a reference assignment, so it shares the same win-line data object.
 		rng.backupwinLineDatas = rng.winLineDatas;
+		// The free game is saved as entered, none of its spins played yet; a restart waits for
+		// the start as the free game does.
+		rng.alreadyPlayFreeTimes = 0;
+		baseRecovery.hadIntoFree = true;
+		recoveryState.currentScene = (int)ScenesType.FreeGame;
+		recoveryState.currentState = (int)RecoveryState.takeRNG;
+		dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_FREE_SELECT_DATA);
+		dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_BASE_DATA);
+		dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_FREE_DATA);
 	}
 }

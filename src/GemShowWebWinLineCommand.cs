@@ -183,6 +183,21 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
             baseHistory.currentWin = Convert.ToUInt32(rng.sumWinAmount);
             baseHistory.win = Convert.ToUInt32(rng.sumWinAmount);
             baseHistory.credit = Convert.ToUInt64(Math.Round((double)(game.credit + rng.sumWinAmount), 4));
+            baseHistory.bet = Convert.ToUInt32(game.bet);
+            baseHistory.line = game.lineIndex;
+            baseHistory.rng = rng.baseGameRNG;
+            // The result is saved with its win still to take; a game without a win is over.
+            recoveryState.currentScene = (int)ScenesType.BaseGame;
+            recoveryState.currentState = (int)RecoveryState.takeRNG;
+            dispatcher.Dispatch(RecoveryEvents.SAVE_BASE_DATA);
+            if (rng.sumWinAmount == 0)
+            {
+                plat.saveBaseHistory(baseHistory);
+            }
+        }
+        else if (state.currentScene == GameScenes.FREE_GAME)
+        {
+            dispatcher.Dispatch(RecoveryEvents.SAVE_FREE_DATA);
         }
     }
 

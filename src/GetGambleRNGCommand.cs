@@ -53,6 +53,10 @@ public class GetGambleRNGCommand : EventCommand
 			Retain ();
 		} else if (state.currentScene == GamesEvent.GameScenes.GAMBLE) {
 			game.gambleTimesLimit--;
+			// The stake of the round is its bet; the round is saved waiting for the colour.
+			plat.saveMetersByFieldName(Math.Round(rng.sumGambleAmount * Math.Round(game.denom, 3), 4), "GamebleBetCredit");
+			plat.saveMetersByFieldName(1, "GamebleBetTimes");
+			save (GamesEvent.GambleEvents.GAMBLEING);
 			dispatcher.AddListener (ButtonEvent.ButtonEvents.GAMBLE_ON_SELECT, onSelect);
 			dispatcher.Dispatch (GamesEvent.GameEvents.ON_GET_GAMBLE_POKER);
 			Retain ();
@@ -101,7 +105,19 @@ public class GetGambleRNGCommand : EventCommand
 			baseRecovery.sumGambleAmount = (ulong)(baseRecovery.sumWinAmount=baseRecovery.sumFreeWinAmount=0);
 		}
 
+		gambleHistory.gambleResult = rng.gambleResult;
+		gambleHistory.cardColor = (byte)rng.gamblePokerColor[0];
+		plat.saveGambleHistory (gambleHistory);
+		save (GamesEvent.GambleEvents.SHOW_RESULT);
 		Release ();
+	}
+
+	// The gamble record at its stage, then the base record, which keeps the flow state.
+	private void save (GamesEvent.GambleEvents stage)
+	{
+		gambleRecovery.gambleState = (int)stage;
+		dispatcher.Dispatch (GamesEvent.RecoveryEvents.SAVE_GAMBLE_DATA);
+		dispatcher.Dispatch (GamesEvent.RecoveryEvents.SAVE_BASE_DATA);
 	}
 
 

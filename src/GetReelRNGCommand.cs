@@ -49,12 +49,15 @@ public class GetReelRNGCommand : EventCommand
 		if (state.currentScene == GamesEvent.GameScenes.BASE_GAME && state.currentState == GamesEvent.GameStates.REEL_ROLLING) {
 			
 			// A recovery draw is taken either from the recovery flag or from an explicit
-			// RECOVERY_TAKE_RNG event.
-			if (recoveryState.needRecovery || evt.type.ToString().Equals(GamesEvent.GameEvents.RECOVERY_TAKE_RNG.ToString())) {
+			// RECOVERY_TAKE_RNG event, once the saved round has its stops (else they are asked again).
+			if ((recoveryState.needRecovery || evt.type.ToString().Equals(GamesEvent.GameEvents.RECOVERY_TAKE_RNG.ToString())) && baseRecovery.haveRng) {
 
 				mathService.getRecoveryReelRNG ();
 
 				baseHistory.rng = rng.baseGameRNG;
+
+				// The saved stops stand for the server's reply (OnlineWebSocket.getRNG).
+				dispatcher.Dispatch (ReelEvent.ReelEvents.GET_REEL_RNG);
 
 
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds one spin's results plus free-spin and gamble progress; nothing is initialised, so every
-/// array and list stays null until assigned.
+/// Holds one spin's results plus free-spin and gamble progress; nothing but the lists is
+/// initialised, so every array stays null until assigned.
 /// </summary>
 public class MathRNG : IMathRNG
 {
@@ -10,6 +10,9 @@ public class MathRNG : IMathRNG
 	public MathRNG ()
 	{
 		pokerHistory = new System.Collections.Generic.List<uint>();
+		// A round restored after a restart has its stops but not its lines.
+		winLineDatas = new System.Collections.Generic.List<GameWebSocketServer.ServerResponseWinLineDetail>();
+		backupwinLineDatas = winLineDatas;
 	}
 
 	public string gameSeqNum {

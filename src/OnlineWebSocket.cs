@@ -481,6 +481,10 @@ public class OnlineWebSocket : IWebSocket
         rng.winLineDatas = rngData.Msg.WinLines;
         rng.gameSeqNum = rngData.Msg.GameSerialNumber;
         rng.waitRNG = false;
+        // The stops are saved before the reels show them: a restart replays them (a free spin is
+        // saved once settled).
+        if (state.currentScene == GameScenes.BASE_GAME)
+            this.dispatcher.Dispatch(RecoveryEvents.SAVE_BASE_DATA);
         this.dispatcher.Dispatch(ReelEvents.GET_REEL_RNG);
     }
 

@@ -27,6 +27,7 @@ public class RetriggerFreeCommand : EventCommand
 			rng.freeSpinTimes [rng.freeSpinTimeSelect] = Convert.ToInt32(game.freegameTimesLimit);
 		}
 
+		dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_FREE_DATA);
 		dispatcher.Dispatch(GamesEvent.GameEvents.ADD_RETRIGGER_TIMES);
 	}
 }

@@ -5,8 +5,8 @@ using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 /// <summary>
-/// Copies the current credit, bet, denom, language and reel stops into base recovery and persists
-/// them through the platform.
+/// Copies the current credit, bet, denom, language, reel stops and the win not yet taken into base
+/// recovery and persists them through the platform.
 /// </summary>
 public class SaveBaseRecoveryCommand : EventCommand
 {
@@ -44,6 +44,9 @@ public class SaveBaseRecoveryCommand : EventCommand
         baseRecovery.denomIndex = game.denomIndex;
         baseRecovery.language = game.language.ToCharArray();
         baseRecovery.rng = rng.baseGameRNG;
+        // The win not yet taken, and whether the stops of the round are in (else a restart asks again).
+        baseRecovery.sumWinAmount = Convert.ToUInt64(rng.sumWinAmount);
+        baseRecovery.haveRng = !rng.waitRNG;
         plat.saveBaseGameRecoveryData(baseRecovery);
 
         // needRecovery is true only while the save runs, so the stored flow state marks the game

@@ -25,6 +25,10 @@ public class ShowWebWinLineCommand : EventCommand
 	public IReelData reelData { get; set; }
 	[Inject]
 	public IBaseGameHistory baseHistory { get; set; }
+	[Inject]
+	public IRecoveryGameState recoveryState { get; set; }
+	[Inject]
+	public IPlatFormService plat { get; set; }
 
 	// This spin's win in free games.
 	protected double currentWin;

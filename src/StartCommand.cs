@@ -72,9 +72,9 @@ public class StartCommand : EventCommand
         recoveryState.setData(plat.loadCurrentGameFlowState());
         if (recoveryState.needRecovery)
         {
-            // The recovery restores into the bet, line and denom lists the login brings, so it
-            // runs once they are in (GET_BUNDLE follows the login).
-            dispatcher.AddListener(GamesEvent.GameEvents.GET_BUNDLE, recover);
+            // The recovery restores into the bet, line and denom lists the login brings and
+            // replays on the strips, so it runs once both are in (INIT_DONE).
+            dispatcher.AddListener(GamesEvent.GameEvents.INIT_DONE, recover);
             Retain();
         }
 
@@ -93,7 +93,7 @@ public class StartCommand : EventCommand
 
     private void recover()
     {
-        dispatcher.RemoveListener(GamesEvent.GameEvents.GET_BUNDLE, recover);
+        dispatcher.RemoveListener(GamesEvent.GameEvents.INIT_DONE, recover);
         dispatcher.Dispatch(GamesEvent.GameEvents.INIT_RECOVERY_DADA);
         Release();
     }

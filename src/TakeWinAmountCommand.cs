@@ -65,11 +65,19 @@ public class TakeWinAmountCommand : EventCommand
                 // The win is copied before afterTakeWin, which may reset rng.sumWinAmount, so the
                 // limit checks below still see it.
                 sumWinAmount = rng.sumWinAmount;
+                // The win is booked with its game, unless the gamble booked them on its way back.
+                if (!game.haveInGambleAndSaveHistory)
+                {
+                    plat.saveMetersByFieldName(Math.Round(sumWinAmount * Math.Round(game.denom, 3), 4), "WinCredit");
+                    plat.saveMetersByFieldName(1, "WinTimes");
+                    plat.saveBaseHistory(baseHistory);
+                }
 
                 dispatcher.Dispatch(GamesEvent.GameEvents.TAKE_WIN);
                 dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_CREDIT);  
                 
                 rng.afterTakeWin();
+                dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_BASE_DATA);
                 dispatcher.Dispatch(GamesEvent.GameEvents.CREDIT_ON_PLUS);
                 dispatcher.Dispatch(GamesEvent.GameEvents.AFTER_TAKE_WIN_OVER);
 

@@ -11,7 +11,7 @@ public class WinTests
 {
 	// The base-game scene's views: 5 reels (their symbols come from the Symbol prefab), 50 lines,
 	// the 5x4 line boxes, and the credit and win meters.
-	static void BuildBaseScene()
+	internal static void BuildBaseScene()
 	{
 		for (int x = 0; x < 5; x++)
 		{
@@ -42,7 +42,7 @@ public class WinTests
 	}
 
 	// A line of three on the given row of reels 1-3; type 1 (symbol 1) is the free-game trigger.
-	static ServerResponseWinLineDetail Line(int row, int credit, int type)
+	internal static ServerResponseWinLineDetail Line(int row, int credit, int type)
 	{
 		return new ServerResponseWinLineDetail { WinType = type, LineNo = row, WinCredit = credit, SymbolID = type == 1 ? 1 : 4,
 			SymbolCount = 3, Multiply = 1, Position = new List<int[]> { new[] { 0, row }, new[] { 1, row }, new[] { 2, row } } };
