@@ -91,6 +91,8 @@ class Server : IDisposable
 	public double? hitChance;
 	public double[] pools;
 	public readonly List<Session> sessions = new List<Session>();
+	// Each player's free games, kept across the player's connections (a restarted machine logs in again).
+	public readonly Dictionary<string, FreeGames> players = new Dictionary<string, FreeGames>();
 	public readonly HttpListener listener = new HttpListener();
 
 	// A paid spin's share goes to each pool, and a pool may be hit: the hit goes to its winner, the news to
@@ -238,7 +240,15 @@ static class Frame
 	}
 }
 
-// One connection: login, strips, spins (keeping the free-game count as the client does), gamble, lucky select.
+// A player's free games: the spins left, the count given and its base, the locked reels and the multiplier.
+class FreeGames
+{
+	public int freeLeft, freeTotal, freeBase;
+	public bool[] locked = new bool[5];
+	public double mult = 1.0;
+}
+
+// One connection: login, strips, spins (keeping the player's free-game count as the client does), gamble, lucky select.
 class Session
 {
 	static int serial, connections;
@@ -252,9 +262,8 @@ class Session
 	// The machine's number on this server (GameServerID in the news of its hit).
 	public readonly int number = Interlocked.Increment(ref connections);
 	bool login;
-	int freeLeft, freeTotal, freeBase;
-	bool[] locked = new bool[5];
-	double mult = 1.0, stake;
+	FreeGames f;
+	double stake;
 	Task sending = Task.CompletedTask;
 
 	public Task OnMessage(string data)
@@ -319,6 +328,9 @@ class Session
 				login = true;
 				account = q.Account;
 				WebID = q.WebID;
+				lock (server.players)
+					if (!server.players.TryGetValue(WebID + "/" + account, out f))
+						server.players[WebID + "/" + account] = f = new FreeGames();
 				return new { Type = rt, Success = true, ErrCode = (string)null, Msg = gem.Login, JackpotInfo = server.PoolInfo(), isUseJackpot = true,
 					CurrencyRatio = 1.0m, HaveExtra = false, ExtraData = (string)null };
 			case "ServerResponseStrip":
@@ -336,7 +348,7 @@ class Session
 				if (!Enumerable.Range(0, gem.Login["Denoms"].Count).Any(i => Math.Abs((double)gem.Login["Denoms"][i] - q.Denom) < 1e-9))
 					return Refuse(rt, "BadDenom");
 				// A paid spin (not a free game) pays its share to the jackpot pools.
-				if (freeLeft == 0)
+				if (f.freeLeft == 0)
 					stake = q.Bet * q.Denom;
 				return Reply(rt, Spin(q.Line));
 			case "ServerResponseGambleStart":
@@ -355,9 +367,9 @@ class Session
 				double[] rng = set.OrderBy(v => Next(1000)).ToArray();
 				// The picked multiplier applies to the free-game wins; picked times replace the free-game count.
 				if (set == gem.Multipliers)
-					mult = rng[q.SelectIndex];
+					f.mult = rng[q.SelectIndex];
 				else
-					freeLeft = freeTotal = freeBase = (int)rng[q.SelectIndex];
+					f.freeLeft = f.freeTotal = f.freeBase = (int)rng[q.SelectIndex];
 				return Reply(rt, new { RNG = rng, SelectIndex = new double[] { q.SelectIndex } });
 		}
 	}
@@ -365,9 +377,9 @@ class Session
 	// Random stops in the base or free strips, then the scatter trigger line and the line wins of the 5x4 window.
 	object Spin(int lineCount)
 	{
-		bool free = freeLeft > 0;
+		bool free = f.freeLeft > 0;
 		if (free)
-			freeLeft--;
+			f.freeLeft--;
 		uint[][] strips = free ? gem.Free : gem.Base;
 		uint[] stops = new uint[5];
 		uint[,] raw = new uint[5, 4], w = new uint[5, 4];
@@ -378,10 +390,10 @@ class Session
 			{
 				raw[i, y] = strips[i][(stops[i] + y) % strips[i].Length];
 				// A locked free-game reel shows wild, except symbol 1.
-				w[i, y] = free && locked[i] && raw[i, y] != 1 ? 0 : raw[i, y];
+				w[i, y] = free && f.locked[i] && raw[i, y] != 1 ? 0 : raw[i, y];
 			}
 		}
-		double m = free ? mult : 1.0;
+		double m = free ? f.mult : 1.0;
 		List<object> wins = new List<object>();
 		List<int[]> c1 = new List<int[]>();
 		for (int i = 0; i < 5; i++)
@@ -412,20 +424,20 @@ class Session
 			// The client locks a free-game reel whose 4 rows all show symbol 0.
 			for (int i = 0; i < 5; i++)
 				if (Enumerable.Range(0, 4).All(y => raw[i, y] == 0))
-					locked[i] = true;
+					f.locked[i] = true;
 		}
 		if (trigger && !free)
 		{
-			freeLeft = freeTotal = freeBase = gem.FreeSpins;
-			locked = new bool[5];
-			mult = 1.0;
+			f.freeLeft = f.freeTotal = f.freeBase = gem.FreeSpins;
+			f.locked = new bool[5];
+			f.mult = 1.0;
 		}
-		else if (trigger && freeTotal < gem.FreeMax)
+		else if (trigger && f.freeTotal < gem.FreeMax)
 		{
 			// A retrigger adds the base count, capped at FreeMax, as the client counts it.
-			int total = Math.Min(freeTotal + freeBase, gem.FreeMax);
-			freeLeft += total - freeTotal;
-			freeTotal = total;
+			int total = Math.Min(f.freeTotal + f.freeBase, gem.FreeMax);
+			f.freeLeft += total - f.freeTotal;
+			f.freeTotal = total;
 		}
 		return new { GameSerialNumber = Serial(), gem.MathName, RNG = stops, WinLineCount = wins.Count, WinLines = wins };
 	}
