@@ -66,6 +66,19 @@ public sealed class GameRun : IDisposable
 		return done();
 	}
 
+	// Once the reply is in and each reel is told to stop, its last symbol reports the stop, as the end
+	// event of its stop animation does.
+	public bool StopReels()
+	{
+		IMathRNG rng = Get<IMathRNG>();
+		SymbolView[] last = Enumerable.Range(0, 5).Select(x => GameObject.Find("Reel" + x).transform.FindChild("Reel" + x + "_5").GetComponent<SymbolView>()).ToArray();
+		if (!RunUntil(() => !rng.waitRNG && last.All(s => s.GetComponent<Animator>().GetBool("wantStop"))))
+			return false;
+		foreach (SymbolView s in last)
+			s.symbolIsStoped();
+		return true;
+	}
+
 	// Switched off (GameBootstrap destroyed: StopCommand) and on again in the same folder.
 	public void Restart()
 	{

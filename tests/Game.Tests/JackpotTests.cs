@@ -21,15 +21,11 @@ public class JackpotTests
 			IGameData game = run.Get<IGameData>();
 			IJPPoolsData pools = run.Get<IJPPoolsData>();
 			IGameState state = run.Get<IGameState>();
-			IMathRNG rng = run.Get<IMathRNG>();
 			decimal won = 0;
 			run.Dispatcher.AddListener(GameEvents.SHOW_HIT_JP, () => won = pools.currentShowHit.PoolAmt);
 			run.Press(KeyCode.KeypadPlus);
 			run.Press(KeyCode.Space);
-			IEnumerable<SymbolView> lastSymbols = Enumerable.Range(0, 5).Select(x => GameObject.Find("Reel" + x).transform.FindChild("Reel" + x + "_5").GetComponent<SymbolView>());
-			Assert.True(run.RunUntil(() => !rng.waitRNG && lastSymbols.All(s => s.GetComponent<Animator>().GetBool("wantStop"))));
-			foreach (SymbolView s in lastSymbols)
-				s.symbolIsStoped();
+			Assert.True(run.StopReels());
 			Assert.True(run.RunUntil(() => state.currentState == GameStates.GAME_IDLE || state.currentState == GameStates.SHOW_WIN_DONE));
 			if (state.currentState == GameStates.SHOW_WIN_DONE)
 				run.Press("2");

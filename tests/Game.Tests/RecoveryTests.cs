@@ -24,7 +24,7 @@ public class RecoveryTests : IDisposable
 	}
 
 	// The gamble scene: its board, the start and red buttons, and the meters its check waits for.
-	static void BuildGambleScene()
+	internal static void BuildGambleScene()
 	{
 		Engine.Build("Gamble: GambleView\n  TimeLimit: TextMesh\n  WinLimit: TextMesh\n  history_title: SpriteRenderer\n  current_win: SpriteRenderer\n"
 			+ "  double_win: SpriteRenderer\n  gamble_help: SpriteRenderer\n  start_game_msg: SpriteRenderer\n  select_msg: SpriteRenderer\n"
@@ -38,7 +38,7 @@ public class RecoveryTests : IDisposable
 
 	// The free-game scene: its reels as in the base game, the free-spin count, the start and end
 	// board, and the meters.
-	static void BuildFreeScene()
+	internal static void BuildFreeScene()
 	{
 		WinTests.BuildBaseScene();
 		Engine.Build("PlayerBet: PlayerBetView, SpriteRenderer, AudioSource\n  txt: TextMesh");
@@ -66,17 +66,6 @@ public class RecoveryTests : IDisposable
 		build();
 	}
 
-	// Each reel's last symbol reports its stop once the reel is told to stop.
-	bool StopReels()
-	{
-		IEnumerable<SymbolView> last = Enumerable.Range(0, 5).Select(x => GameObject.Find("Reel" + x).transform.FindChild("Reel" + x + "_5").GetComponent<SymbolView>());
-		if (!run.RunUntil(() => last.All(s => s.GetComponent<Animator>().GetBool("wantStop"))))
-			return false;
-		foreach (SymbolView s in last)
-			s.symbolIsStoped();
-		return true;
-	}
-
 	// Spins until a round wins.
 	void SpinToAWin()
 	{
@@ -84,7 +73,7 @@ public class RecoveryTests : IDisposable
 		{
 			Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE));
 			run.Press(KeyCode.Space);
-			Assert.True(StopReels());
+			Assert.True(run.StopReels());
 		}
 		Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
 	}
@@ -106,7 +95,7 @@ public class RecoveryTests : IDisposable
 		// The start-up messages are gone: the login and the strips were in first.
 		Assert.Null(GameObject.Find("msg"));
 		Assert.Equal(cash, Game.cash);
-		Assert.True(StopReels());
+		Assert.True(run.StopReels());
 		SpinToAWin();
 
 		// The win display: the same win, taken once.
@@ -131,7 +120,7 @@ public class RecoveryTests : IDisposable
 		Cut(BuildBaseScene);
 		Assert.Equal(stops, Rng.baseGameRNG);
 		Assert.Equal(cash, Game.cash);
-		Assert.True(StopReels());
+		Assert.True(run.StopReels());
 		Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE));
 		Assert.Equal(cash, Game.cash);
 		Assert.Empty(Engine.Errors);
@@ -184,7 +173,7 @@ public class RecoveryTests : IDisposable
 		{
 			run.Press(KeyCode.Space);
 			Assert.Equal(n, Rng.alreadyPlayFreeTimes);
-			Assert.True(StopReels());
+			Assert.True(run.StopReels());
 			Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
 			double freeWin = Rng.sumFreeWinAmount;
 			Cut(BuildFreeScene);
@@ -214,7 +203,7 @@ public class RecoveryTests : IDisposable
 		{
 			Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE));
 			run.Press(KeyCode.Space);
-			Assert.True(StopReels());
+			Assert.True(run.StopReels());
 			Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE || State.currentState == GameStates.SHOW_WIN_DONE));
 			if (Rng.sumWinAmount > 0)
 			{

@@ -48,19 +48,13 @@ public class ScreenTests : IDisposable
 		IMathRNG rng = run.Get<IMathRNG>();
 		run.Dispatcher.Dispatch(GameEvents.CHANGE_FREE);
 		Assert.Equal("FreeGameScene", Application.loadedLevelName);
-		for (int x = 0; x < 5; x++)
-			Engine.Build("Reel" + x + ": ReelView, AudioSource, AudioSource").GetComponent<ReelView>().reelNum = x;
-		Engine.Build("FreeCompleteBoard: FreeCompleteBoardView, SpriteRenderer, AudioSource, BoxCollider2D\n  FreeGameWin: TextMesh\n  FreeTimes: MeshRenderer\n  Complete: SpriteRenderer\n  Win: SpriteRenderer\n  Start: SpriteRenderer");
-		Engine.Run(2);
+		RecoveryTests.BuildFreeScene();
 		bool stopped = false;
 		run.Dispatcher.AddListener(GameEvents.ON_ALL_REEL_IS_STOPED, () => stopped = true);
 		run.Press(KeyCode.Space);
 		Assert.Equal(GameStates.REEL_ROLLING, State.currentState);
 		Assert.Equal(1, rng.alreadyPlayFreeTimes);
-		IEnumerable<SymbolView> lastSymbols = Enumerable.Range(0, 5).Select(x => GameObject.Find("Reel" + x).transform.FindChild("Reel" + x + "_5").GetComponent<SymbolView>());
-		Assert.True(run.RunUntil(() => !rng.waitRNG && lastSymbols.All(s => s.GetComponent<Animator>().GetBool("wantStop"))));
-		foreach (SymbolView s in lastSymbols)
-			s.symbolIsStoped();
+		Assert.True(run.StopReels());
 		Assert.True(stopped);
 		Assert.Empty(Engine.Errors);
 	}
@@ -76,9 +70,7 @@ public class ScreenTests : IDisposable
 		rng.sumWinAmount = 50;
 		run.Press("5");
 		Assert.Equal("GambleScene", Application.loadedLevelName);
-		Engine.Build("Gamble: GambleView\n  TimeLimit: TextMesh\n  WinLimit: TextMesh\n  history_title: SpriteRenderer\n  current_win: SpriteRenderer\n  double_win: SpriteRenderer\n  gamble_help: SpriteRenderer\n  start_game_msg: SpriteRenderer\n  select_msg: SpriteRenderer\n  gameover_msg: SpriteRenderer, AudioSource\n  CurrentWin: TextMesh\n  DoubleWin: TextMesh");
-		Engine.Build("StartGamble: StartGambleView, SpriteRenderer, AudioSource, BoxCollider2D\n  text: SpriteRenderer");
-		Engine.Build("Red: SelectBtnView, SpriteRenderer, AudioSource, BoxCollider2D").GetComponent<SelectBtnView>().color = "red";
+		RecoveryTests.BuildGambleScene();
 		PokerView poker = Engine.Build("Poker: PokerView, Animator, SpriteRenderer, AudioSource").GetComponent<PokerView>();
 		Engine.Run(2);
 		Click("StartGamble");

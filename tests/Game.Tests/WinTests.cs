@@ -61,14 +61,11 @@ public class WinTests
 			IGameData game = run.Get<IGameData>();
 			IGameState state = run.Get<IGameState>();
 			List<object> seen = Record(run, GameEvents.SHOW_WIN_DONE);
-			IEnumerable<SymbolView> lastSymbols = Enumerable.Range(0, 5).Select(x => GameObject.Find("Reel" + x).transform.FindChild("Reel" + x + "_5").GetComponent<SymbolView>());
 			for (int n = 0; n < 20 && !(rng.winLineDatas?.Count > 0 && rng.winLineDatas.All(l => l.WinType == 0)); n++)
 			{
 				Assert.True(run.RunUntil(() => state.currentState == GameStates.GAME_IDLE));
 				run.Press(KeyCode.Space);
-				Assert.True(run.RunUntil(() => !rng.waitRNG && lastSymbols.All(s => s.GetComponent<Animator>().GetBool("wantStop"))));
-				foreach (SymbolView s in lastSymbols)
-					s.symbolIsStoped();
+				Assert.True(run.StopReels());
 			}
 			double win = Win(game, rng.winLineDatas);
 			Assert.True(win > 0);
