@@ -18,8 +18,7 @@ public class AccountingIPBtnUseSystemView : View, IPointerEnterHandler, IPointer
 
     public void isOnClick()
     {
-        // Both this mediator and the canvas mediator listen for this event; the canvas mediator
-        // relabels from ws_state.
+        // The use-system mediator flips ws_state and saves; the canvas mediator relabels on that save.
         contextdispatcher.Dispatch(AccountingSystemEvent.ButtonEvent.USE_SYSTEM);
     }
 

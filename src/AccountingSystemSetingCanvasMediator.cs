@@ -27,15 +27,8 @@ public class AccountingSystemSetingCanvasMediator : EventMediator
         contextDispatcher.UpdateListener
         (
             IsListen,
-            AccountingSystemEvent.ButtonEvent.USE_SYSTEM,
+            AccountingSystemEvent.SaveEvent.SAVE_SETTING,
             OnUsedSystemBtnClick
-        );
-
-        contextDispatcher.UpdateListener
-        (
-            IsListen,
-            AccountingSystemEvent.ButtonEvent.CONFIRM,
-            OnConfirmBtnClick
         );
 
         contextDispatcher.UpdateListener
@@ -153,16 +146,12 @@ public class AccountingSystemSetingCanvasMediator : EventMediator
 
 
     /// <summary>
-    /// This relies on the use-system mediator flipping ws_state before this listener runs.
+    /// Runs on the SAVE_SETTING that the use-system and confirm mediators dispatch after changing
+    /// ws_state, so the label, keypad and status are redrawn from the new settings.
     /// </summary>
     public void OnUsedSystemBtnClick()
     {
         ReActiveItems();
-    }
-
-    public void OnConfirmBtnClick()
-    {
-        UpdateCurrentStateInfo();
     }
 
     public void OnClearBtnClick()

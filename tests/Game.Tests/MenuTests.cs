@@ -137,4 +137,30 @@ public class MenuTests : IDisposable
 		Assert.Null(GameObject.Find("Spin").GetComponent<Image>().sprite);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// The accounting-server page redraws from the settings its buttons have just changed: one click on
+	// the link switch shows ON and the keypad, and the first Submit shows the typed address.
+	[Fact]
+	public void AccountingPageShowsTheStateAfterAClick()
+	{
+		Build("AccountingSystemSetingCanvas: AccountingSystemSetingCanvasView\n  UIText_UserInfo: Text"
+			+ "\n  UBtn_IsUseServer: Button(AccountingIPBtnUseSystemView.isOnClick), AccountingIPBtnUseSystemView\n    UText_IsUseServer: Text"
+			+ string.Concat(new[] { "IP_1", "IP_2", "IP_3", "IP_4", "Port" }.Select(n => "\n  UText_" + n + ": Text, AccountingIPTextView"))
+			+ string.Concat(Enumerable.Range(0, 10).Select(i => "Num" + i).Append("NumDot")
+				.Select(n => "\n  UBtn_" + n + ": Button(AccountingIPNumberView.isOnClick), AccountingIPNumberView"))
+			+ string.Concat(new[] { "UBtn_ServerAddress", "IPDot1", "IPDot2", "IPDot3", "PortDot", "UBtn_ConnectState" }.Select(n => "\n  " + n))
+			+ "\n  UBtn_Clear: Button(AccountingIPBtnClearView.isOnClick), AccountingIPBtnClearView"
+			+ "\n  UBtn_Submit: Button(AccountingIPBtnSubmitView.isOnClick), AccountingIPBtnSubmitView");
+		Assert.Equal("OFF", Shown("UBtn_IsUseServer", "UText_IsUseServer"));
+		Assert.Null(GameObject.Find("UBtn_Num1"));
+		Click("UBtn_IsUseServer");
+		Assert.Equal("ON", Shown("UBtn_IsUseServer", "UText_IsUseServer"));
+		Assert.True(run.Get<IWebsocketState>().isUsedWebSocket);
+		Click("UBtn_Clear");
+		foreach (char key in "192.168.1.20.8080")
+			Click(key == '.' ? "UBtn_NumDot" : "UBtn_Num" + key);
+		Click("UBtn_Submit");
+		Assert.Contains("192.168.1.20:8080", GameObject.Find("UIText_UserInfo").GetComponent<Text>().text);
+		Assert.Empty(Engine.Errors);
+	}
 }
