@@ -27,7 +27,7 @@ public class CheckReturnBaseShowWinCommand : EventCommand
             rng.nowShowIndex = 0;
             dispatcher.Dispatch(ReelEvent.ReelEvents.START_SHOW_WIN_LINE);
         }
-        // A round restored after a restart has no lines.
+        // Back from a gamble on a round that entered free games, its base lines are shown again.
         else if (rng.sumGambleAmount != 0 && rng.winLineDatas.Count > 0 && rng.winLineDatas[0].SymbolID == 1)
         {
             rng.winLineDatas = rng.backupwinLineDatas;

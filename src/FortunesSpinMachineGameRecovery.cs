@@ -51,6 +51,8 @@ public class FortunesBaseGameRecovery : IBaseGameRecovery
     public ulong sumFreeWinAmount { get; set; }
     /// <summary> 累積比倍訂注金額 </summary>
     public ulong sumGambleAmount { get; set; }
+    /// <summary> The round's win lines, as JSON </summary>
+    public char[] winLines { get; set; }
 
     /// <summary>
     /// Fills the class from the stored snapshot. Arrays such as rng and language are shared, not
@@ -80,6 +82,7 @@ public class FortunesBaseGameRecovery : IBaseGameRecovery
         sumWinAmount = data.sumWinAmount;
         sumFreeWinAmount = data.sumFreeWinAmount;
         sumGambleAmount = data.sumGambleAmount;
+        winLines = data.winLines;
     }
 
     /// <summary>
@@ -109,6 +112,7 @@ public class FortunesBaseGameRecovery : IBaseGameRecovery
         sumWinAmount = data.sumWinAmount;
         sumFreeWinAmount = data.sumFreeWinAmount;
         sumGambleAmount = data.sumGambleAmount;
+        winLines = data.winLines;
     }
 }
 
@@ -163,6 +167,9 @@ public struct strFortunesBaseGameRecovery
     public ulong sumFreeWinAmount;
     /// <summary> 累積比倍訂注金額 </summary>
     public ulong sumGambleAmount;
+    /// <summary> The round's win lines, as JSON </summary>
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16384)]
+    public char[] winLines;
 
     /// <summary>
     /// rng must hold 5 elements and language must hold 2 to marshal. Note that the parameter order

@@ -51,8 +51,10 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                     if (winLineData.SymbolID == 1 || winLineData.SymbolID == 1)
                     {
                         // Symbol-1 lines pay on game.bet; all other lines pay on the bet picked
-                        // from betList.
-                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.bet;
+                        // from betList. One already paid (the free total, shown again after a
+                        // restart) keeps its amount.
+                        if (!winLineData.uesed)
+                            winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.bet;
                     }
                     else
                     {

@@ -25,6 +25,8 @@ public interface IBaseGameRecovery
 	ulong sumWinAmount{get; set;}
 	ulong sumFreeWinAmount{get; set;}
 	ulong sumGambleAmount{get; set;}
+	/// <summary> The round's win lines, as JSON </summary>
+	char[] winLines{get; set;}
 
 	void setData(IBaseGameRecovery data);
 }

@@ -110,6 +110,15 @@ public class InitRecoveryDataCommand : EventCommand
         baseRecovery.setData(plat.loadBaseGameRecoveryData());
 
         rng.sumWinAmount = baseRecovery.sumWinAmount;
+        // The round's lines, which the end of the free games it entered shows again. A gamble
+        // total left is the win back from the gamble, already booked there.
+        string lines = new string(baseRecovery.winLines).TrimEnd('\0');
+        if (lines.Length > 0)
+            rng.winLineDatas = Json.JSONHelper.Deserialize<System.Collections.Generic.List<GameWebSocketServer.ServerResponseWinLineDetail>>(lines);
+        if (baseRecovery.hadIntoFree)
+            rng.backupwinLineDatas = rng.winLineDatas;
+        rng.sumGambleAmount = baseRecovery.sumGambleAmount;
+        game.havePlayGamble = game.haveInGambleAndSaveHistory = rng.sumGambleAmount > 0;
 
         baseHistory.addCredit = baseRecovery.addCredit;
         baseHistory.washCredit = baseRecovery.washCredit;

@@ -10,7 +10,7 @@ public class MathRNG : IMathRNG
 	public MathRNG ()
 	{
 		pokerHistory = new System.Collections.Generic.List<uint>();
-		// A round restored after a restart has its stops but not its lines.
+		// No lines until a reply brings them, or a restart restores them from the base record.
 		winLineDatas = new System.Collections.Generic.List<GameWebSocketServer.ServerResponseWinLineDetail>();
 		backupwinLineDatas = winLineDatas;
 	}

@@ -5,8 +5,8 @@ using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 /// <summary>
-/// Copies the current credit, bet, denom, language, reel stops and the win not yet taken into base
-/// recovery and persists them through the platform.
+/// Copies the current credit, bet, denom, language, reel stops, win lines and the wins not yet taken
+/// into base recovery and persists them through the platform.
 /// </summary>
 public class SaveBaseRecoveryCommand : EventCommand
 {
@@ -47,6 +47,10 @@ public class SaveBaseRecoveryCommand : EventCommand
         // The win not yet taken, and whether the stops of the round are in (else a restart asks again).
         baseRecovery.sumWinAmount = Convert.ToUInt64(rng.sumWinAmount);
         baseRecovery.haveRng = !rng.waitRNG;
+        // The free and gamble totals, and the round's lines, which a restart shows and pays again.
+        baseRecovery.sumFreeWinAmount = Convert.ToUInt64(rng.sumFreeWinAmount);
+        baseRecovery.sumGambleAmount = Convert.ToUInt64(rng.sumGambleAmount);
+        baseRecovery.winLines = Json.JSONHelper.Serialize(rng.winLineDatas).ToCharArray();
         plat.saveBaseGameRecoveryData(baseRecovery);
 
         // needRecovery is true only while the save runs, so the stored flow state marks the game

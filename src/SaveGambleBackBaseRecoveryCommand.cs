@@ -78,7 +78,7 @@ public class SaveGambleBackBaseRecoveryCommand : EventCommand
       baseRecovery.language = game.language.ToCharArray();
       baseRecovery.rng = rng.baseGameRNG;
       // The win is in the credit above, none is left to take.
-      baseRecovery.sumWinAmount = 0;
+      baseRecovery.sumGambleAmount = baseRecovery.sumWinAmount = 0;
       // The recovery data is written before the history, so the snapshot is in place ahead of the
       // history record.
       plat.saveBaseGameRecoveryData(baseRecovery);

@@ -98,13 +98,13 @@ public class RecoveryTests : IDisposable
 		Assert.True(run.StopReels());
 		SpinToAWin();
 
-		// The win display: the same win, taken once.
+		// The win display: the same win, shown again and taken once.
 		double win = Rng.sumWinAmount;
 		cash = Game.cash;
 		Cut(BuildBaseScene);
 		Assert.Equal(win, Rng.sumWinAmount);
 		Assert.Equal(cash, Game.cash);
-		Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE));
+		Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
 		run.Press(KeyCode.Space);
 		cash += win * Game.denom;
 		Assert.Equal(cash, Game.cash, 6);
@@ -112,17 +112,20 @@ public class RecoveryTests : IDisposable
 		Assert.Equal(cash, Game.cash, 6);
 		Assert.Equal(0, Rng.sumWinAmount);
 
-		// After the reply: the same stops.
+		// After a winning reply: the same stops, and its lines shown and paid.
 		run.Press(KeyCode.Space);
 		Assert.True(run.RunUntil(() => !Rng.waitRNG));
 		cash = Game.cash;
 		uint[] stops = Rng.baseGameRNG;
+		win = WinTests.Win(Game, Rng.winLineDatas);
+		Assert.True(win > 0);
 		Cut(BuildBaseScene);
 		Assert.Equal(stops, Rng.baseGameRNG);
 		Assert.Equal(cash, Game.cash);
 		Assert.True(run.StopReels());
-		Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE));
-		Assert.Equal(cash, Game.cash);
+		Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
+		run.Press("2");
+		Assert.Equal(cash + win * Game.denom, Game.cash, 6);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -155,20 +158,25 @@ public class RecoveryTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Cuts after each spin of a free game of two: the same spins left and free win, the start goes on
-	// with the next spin, and after the last one ends the free game.
-	[Fact]
-	public void FreeGameComesBackWithTheSpinsLeft()
+	// A result with the free-game trigger line, as WinTests lays it out, into a free game of two.
+	void IntoFreeGame()
 	{
 		BuildBaseScene();
 		run.Press(KeyCode.KeypadPlus);
-		// A result with the free-game trigger line, as WinTests lays it out.
 		Rng.winLineDatas = new List<GameWebSocketServer.ServerResponseWinLineDetail> { WinTests.Line(1, 2, 1) };
 		run.Dispatcher.Dispatch(ReelEvent.ReelEvents.START_SHOW_WIN_LINE);
 		Assert.True(run.RunUntil(() => Application.loadedLevelName == "FreeGameScene"));
 		Rng.freeSpinTimes[0] = 2;
 		Engine.Run(2);
 		BuildFreeScene();
+	}
+
+	// Cuts after each spin of a free game of two: the same spins left and free win, the start goes on
+	// with the next spin, and after the last one ends the free game.
+	[Fact]
+	public void FreeGameComesBackWithTheSpinsLeft()
+	{
+		IntoFreeGame();
 		for (int n = 1; n <= 2; n++)
 		{
 			run.Press(KeyCode.Space);
@@ -187,6 +195,32 @@ public class RecoveryTests : IDisposable
 		run.Press(KeyCode.Space);
 		Assert.True(completed);
 		Assert.Equal(2, Rng.alreadyPlayFreeTimes);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A cut after the first of two free spins: the second plays on from the start, and back in the
+	// base game the free total is shown on the trigger line, shown again after a cut there, and paid.
+	[Fact]
+	public void FreeTotalIsPaidAtTheEndAfterACut()
+	{
+		IntoFreeGame();
+		double cash = Game.cash;
+		run.Press(KeyCode.Space);
+		Assert.True(run.StopReels());
+		Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
+		Cut(BuildFreeScene);
+		run.Press(KeyCode.Space);
+		Assert.True(run.StopReels());
+		// The end board goes back to the base game.
+		Assert.True(run.RunUntil(() => Application.loadedLevelName == "BaseGameSceneTypeJ"));
+		double free = Rng.sumFreeWinAmount;
+		Assert.True(free > 0);
+		BuildBaseScene();
+		Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
+		Cut(BuildBaseScene);
+		Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
+		run.Press("2");
+		Assert.Equal(cash + free * Game.denom, Game.cash, 6);
 		Assert.Empty(Engine.Errors);
 	}
 

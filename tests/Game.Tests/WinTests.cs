@@ -36,7 +36,7 @@ public class WinTests
 	}
 
 	// The win as the Gem rules count it: symbol 1 pays on the total bet, the others on the line bet.
-	static double Win(IGameData game, List<ServerResponseWinLineDetail> lines)
+	internal static double Win(IGameData game, List<ServerResponseWinLineDetail> lines)
 	{
 		return lines.Sum(l => l.WinCredit * l.Multiply * (l.SymbolID == 1 ? game.bet : game.betList[game.betIndex]));
 	}
