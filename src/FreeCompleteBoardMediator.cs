@@ -83,9 +83,9 @@ public class FreeCompleteBoardMediator : CommonMediator
 	{
 		yield return new WaitForSeconds(3.0f);
 		
-		// The return after the delay only happens if the state is still SHOW_WIN_DONE; otherwise
-		// nothing is dispatched.
-		if(state.currentState == GamesEvent.GameStates.SHOW_WIN_DONE)
+		// The return after the delay only happens if the state is still SHOW_WIN_DONE, or FREE_GAME
+		// for a free game restored after its last spin; otherwise nothing is dispatched.
+		if(state.currentState == GamesEvent.GameStates.SHOW_WIN_DONE || state.currentState == GamesEvent.GameStates.FREE_GAME)
 			dispatcher.Dispatch(GamesEvent.GameEvents.RETURN_TO_BASE_GAME, true);
 	}
 	

@@ -172,11 +172,13 @@ public class RecoveryTests : IDisposable
 	}
 
 	// Cuts after each spin of a free game of two: the same spins left and free win, the start goes on
-	// with the next spin, and after the last one ends the free game.
+	// with the next spin, and after the last one ends the free game. Back in the base game the free
+	// total is shown on the trigger line, shown again after a cut there, and paid.
 	[Fact]
 	public void FreeGameComesBackWithTheSpinsLeft()
 	{
 		IntoFreeGame();
+		double cash = Game.cash;
 		for (int n = 1; n <= 2; n++)
 		{
 			run.Press(KeyCode.Space);
@@ -195,22 +197,6 @@ public class RecoveryTests : IDisposable
 		run.Press(KeyCode.Space);
 		Assert.True(completed);
 		Assert.Equal(2, Rng.alreadyPlayFreeTimes);
-		Assert.Empty(Engine.Errors);
-	}
-
-	// A cut after the first of two free spins: the second plays on from the start, and back in the
-	// base game the free total is shown on the trigger line, shown again after a cut there, and paid.
-	[Fact]
-	public void FreeTotalIsPaidAtTheEndAfterACut()
-	{
-		IntoFreeGame();
-		double cash = Game.cash;
-		run.Press(KeyCode.Space);
-		Assert.True(run.StopReels());
-		Assert.True(run.RunUntil(() => State.currentState == GameStates.SHOW_WIN_DONE));
-		Cut(BuildFreeScene);
-		run.Press(KeyCode.Space);
-		Assert.True(run.StopReels());
 		// The end board goes back to the base game.
 		Assert.True(run.RunUntil(() => Application.loadedLevelName == "BaseGameSceneTypeJ"));
 		double free = Rng.sumFreeWinAmount;
