@@ -158,26 +158,21 @@ public class RecoveryTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
-	// A result with the free-game trigger line, as WinTests lays it out, into a free game of two.
-	void IntoFreeGame()
-	{
-		BuildBaseScene();
-		run.Press(KeyCode.KeypadPlus);
-		Rng.winLineDatas = new List<GameWebSocketServer.ServerResponseWinLineDetail> { WinTests.Line(1, 2, 1) };
-		run.Dispatcher.Dispatch(ReelEvent.ReelEvents.START_SHOW_WIN_LINE);
-		Assert.True(run.RunUntil(() => Application.loadedLevelName == "FreeGameScene"));
-		Rng.freeSpinTimes[0] = 2;
-		Engine.Run(2);
-		BuildFreeScene();
-	}
-
 	// Cuts after each spin of a free game of two: the same spins left and free win, the start goes on
 	// with the next spin, and after the last one ends the free game. Back in the base game the free
 	// total is shown on the trigger line, shown again after a cut there, and paid.
 	[Fact]
 	public void FreeGameComesBackWithTheSpinsLeft()
 	{
-		IntoFreeGame();
+		BuildBaseScene();
+		run.Press(KeyCode.KeypadPlus);
+		// A result with the free-game trigger line, as WinTests lays it out.
+		Rng.winLineDatas = new List<GameWebSocketServer.ServerResponseWinLineDetail> { WinTests.Line(1, 2, 1) };
+		run.Dispatcher.Dispatch(ReelEvent.ReelEvents.START_SHOW_WIN_LINE);
+		Assert.True(run.RunUntil(() => Application.loadedLevelName == "FreeGameScene"));
+		Rng.freeSpinTimes[0] = 2;
+		Engine.Run(2);
+		BuildFreeScene();
 		double cash = Game.cash;
 		for (int n = 1; n <= 2; n++)
 		{
