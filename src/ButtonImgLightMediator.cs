@@ -12,11 +12,11 @@ using UnityEngine.UI;
 public class ButtonImgLightMediator : EventMediator
 {
     /// <summary>
-    /// These sprites are loaded once per mediator instance, when the field initializers run.
+    /// These sprites are loaded once per mediator instance, when it registers.
     /// changeImage swaps between them.
     /// </summary>
-    private Sprite Light = Resources.Load<Sprite>("Sprites/GameMenu/images/others/ButtonLight");
-    private Sprite UnLight = Resources.Load<Sprite>("Sprites/GameMenu/images/others/ButtonUnLight");
+    private Sprite Light;
+    private Sprite UnLight;
 
     [Inject(ContextKeys.CONTEXT_DISPATCHER)]
     public IEventDispatcher contextDispatcher { get; set; }
@@ -57,6 +57,8 @@ public class ButtonImgLightMediator : EventMediator
 
     public override void OnRegister()
     {
+        Light = Resources.Load<Sprite>("Sprites/GameMenu/images/others/ButtonLight");
+        UnLight = Resources.Load<Sprite>("Sprites/GameMenu/images/others/ButtonUnLight");
         Listen(true);
     }
     public override void OnRemove()

@@ -56,9 +56,9 @@ public class ButtonSettingCanvasMediator : EventMediator
     /// <summary>
     /// Resources文件下的预设路径
     /// </summary>
-    UnityEngine.Object prefab1 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/Text");
-    UnityEngine.Object prefab2 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgUnLight");
-    UnityEngine.Object prefab3 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgLight");
+    UnityEngine.Object prefab1;
+    UnityEngine.Object prefab2;
+    UnityEngine.Object prefab3;
 
 
     [Inject]
@@ -83,6 +83,9 @@ public class ButtonSettingCanvasMediator : EventMediator
 
     public override void OnRegister()
     {
+        prefab1 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/Text");
+        prefab2 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgUnLight");
+        prefab3 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgLight");
          
         // For example, i = 8 puts the label "開始/全停" at (584, -168) and the image named "Spin" at
         // (740, -145). Each column steps down by 58 for images and 57 for labels.

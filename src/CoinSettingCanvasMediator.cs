@@ -51,8 +51,8 @@ public class CoinSettingCanvasMediator : EventMediator
     /// <summary>
     /// Resources文件下的预设路径
     /// </summary>
-    UnityEngine.Object prefab1 = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIBtn_Short");
-    UnityEngine.Object prefab2 = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIText");
+    UnityEngine.Object prefab1;
+    UnityEngine.Object prefab2;
 
     [Inject]
     public CoinSettingCanvasView view
@@ -89,6 +89,8 @@ public class CoinSettingCanvasMediator : EventMediator
 
     public override void OnRegister()
     {
+        prefab1 = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIBtn_Short");
+        prefab2 = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIText");
         // The false argument is passed to the read here. CoinSettingTextMediator passes true when
         // a button is clicked. The order must follow m_ItemName index for index.
         string[] textValue = new string[] { geStringViewFormat(platForm.GetCoinWay1Value(false)),

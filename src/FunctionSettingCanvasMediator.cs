@@ -46,8 +46,8 @@ public class FunctionSettingCanvasMediator : EventMediator
 	Dictionary<string,GameObject> dicBtnObj = new Dictionary<string,GameObject>();
 	Dictionary<string,GameObject> dicObj = new Dictionary<string,GameObject>();
 
-	UnityEngine.Object prefab = Resources.Load<GameObject>("Prefabs/GameMenu/function/UText");
-    UnityEngine.Object prefabBtn = Resources.Load<GameObject>("Prefabs/GameMenu/function/UBtn_Short");
+	UnityEngine.Object prefab;
+    UnityEngine.Object prefabBtn;
 	~FunctionSettingCanvasMediator()
 	{
 		Debug.Log("~FunctionSettingCanvasMediator");
@@ -75,6 +75,8 @@ public class FunctionSettingCanvasMediator : EventMediator
 	
 	public override void OnRegister()
 	{
+		prefab = Resources.Load<GameObject>("Prefabs/GameMenu/function/UText");
+		prefabBtn = Resources.Load<GameObject>("Prefabs/GameMenu/function/UBtn_Short");
 		m_FunctionSetting = platForm.GetFunctionSetting();
 		// This local array hides the label field: this.value[i] is a label and value[i] a setting.
 		// Its order must match m_Name. Values are read with false here, and the text mediator

@@ -51,9 +51,9 @@ public class SettingTestListMenuCanvasMediator : EventMediator
     #region variable
     private Dictionary<string, GameObject> dicObj = new Dictionary<string, GameObject>();
     /// <summary>
-    /// Loaded in a field initialiser, when the mediator is constructed.
+    /// Loaded when the mediator registers.
     /// </summary>
-    private Object prefab = Resources.Load<GameObject>("Prefabs/GameMenu/UBtn_SettingTestListMenu");
+    private Object prefab;
     #endregion
     #endregion
 
@@ -66,6 +66,7 @@ public class SettingTestListMenuCanvasMediator : EventMediator
     /// </summary>
     public override void OnRegister()
     {
+        prefab = Resources.Load<GameObject>("Prefabs/GameMenu/UBtn_SettingTestListMenu");
         for (int i = 0; i < number; i++)
         {
 

@@ -38,8 +38,8 @@ public class newFunctionSettingCanvasMediator : EventMediator {
     private Dictionary<string ,GameObject> dicObj = new Dictionary<string, GameObject>();
 
     private bool m_isShowObjs = false;
-    private Object prefab = Resources.Load<GameObject>("Prefabs/GameMenu/newFunction/UText");
-    private Object prefabBtn = Resources.Load<GameObject>("Prefabs/GameMenu/newFunction/UBtn_Short");
+    private Object prefab;
+    private Object prefabBtn;
 
     /// <summary>
     /// Number of rows built. The row arrays all have at least 7 entries. m_Coordinates has 8, so
@@ -100,6 +100,8 @@ public class newFunctionSettingCanvasMediator : EventMediator {
         view.dispatcher.UpdateListener(IsListen, GameEvents.ON_DESTROY, OnRemove);
     }
     public override void OnRegister() {
+        prefab = Resources.Load<GameObject>("Prefabs/GameMenu/newFunction/UText");
+        prefabBtn = Resources.Load<GameObject>("Prefabs/GameMenu/newFunction/UBtn_Short");
 
         Listen(true);
 

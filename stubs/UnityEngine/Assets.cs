@@ -13,6 +13,8 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object
 		{
+			if (Engine.constructing)
+				throw new UnityException("Load is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.");
 			Object asset;
 			string key = typeof(T).Name + ":" + path;
 			if (!Engine.assets.TryGetValue(key, out asset))
@@ -88,6 +90,11 @@ namespace UnityEngine
 			try { return Assembly.Load(name); }
 			catch (Exception) { return null; }
 		}
+	}
+
+	public class UnityException : Exception
+	{
+		public UnityException(string message) : base(message) { }
 	}
 
 	public class AssetBundle : Object

@@ -23,6 +23,7 @@ namespace UnityEngine
 		internal static readonly object logLock = new object();
 		internal static Application.LogCallback logCallback;
 		internal static string level;
+		internal static bool constructing;
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static float gameTime;

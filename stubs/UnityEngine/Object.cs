@@ -105,7 +105,11 @@ namespace UnityEngine
 		// Adding a Transform kind replaces the object's transform (done before any child is attached).
 		internal Component Attach(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			Component c;
+			Engine.constructing = true;	// Unity refuses Resources.Load from a constructor or field initialiser
+			try { c = (Component)Activator.CreateInstance(type, true); }
+			catch (System.Reflection.TargetInvocationException e) { throw e.InnerException; }
+			finally { Engine.constructing = false; }
 			c.go = this;
 			if (c is Transform && components.Count > 0) components[0] = c;
 			else components.Add(c);
