@@ -135,8 +135,9 @@ public class DllWebSocket : IWebSocket
                         message = sendMeterQueue.Dequeue();
                         if (message != null)
                         {
-                            ws.Send((string)message);
+                            // cleared first: the acknowledgement can come before Send returns
                             m_CanSendMeters = false;
+                            ws.Send((string)message);
                         }
                     }
                 }

@@ -288,6 +288,7 @@ public class OnlineWebSocket : IWebSocket
 
                 if (waitTime <= 0f)
                 {
+                    waitResponse = false;
                     OnClose("Server no response.");
                 }
             }
@@ -563,14 +564,14 @@ public class OnlineWebSocket : IWebSocket
         Byte[] deskey = System.Text.Encoding.ASCII.GetBytes("<DES_KEY_PLACEHOLDER>");
         Byte[] desIV = System.Text.Encoding.ASCII.GetBytes("<DES_IV_PLACEHOLDER>");
 
-        MD5CryptoServiceProvider md5Encoder = new MD5CryptoServiceProvider();
+        using MD5CryptoServiceProvider md5Encoder = new MD5CryptoServiceProvider();
 
         byte[] keyByte = convert16To8ByteXor(md5Encoder.ComputeHash(deskey));
         byte[] ivByte = convert16To8ByteXor(md5Encoder.ComputeHash(desIV));
 
-        DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
+        using DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
 
-        ICryptoTransform DESEncrypt = DES.CreateEncryptor(keyByte, ivByte);
+        using ICryptoTransform DESEncrypt = DES.CreateEncryptor(keyByte, ivByte);
         byte[] _result = DESEncrypt.TransformFinalBlock(originalBytes, 0, originalBytes.Length);
 
         Console.WriteLine("En= " + _result);
@@ -583,14 +584,14 @@ public class OnlineWebSocket : IWebSocket
         Byte[] deskey = System.Text.Encoding.ASCII.GetBytes("<DES_KEY_PLACEHOLDER>");
         Byte[] desIV = System.Text.Encoding.ASCII.GetBytes("<DES_IV_PLACEHOLDER>");
 
-        MD5CryptoServiceProvider md5Encoder = new MD5CryptoServiceProvider();
+        using MD5CryptoServiceProvider md5Encoder = new MD5CryptoServiceProvider();
 
         byte[] keyByte = convert16To8ByteXor(md5Encoder.ComputeHash(deskey));
         byte[] ivByte = convert16To8ByteXor(md5Encoder.ComputeHash(desIV));
 
-        DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
+        using DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
 
-        ICryptoTransform DESDecrypt = DES.CreateDecryptor(keyByte, ivByte);
+        using ICryptoTransform DESDecrypt = DES.CreateDecryptor(keyByte, ivByte);
         byte[] _result = DESDecrypt.TransformFinalBlock(originalBytes, 0, originalBytes.Length);
         Console.WriteLine("Dec= " + _result);
         return System.Text.Encoding.UTF8.GetString(_result);

@@ -23,6 +23,12 @@ namespace PlayerTrackingSystem
 
         public void connect(string ServerIP)
         {
+            // a repeated connect first ends the last one's thread and socket
+            if (myThread != null)
+            {
+                Close();
+                _shouldStop = false;
+            }
             ws = new WebSocket(ServerIP + "/User");
             ws.OnOpen += OnOpen;
             ws.OnClose += OnClose;
@@ -32,7 +38,16 @@ namespace PlayerTrackingSystem
             sendQueue = new MessageQueue();
 
             myThread = new Thread(Run);
+            myThread.IsBackground = true;
             myThread.Start();
+        }
+
+        // ends the polling thread, then closes the socket
+        public void Close()
+        {
+            _shouldStop = true;
+            myThread.Join();
+            ws.Close();
         }
 
         private void Run()
@@ -77,7 +92,8 @@ namespace PlayerTrackingSystem
 
         public void SendData(string data)
         {
-            ws.Send(data);
+            // sent by Run once the socket is open
+            sendQueue.Enqueue(data);
         }
     }
 }
