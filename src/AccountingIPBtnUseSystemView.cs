@@ -27,15 +27,22 @@ public class AccountingIPBtnUseSystemView : View, IPointerEnterHandler, IPointer
         dispatcher.Dispatch(GamesEvent.GameEvents.ON_DESTROY);
     }
 
+    // The look before the pointer entered, put back when it leaves.
+    Color m_color;
+    Sprite m_sprite;
+
     public void OnPointerEnter(PointerEventData eventData)
     {
+        m_color = this.GetComponentInChildren<Text>().color;
+        m_sprite = this.GetComponent<Image>().sprite;
         this.GetComponentInChildren<Text>().color = Color.black;
-        // The sprite is loaded by Resources path on every hover. Exit does not restore it, so the
-        // highlight stays.
+        // The sprite is loaded by Resources path on every hover.
         this.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
     }
 
     public void OnPointerExit(PointerEventData eventData)
     {
+        this.GetComponentInChildren<Text>().color = m_color;
+        this.GetComponent<Image>().sprite = m_sprite;
     }
 }

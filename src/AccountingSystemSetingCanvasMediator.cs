@@ -55,9 +55,8 @@ public class AccountingSystemSetingCanvasMediator : EventMediator
 	    Listen(true);
 	    ReActiveItems();
 
-        // This always hides the keypad after ReActiveItems, even when the link is on, until the
-        // next USE_SYSTEM.
-        UpdateGameObj(false);
+        // The keypad follows the link setting, as ReActiveItems left it.
+        UpdateGameObj(ws_state.isUsedWebSocket);
 	}
 
     public override void OnRemove()

@@ -244,8 +244,8 @@ public class EventCanvasMediator: EventMediator
 			m_btnPrePage.image.enabled= true;
 		}
 		
-		// Next is hidden once a further step of six would pass the event count.
-		if(this.m_index + MAX_EVENT_ON_ONE_PAGE > MAX_PAGS)
+		// Next is hidden once a further step of six would reach or pass the event count.
+		if(this.m_index + MAX_EVENT_ON_ONE_PAGE >= MAX_PAGS)
 		{
 			//Next
 			m_btnNextPage.enabled = false;
@@ -256,8 +256,7 @@ public class EventCanvasMediator: EventMediator
 			m_btnNextPage.image.enabled= true;
 		}
 		
-		// With exactly six events the single page has no next page, even though 0 + 6 does not
-		// exceed 6.
+		// With exactly six events the single page has no next page.
 		if(MAX_PAGS - MAX_EVENT_ON_ONE_PAGE  == 0)
 		{
 			m_btnNextPage.enabled = false;
@@ -280,7 +279,7 @@ public class EventCanvasMediator: EventMediator
 	public void onNextPageBtnClick()
 	{
 		// Mirrors the Next button rule, so m_index only moves when the button would be shown.
-		if(this.m_index + MAX_EVENT_ON_ONE_PAGE > MAX_PAGS)
+		if(this.m_index + MAX_EVENT_ON_ONE_PAGE >= MAX_PAGS)
 		{			
 		}else{
 		this.m_index +=	MAX_EVENT_ON_ONE_PAGE;

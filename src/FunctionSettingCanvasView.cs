@@ -15,7 +15,7 @@ public class FunctionSettingCanvasView : View
 	public IEventDispatcher dispatcher { get; set; }	
 	#endregion	
 
-	private void OnDestory()
+	private void OnDestroy()
 	{
 		Debug.Log("FunctionSettingCanvasView OnDestory");
 	}

@@ -63,6 +63,9 @@ public class GameMenuChangeSetCommand : EventCommand
 				{
 					game.denomIndex = (byte)i;
 					game.denom = functionSet.Denom[game.denomIndex];
+					// Credit and the gamble limit above were in the old denom's credits.
+					game.credit = Convert.ToInt64(Math.Floor(Math.Round(game.cash / Math.Round(game.denom, 3), 4)));
+					game.gambleWinLimit = Convert.ToUInt64(functionSet.MaxDoubleUpCentLimit / Math.Round(game.denom, 3));
 					break;
 				}
 			}

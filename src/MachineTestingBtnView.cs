@@ -28,16 +28,24 @@ public class MachineTestingBtnView : View, IPointerEnterHandler, IPointerExitHan
 		}
 	}
 
+	// The look before the pointer entered, put back when it leaves.
+	Color m_color;
+	Sprite m_sprite;
+
 	/// <summary>
-	/// Highlights on hover. Exit does not restore the look.
+	/// Highlights on hover; exit puts the look back.
 	/// </summary>
 	public void OnPointerEnter(PointerEventData eventData)
 	{
+		m_color = GetComponentInChildren<Text>().color;
+		m_sprite = GetComponent<Image>().sprite;
 		GetComponentInChildren<Text>().color = Color.black;
 		GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
 	}
 
 	public void OnPointerExit(PointerEventData eventData)
 	{
+		GetComponentInChildren<Text>().color = m_color;
+		GetComponent<Image>().sprite = m_sprite;
 	}
 }

@@ -97,7 +97,7 @@ public class MetersCanvasMediator : EventMediator {
 		{
 			// Return to player is win divided by bet. For example, 9500 won on 10000 bet shows as
 			// 95%.
-			double tempReturn = (double)shiftMeters.WinCredit / (double)shiftMeters.BetCredit;
+			double tempReturn = shiftMeters.BetCredit == 0 ? 0 : (double)shiftMeters.WinCredit / (double)shiftMeters.BetCredit;
 			view.transform.FindChild ("thisReturnToPlayerValue").GetComponent<Text> ().text = tempReturn.ToString ("0.##%");
 		}
 		view.transform.FindChild ("thisBetTimesValue").GetComponent<Text> ().text = shiftMeters.BetTimes.ToString ();
@@ -105,7 +105,7 @@ public class MetersCanvasMediator : EventMediator {
 		{
 			// Hit frequency is win count divided by bet count. For example, 25 wins in 100 bets
 			// shows as 25%.
-			double tempHitFreqency = (double)shiftMeters.WinTimes / (double)shiftMeters.BetTimes;
+			double tempHitFreqency = shiftMeters.BetTimes == 0 ? 0 : (double)shiftMeters.WinTimes / (double)shiftMeters.BetTimes;
 			view.transform.FindChild ("thisHitFreqencyValue").GetComponent<Text> ().text = tempHitFreqency.ToString ("0.##%");
 		}
 		view.transform.FindChild ("thisDoubleUpCreditValue").GetComponent<Text> ().text = show(shiftMeters.GamebleBetCredit);
@@ -125,13 +125,13 @@ public class MetersCanvasMediator : EventMediator {
 		view.transform.FindChild ("BetCreditValue").GetComponent<Text> ().text = show(Meters.BetCredit);
 		view.transform.FindChild ("WinCreditValue").GetComponent<Text> ().text = show(Meters.WinCredit);
 		{
-			double tempReturn = (double)Meters.WinCredit / (double)Meters.BetCredit;
+			double tempReturn = Meters.BetCredit == 0 ? 0 : (double)Meters.WinCredit / (double)Meters.BetCredit;
 			view.transform.FindChild ("ReturnToPlayerValue").GetComponent<Text> ().text = tempReturn.ToString ("0.##%");
 		}
 		view.transform.FindChild ("BetTimesValue").GetComponent<Text> ().text = Meters.BetTimes.ToString ();
 		view.transform.FindChild ("WinTimesValue").GetComponent<Text> ().text = Meters.WinTimes.ToString ();
 		{
-			double tempHitFreqency = (double)Meters.WinTimes / (double)Meters.BetTimes;
+			double tempHitFreqency = Meters.BetTimes == 0 ? 0 : (double)Meters.WinTimes / (double)Meters.BetTimes;
 			view.transform.FindChild ("HitFreqencyValue").GetComponent<Text> ().text = tempHitFreqency.ToString ("0.##%");
 		}
 		view.transform.FindChild ("DoubleUpCreditValue").GetComponent<Text> ().text = show(Meters.GamebleBetCredit);

@@ -103,7 +103,7 @@ public class newFunctionSettingTextMediator : EventMediator
 						if(tempNum <= ulong.MaxValue)
 						{
 							// Yellow marks a value that has been typed but not yet confirmed.
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -115,7 +115,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -127,7 +127,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -139,7 +139,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -151,7 +151,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -163,7 +163,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -175,7 +175,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -187,7 +187,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -199,7 +199,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -211,7 +211,7 @@ public class newFunctionSettingTextMediator : EventMediator
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
-							view.GetComponent<Text>().text= tempNum.ToString(",0", CultureInfo.InvariantCulture);
+							view.GetComponent<Text>().text= tempNum.ToString("#,0", CultureInfo.InvariantCulture);
 							view.GetComponent<Text>().color= Color.yellow;
 						}
 					}	
@@ -229,19 +229,19 @@ public class newFunctionSettingTextMediator : EventMediator
 								// gives 5,000 and entering 2,000,000 gives 1,000,000.
 								if (tempNum > GameData.MAX_SYSTEM_CREDIT) {
 									funData.MaxCentLimit = GameData.MAX_SYSTEM_CREDIT;
-									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									platForm.saveFunctionSettingByFieldName ("MaxCentLimit");
 								} else if (tempNum < funData.MaxDoubleUpCentLimit || tempNum < funData.MaxtHandPayCentLimit) {
 									funData.MaxCentLimit = Math.Max (funData.MaxDoubleUpCentLimit, funData.MaxtHandPayCentLimit);
-									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									platForm.saveFunctionSettingByFieldName ("MaxCentLimit");
 								} else if (tempNum < GameData.MIN_SYSTEM_CREDIT && tempNum > 0) {
 									funData.MaxCentLimit = GameData.MIN_SYSTEM_CREDIT;
-									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									platForm.saveFunctionSettingByFieldName ("MaxCentLimit");
-								} else if (funData.MaxCentLimit == 0) {
+								} else if (tempNum == 0) {
 									funData.MaxCentLimit = GameData.MAX_SYSTEM_CREDIT;
-									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									platForm.saveFunctionSettingByFieldName ("MaxCentLimit");
 								} else {
 									funData.MaxCentLimit = tempNum;
@@ -257,7 +257,7 @@ public class newFunctionSettingTextMediator : EventMediator
 									}
 									platForm.saveFunctionSettingByFieldName ("MaxDoubleUpCentLimit");
 								} else {
-									view.GetComponent<Text> ().text = funData.MaxtHandPayCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxtHandPayCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									funData.MaxDoubleUpCentLimit = funData.MaxtHandPayCentLimit;
 									if (funData.MaxDoubleUpCentLimit == 0) {
 										view.GetComponent<Text> ().text = "OFF";
@@ -271,18 +271,18 @@ public class newFunctionSettingTextMediator : EventMediator
 								// For hand pay, 0 means the credit limit itself.
 								if (tempNum == 0) {
 									funData.MaxtHandPayCentLimit = funData.MaxCentLimit;
-									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									platForm.saveFunctionSettingByFieldName ("MaxtHandPayCentLimit");
 								} else if (tempNum > funData.MaxCentLimit) {
-									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									funData.MaxtHandPayCentLimit = funData.MaxCentLimit;
 									platForm.saveFunctionSettingByFieldName ("MaxtHandPayCentLimit");
 								} else if (tempNum < GameData.MIN_SYSTEM_CREDIT && tempNum > 0) {
 									funData.MaxtHandPayCentLimit = GameData.MIN_SYSTEM_CREDIT;
-									view.GetComponent<Text> ().text = funData.MaxtHandPayCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxtHandPayCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									platForm.saveFunctionSettingByFieldName ("MaxtHandPayCentLimit");
 								} else if (tempNum < funData.MaxDoubleUpCentLimit) {
-									view.GetComponent<Text> ().text = funData.MaxDoubleUpCentLimit.ToString (",0", CultureInfo.InvariantCulture);
+									view.GetComponent<Text> ().text = funData.MaxDoubleUpCentLimit.ToString ("#,0", CultureInfo.InvariantCulture);
 									funData.MaxtHandPayCentLimit = funData.MaxDoubleUpCentLimit;
 									platForm.saveFunctionSettingByFieldName ("MaxtHandPayCentLimit");
 								} else {

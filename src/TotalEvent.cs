@@ -122,7 +122,7 @@ public struct strEventTime
     /// <summary>
     /// Gives the same "yyyy/MM/dd  HH:mm:ss" form, with two spaces, as the base history time text.
     /// </summary>
-    public string ToString()
+    public override string ToString()
     {
         return Year.ToString() + "/" + Month.ToString("d2") + "/" + Day.ToString("d2") + "  " +
                Hour.ToString("d2") + ":" + Minute.ToString("d2") + ":" + Second.ToString("d2");

@@ -171,14 +171,14 @@ public class newFunctionSettingCanvasMediator : EventMediator {
         if (value == 0)
             return "OFF";
         else
-            return value.ToString(",0", CultureInfo.InvariantCulture);
+            return value.ToString("#,0", CultureInfo.InvariantCulture);
     }
     public string geStringViewFormat(ulong value)
     {
         if (value == 0)
             return "OFF";
         else
-            return value.ToString(",0", CultureInfo.InvariantCulture);
+            return value.ToString("#,0", CultureInfo.InvariantCulture);
     }
     /// <summary>
     /// The index parameter is not used. Position and scale are reset after parenting so the prefab

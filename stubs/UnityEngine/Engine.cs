@@ -89,6 +89,15 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>()) Send(mb, "OnMouseUp");
 		}
 
+		// The pointer entering (or leaving) an active object: the EventSystem calls its pointer handlers.
+		public static void Hover(GameObject target, bool enter)
+		{
+			if (!target.live || target.destroyed || !target.activeInHierarchy) return;
+			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+				if (enter ? mb is EventSystems.IPointerEnterHandler : mb is EventSystems.IPointerExitHandler)
+					Send(mb, enter ? "OnPointerEnter" : "OnPointerExit", new EventSystems.PointerEventData());
+		}
+
 		// Calls the message on its most-derived declaration, any visibility; an exception is logged, not thrown.
 		internal static void Send(MonoBehaviour target, string message, params object[] args)
 		{

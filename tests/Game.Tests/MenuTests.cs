@@ -61,6 +61,21 @@ public class MenuTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A button is lit while the pointer is on it.
+	[Fact]
+	public void CoinButtonLightsWhileHovered()
+	{
+		Build("CoinSettingCanvas: CoinSettingCanvasView");
+		GameObject key = GameObject.Find("AttendantKeyIn");
+		Color color = key.GetComponentInChildren<Text>().color;
+		Engine.Hover(key, true);
+		Assert.Equal("blue-back2-c", key.GetComponent<Image>().sprite.name);
+		Engine.Hover(key, false);
+		Assert.Null(key.GetComponent<Image>().sprite);
+		Assert.Equal(color, key.GetComponentInChildren<Text>().color);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// The function page's canvas with the scene's keypad and denomination picker.
 	static readonly string[] Denoms = { "0.01", "0.025", "0.05", "0.1", "0.25", "0.5", "1", "2.5", "5" };
 	static readonly string FunctionCanvas = "newFunctionSettingCanvas: newFunctionSettingCanvasView"
@@ -69,11 +84,14 @@ public class MenuTests : IDisposable
 		+ string.Concat(Denoms.Select(d => "\n  UBtn_Denom_" + d + ": Text, Button(newFunctionDenomView.isOnClick), newFunctionDenomView"))
 		+ "\n  UBtn_Denom_Confirm: Button(newFunctionDenomView.IsOnConfirm), newFunctionDenomView";
 
-	// A credit-limit row opens the scene's keypad; the typed value is taken on Confirm.
+	// A credit-limit row opens the scene's keypad; the typed value is taken on Confirm, also in place of
+	// a limit the login sent as 0 (OFF).
 	[Fact]
 	public void FunctionRowTakesTheTypedValue()
 	{
+		run.Get<IFunctionSetting>().MaxCentLimit = 0;
 		Build(FunctionCanvas);
+		Assert.Equal("OFF", Shown("MaxCentLimit", "MaxCentLimit"));
 		Click("MaxCentLimit");
 		foreach (string key in new[] { "Clear", "Num5", "Num0", "Num0", "Num0", "Num0", "Num0", "Confirm" })
 			Click("UBtn_" + key);
@@ -100,6 +118,27 @@ public class MenuTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Back from the menu with the game's denomination switched off, the game plays the first one left
+	// on, with the credit and gamble limit in its credits.
+	[Fact]
+	public void DenominationSwitchedOffGivesWayOnTheWayBack()
+	{
+		IGameData game = run.Get<IGameData>();
+		run.Press(KeyCode.KeypadPlus);
+		run.Press("m");
+		Build(FunctionCanvas);
+		Click("Denomination");
+		Click("UBtn_Denom_0.01");
+		Click("UBtn_Denom_Confirm");
+		Build("Return2Game: Return2GameBtnView, Button(Return2GameBtnView.isOnClick)");
+		Click("Return2Game");
+		Assert.Equal(0.025, game.denom);
+		Assert.Equal(100.0, game.cash);
+		Assert.Equal(4000, game.credit);
+		Assert.Equal(4000ul, game.gambleWinLimit);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// Nine rows of month, day, hour and minute; row 6 is the last power-on.
 	[Fact]
 	public void RecordsPageShowsItsTimes()
@@ -108,6 +147,22 @@ public class MenuTests : IDisposable
 		Platform.udsTime on = Plat.getRecordsSettingData().LastMachinePowerOnTime;
 		Assert.Equal(new[] { on.Month, on.Day, on.Hour, on.Minute }.Select(v => v.ToString()),
 			Enumerable.Range(0, 4).Select(y => GameObject.Find("TimeText_" + y + "_6").GetComponent<Text>().text));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Six events a page: with twelve, Next on the second page goes no further.
+	[Fact]
+	public void EventPagesEndAtTheLastEvent()
+	{
+		for (int i = 1; i <= 12; i++)
+			Plat.saveEvent(new TotalEvent { EventType = 2, EventValue = i });
+		Build("EventCanvas: EventCanvasView" + string.Concat(new[] { "Event_", "Value_", "EventTIme_" }
+				.SelectMany(n => Enumerable.Range(0, 6).Select(i => "\n  " + n + i + ": Text")))
+			+ "\n  UIBtn_Prepag: Image, Button(EventPrepagBtnView.isOnClick), EventPrepagBtnView"
+			+ "\n  UIBtn_Nextpag: Image, Button(EventNextpagBtnView.isOnClick), EventNextpagBtnView");
+		Click("UIBtn_Nextpag");
+		Click("UIBtn_Nextpag");
+		Assert.Equal("7", Shown("EventCanvas", "Value_0"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -139,18 +194,20 @@ public class MenuTests : IDisposable
 	}
 
 	// The accounting-server page redraws from the settings its buttons have just changed: one click on
-	// the link switch shows ON and the keypad, and the first Submit shows the typed address.
+	// the link switch shows ON and the keypad, and the first Submit shows the typed address; entered
+	// again, the page shows them at once.
 	[Fact]
 	public void AccountingPageShowsTheStateAfterAClick()
 	{
-		Build("AccountingSystemSetingCanvas: AccountingSystemSetingCanvasView\n  UIText_UserInfo: Text"
+		string page = "AccountingSystemSetingCanvas: AccountingSystemSetingCanvasView\n  UIText_UserInfo: Text"
 			+ "\n  UBtn_IsUseServer: Button(AccountingIPBtnUseSystemView.isOnClick), AccountingIPBtnUseSystemView\n    UText_IsUseServer: Text"
 			+ string.Concat(new[] { "IP_1", "IP_2", "IP_3", "IP_4", "Port" }.Select(n => "\n  UText_" + n + ": Text, AccountingIPTextView"))
 			+ string.Concat(Enumerable.Range(0, 10).Select(i => "Num" + i).Append("NumDot")
 				.Select(n => "\n  UBtn_" + n + ": Button(AccountingIPNumberView.isOnClick), AccountingIPNumberView"))
 			+ string.Concat(new[] { "UBtn_ServerAddress", "IPDot1", "IPDot2", "IPDot3", "PortDot", "UBtn_ConnectState" }.Select(n => "\n  " + n))
 			+ "\n  UBtn_Clear: Button(AccountingIPBtnClearView.isOnClick), AccountingIPBtnClearView"
-			+ "\n  UBtn_Submit: Button(AccountingIPBtnSubmitView.isOnClick), AccountingIPBtnSubmitView");
+			+ "\n  UBtn_Submit: Button(AccountingIPBtnSubmitView.isOnClick), AccountingIPBtnSubmitView";
+		Build(page);
 		Assert.Equal("OFF", Shown("UBtn_IsUseServer", "UText_IsUseServer"));
 		Assert.Null(GameObject.Find("UBtn_Num1"));
 		Click("UBtn_IsUseServer");
@@ -161,6 +218,10 @@ public class MenuTests : IDisposable
 			Click(key == '.' ? "UBtn_NumDot" : "UBtn_Num" + key);
 		Click("UBtn_Submit");
 		Assert.Contains("192.168.1.20:8080", GameObject.Find("UIText_UserInfo").GetComponent<Text>().text);
+		UnityEngine.Object.Destroy(GameObject.Find("AccountingSystemSetingCanvas"));
+		Build(page);
+		Assert.Equal("ON", Shown("UBtn_IsUseServer", "UText_IsUseServer"));
+		Assert.NotNull(GameObject.Find("UBtn_Num1"));
 		Assert.Empty(Engine.Errors);
 	}
 }
