@@ -17,6 +17,7 @@ public class AutoPlayButtonMediator : CommonMediator
     protected SpriteRenderer sprite;
     protected SpriteRenderer btnTitleSr;
     protected AudioSource audio;
+    protected Texture2D btnTitleTex;
 
 	public override void OnRegister()
 	{
@@ -38,6 +39,9 @@ public class AutoPlayButtonMediator : CommonMediator
         Object.Destroy(btnTitleSr.sprite);
         btnTitleSr.sprite = null;
         btnTitleSr = null;
+        // Then the texture it was drawn from.
+        Object.Destroy(btnTitleTex);
+        btnTitleTex = null;
 
         sprite.sprite = null;
         sprite = null;
@@ -105,13 +109,10 @@ public class AutoPlayButtonMediator : CommonMediator
 
     protected virtual void initObjData()
     {
-        Texture2D btnTitleTex = objs.baseGameBundle.LoadAsset<Texture2D>("auto_btn_text");
+        btnTitleTex = objs.baseGameBundle.LoadAsset<Texture2D>("auto_btn_text");
         // Pivot (0, 1) anchors the title sprite at its top-left corner.
+        // The sprite draws from the texture, so the texture lives until OnRemove.
         btnTitleSr.sprite = Sprite.Create(btnTitleTex, new Rect(0, 0, btnTitleTex.width, btnTitleTex.height), new Vector2(0f, 1f));
-        // The sprite was already created from the texture before this destroy, so the order must
-        // stay as it is.
-        Object.Destroy(btnTitleTex);
-        btnTitleTex = null;
     }
 
 }

@@ -162,12 +162,11 @@ public class JPwinMediator:CommonMediator
 			{
 				if(jpPools.currentShowHit != null && !jpPools.showingHitJp)
 				{
-					// Looks for the hit's pool ID among PoolID and uses that ID as the index into
-					// poolTxts. This only works when IDs equal their positions, for example IDs 0,
-					// 1 and 2. If no ID matches, the previous text is kept.
-					foreach(int i in jpPools.PoolID)
+					// Looks for the hit's pool ID among PoolID and uses its position as the index
+					// into poolTxts. If no ID matches, the previous text is kept.
+					for(int i = 0; i < jpPools.PoolID.Length; i++)
 					{
-						if(i == jpPools.currentShowHit.PoolID)
+						if(jpPools.PoolID[i] == jpPools.currentShowHit.PoolID)
 						{
 							txt.sprite = poolTxts[i];
 							break;

@@ -78,7 +78,7 @@ public class JpHitBrocastMediator : CommonMediator
 			jpPools.currentShowJPBrocast = (ServerRequestJackpotHitBrocast)jpPools.brocastJPQueue.Dequeue ();
 
 			// The amount is scaled by the player's currency ratio before formatting.
-			msg.text = "Jackpot Winner " + jpPools.currentShowJPBrocast.PlayerName + " win " + jpPools.currentShowJPBrocast.PoolName + " " + string.Format("{0:#.##,0}", jpPools.currentShowJPBrocast.PoolAmt * player.playerCurrencyRatio);
+			msg.text = "Jackpot Winner " + jpPools.currentShowJPBrocast.PlayerName + " win " + jpPools.currentShowJPBrocast.PoolName + " " + string.Format("{0:#,0.##}", jpPools.currentShowJPBrocast.PoolAmt * player.playerCurrencyRatio);
 		
 			// Rewinding to 0 restarts the animation even if it stopped part way.
 			animation ["JPBrocastAnimation"].time = 0.0f;
@@ -121,7 +121,7 @@ public class JpHitBrocastMediator : CommonMediator
 		if (jpPools.brocastJPQueue != null && jpPools.brocastJPQueue.Count() > 0 && jpPools.currentShowJPBrocast == null) {
 			dispatcher.Dispatch (GameEvents.ON_GET_JP_BROCAST);
 		} else if(jpPools.currentShowJPBrocast != null) {
-			msg.text = "Jackpot Winner " + jpPools.currentShowJPBrocast.PlayerName + " win " + jpPools.currentShowJPBrocast.PoolName + " " + string.Format("{0:#.##,0}", jpPools.currentShowJPBrocast.PoolAmt * player.playerCurrencyRatio);
+			msg.text = "Jackpot Winner " + jpPools.currentShowJPBrocast.PlayerName + " win " + jpPools.currentShowJPBrocast.PoolName + " " + string.Format("{0:#,0.##}", jpPools.currentShowJPBrocast.PoolAmt * player.playerCurrencyRatio);
 
 			animation ["JPBrocastAnimation"].time = 0.0f;
 			animation.Play ("JPBrocastAnimation");

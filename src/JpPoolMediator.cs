@@ -62,13 +62,14 @@ public class JpPoolMediator : CommonMediator
 						poolIndex = i;
 						poolName = jpPools.PoolName [i];
 						nowAmount = Convert.ToDouble (jpPools.PoolAmt [i] * player.playerCurrencyRatio);
-						pool.text = string.Format("{0:#.##,0}",nowAmount);
+						pool.text = string.Format("{0:#,0.##}",nowAmount);
 						break;
 					}
 				}
-				// Runs even when no ID matched, leaving poolName null, which makes ToLower throw
-				// in initObjData.
-				initObjData ();
+				// Without a match the title waits for a pool update that brings the ID.
+				if (poolIndex != -1) {
+					initObjData ();
+				}
 			}else {
 				nowAmount = 0;
 				pool.text = string.Empty;
@@ -104,8 +105,8 @@ public class JpPoolMediator : CommonMediator
 
 	public void rollingPool(){		
 		
-		// Pools unknown at registration are resolved on the first update; without a match
-		// poolIndex stays -1 and the PoolAmt index below throws.
+		// Pools unknown at registration are resolved on the first update that sends their ID;
+		// until then the view stays blank.
 		if (poolIndex == -1) {
 			for (Byte i = 0; i < jpPools.PoolID.Length; i++) {
 				if (jpPools.PoolID [i] == poolID) {
@@ -115,7 +116,10 @@ public class JpPoolMediator : CommonMediator
 					break;
 				}
 			}
-			pool.text = string.Format ("{0:#.##,0}", nowAmount);
+			if (poolIndex == -1) {
+				return;
+			}
+			pool.text = string.Format ("{0:#,0.##}", nowAmount);
 			initObjData ();
 		}
 
@@ -128,7 +132,7 @@ public class JpPoolMediator : CommonMediator
 		if (poolIndex != -1 && rollingAmount < 0) {
 			nowAmount = Convert.ToDouble (jpPools.PoolAmt [poolIndex] * player.playerCurrencyRatio);
 			rollingAmount = 0;
-			pool.text = string.Format ("{0:#.##,0}", nowAmount);
+			pool.text = string.Format ("{0:#,0.##}", nowAmount);
 		}
 
 		// Updates arriving mid-tween are ignored; the next update after completion starts from the
@@ -154,13 +158,13 @@ public class JpPoolMediator : CommonMediator
 	}
 
 	private void tweenOnUpdateCallBack(Double x){
-		pool.text = string.Format("{0:#.##,0}",nowAmount+x);
+		pool.text = string.Format("{0:#,0.##}",nowAmount+x);
 	}
 		
 	private void tweenOnCompleteCallBack(){
 		haveTween = false;
-		// nowAmount only moves to the target once the tween ends, so a stopped tween leaves the
-		// display ahead of nowAmount.
+		// nowAmount moves to the target once the tween ends (or a lock stops it), so a tween
+		// stopped at removal leaves the display ahead of nowAmount.
 		nowAmount = targetAmount;
 	}
 
@@ -177,11 +181,12 @@ public class JpPoolMediator : CommonMediator
 	}
 
 	private void locked(){
-		// Stopping skips the completion callback, so nowAmount keeps its old value and the next
-		// update rolls the whole gap again.
+		// Stopping skips the completion callback, so the amount is set to the target here.
 		if (haveTween) {
 			haveTween = false;
 			iTween.StopByName ("runWinItween" + poolID);
+			nowAmount = targetAmount;
+			pool.text = string.Format ("{0:#,0.##}", nowAmount);
 		}
 	}
 	#endregion

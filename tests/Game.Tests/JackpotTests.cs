@@ -44,7 +44,8 @@ public class JackpotTests
 	}
 
 	// A second game connected to the server sees the first one's hit on its marquee (the winner gets
-	// the hit, not the news), and its pool texts follow the first one's spin.
+	// the hit, not the news), and its pool texts follow the first one's spin; a pool view of an ID the
+	// server does not send (2) stays blank.
 	[Fact]
 	public void AnotherMachinesHitShowsOnTheMarquee()
 	{
@@ -58,6 +59,7 @@ public class JackpotTests
 			Engine.Run(2);
 			TextMesh marquee = Engine.Build("Marquee: JpHitBrocastView, SpriteRenderer, Animation\n  txt: TextMesh").transform.FindChild("txt").GetComponent<TextMesh>();
 			TextMesh grand = Engine.Build("1: JpPoolView, SpriteRenderer\n  txt: TextMesh").transform.FindChild("txt").GetComponent<TextMesh>();
+			TextMesh none = Engine.Build("2: JpPoolView, SpriteRenderer\n  txt: TextMesh").transform.FindChild("txt").GetComponent<TextMesh>();
 			Engine.Run(2);
 			string before = grand.text;
 
@@ -69,6 +71,7 @@ public class JackpotTests
 			Assert.StartsWith("Jackpot Winner", marquee.text);
 			Assert.Contains(" win Mini ", marquee.text);
 			Assert.True(run.RunUntil(() => grand.text != before));
+			Assert.Null(none.text);
 			// The winner, once it has the new pools, has its hit and no news of it.
 			IJPPoolsData winner = run.Get<IJPPoolsData>();
 			Assert.True(run.RunUntil(() => winner.PoolAmt[1] > 5000));
