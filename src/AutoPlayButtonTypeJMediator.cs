@@ -7,6 +7,13 @@ public class AutoPlayButtonTypeJMediator : AutoPlayButtonMediator
     protected Sprite autoTxt = new Sprite();
     protected Sprite stopTxt = new Sprite();
 
+    public override void OnRemove()
+    {
+        // The base destroys the label shown; the other one is destroyed here.
+        Object.Destroy(btnTitleSr.sprite == autoTxt ? stopTxt : autoTxt);
+        base.OnRemove();
+    }
+
     //自動播放狀態改變時切換按鈕文字
     protected override void onChangeAutoPlay()
     {

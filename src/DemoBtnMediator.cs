@@ -119,7 +119,7 @@ public class DemoBtnMediator : CommonMediator
         {
             // Checks the lower limit first, so the scale stays above zero and only SpeedPause can
             // reach 0.
-            if (Time.timeScale > 0.1d)
+            if (Time.timeScale > 0.1f)
             {
                 Time.timeScale -= 0.1f;
             }

@@ -42,12 +42,16 @@ public class DenomCameraMediator : EventMediator
 	}
 
 	/// <summary>
-	/// Each showing starts a fresh five-second timer. The handle is kept so CHANGE_DENOM or removal
-	/// can stop it.
+	/// Each showing starts a fresh five-second timer. The handle is kept so the next showing,
+	/// CHANGE_DENOM or removal can stop it.
 	/// </summary>
 	void showCamera ()
 	{
 		camera.enabled = true;
+		if (coroutine != null)
+		{
+			view.StopCoroutine(coroutine);
+		}
 		coroutine = returnToBase ();
 		view.StartCoroutine (coroutine);
 	}

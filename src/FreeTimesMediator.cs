@@ -45,6 +45,7 @@ public class FreeTimesMediator : CommonMediator
 	public override void OnRemove()
 	{
 		multiplierText = timesText = maxTimesText = null;
+		Object.Destroy(times.sprite);
 		times.sprite = null;
 		times = null;
 		Listen(false);

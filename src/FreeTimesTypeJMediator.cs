@@ -34,6 +34,7 @@ public class FreeTimesTypeJMediator : FreeTimesMediator
 	public override void OnRemove()
 	{
 		multiplierText = timesText = maxTimesText = null;
+		Object.Destroy(times.sprite);
 		times.sprite = null;
 		multiplierTxt = null;
 		times = null;

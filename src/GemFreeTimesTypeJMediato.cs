@@ -24,6 +24,7 @@ public class GemFreeTimesTypeJMediato : FreeTimesTypeJMediator
 	{
 		timesText = null;
 		maxTimesText = null;
+		Object.Destroy(times.sprite);
 		times.sprite = null;
 		times = null;
 		Listen (false);
