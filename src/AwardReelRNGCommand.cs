@@ -19,14 +19,14 @@ public class AwardReelRNGCommand : EventCommand
         for (int i = 0; i < reelRng.Length; i++)
         {
             uint[] currentStrip = strips.getBaseGameStripByReelNum(i);
-            // A stop past its strip's end halts the loop. Award mode is set only if reel 0's stop
-            // fits its strip.
+            // A stop past its strip's end leaves award mode as it was. Award mode is set only if
+            // every reel's stop fits its strip.
             if (reelRng[i] >= currentStrip.Length)
             {
-                break;
+                return;
             }
-            mathService.awardRng = reelRng;
-            mathService.awardModeOn = true;
         }
+        mathService.awardRng = reelRng;
+        mathService.awardModeOn = true;
     }
 }

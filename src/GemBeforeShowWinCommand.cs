@@ -40,12 +40,11 @@ public class GemBeforeShowWinCommand :EventCommand
 
 				for (byte y = 0; y < strips.reelYCount; y++)
 				{
-					// A position past the end of the strip wraps to index 0. With a strip length
-					// of 30 and a stop of 29, row 0 reads 29 and rows 1 and 2 both read 0, because
-					// the index resets instead of advancing.
+					// A position past the end of the strip wraps around it. With a strip length
+					// of 30 and a stop of 29, rows 0 to 2 read 29, 0 and 1.
 					if (rng.baseGameRNG[i] + y >= stripX.Length)
 					{
-						tempCount = 0;
+						tempCount = (byte)((rng.baseGameRNG[i] + y) % stripX.Length);
 					}
 					else
 					{

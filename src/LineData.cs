@@ -16,7 +16,15 @@ public class LineData : ILineData
     };
 
     /// <summary> 參考配置代号--->FortunesLovelyFruit_Line預存檔名 </summary>
-    protected string[] fileNames;
+    // The line art is shared: the same file names as LineDataByLineNum, by zero-based line number.
+    protected string[] fileNames = new string[]
+    {
+        "LINE1_2_3_4", "LINE1_2_3_4", "LINE1_2_3_4", "LINE1_2_3_4", "LINE5_6", "LINE5_6", "LINE7_8", "LINE7_8", "LINE9_10_20", "LINE9_10_20",
+        "LINE11_12", "LINE11_12", "LINE13_14", "LINE13_14", "LINE15_16_41_42", "LINE15_16_41_42", "LINE17_18", "LINE17_18", "LINE9_10_20", "LINE9_10_20",
+        "LINE21_22", "LINE21_22", "LINE23_24", "LINE23_24", "LINE25_26", "LINE25_26", "LINE27_28", "LINE27_28", "LINE29_30", "LINE29_30",
+        "LINE31_32", "LINE31_32", "LINE33_34", "LINE33_34", "LINE35_36", "LINE35_36", "LINE37_38", "LINE37_38", "LINE39_40", "LINE39_40",
+        "LINE15_16_41_42", "LINE15_16_41_42", "LINE43_44", "LINE43_44", "LINE45_46", "LINE45_46", "LINE47_48", "LINE47_48", "LINE49_50", "LINE49_50",
+    };
     //參考配置代号--->FortunesLovelyFruit_LinesColors1类Start结束
 
     //取得對應線條顏色的方法

@@ -121,15 +121,15 @@ public class LineMediator : CommonMediator
 
     /// <summary>
     /// Line-count preview: every line up to the selected count is shown, but only the last one
-    /// keeps its number visible.
+    /// keeps its number visible; the lines above it hide.
     /// </summary>
     protected void onShowLastLine()
     {
-        if (lineIndex <= game.lineIndex)
+        if (lineIndex < game.line)
         {
             sr.sprite = lines[0];
             sr.enabled = true;
-            if (lineIndex == game.lineIndex)
+            if (lineIndex == game.line - 1)
             {
                 numR.enabled = true;
             }
@@ -137,6 +137,10 @@ public class LineMediator : CommonMediator
             {
                 numR.enabled = false;
             }
+        }
+        else
+        {
+            onHideLastLine();
         }
     }
 

@@ -283,7 +283,7 @@ public class Reel20Mediator : ReelMediatorV4
             // and above it by modulo.
             if (rng.baseGameRNG[view.reelNum] + i - 2 < 0)
             {
-                symbolAnimator.Play("symbol_" + strips.strSymbolID[stripNum[stripNum.Length + i - 2]], -1);
+                symbolAnimator.Play("symbol_" + strips.strSymbolID[stripNum[stripNum.Length + rng.baseGameRNG[view.reelNum] + i - 2]], -1);
             }
             else if (rng.baseGameRNG[view.reelNum] + i - 2 >= stripNum.Length)
             {

@@ -65,8 +65,12 @@ public class Reel54Mediator:ReelMediatorV4 {
 			} else if (symbolAnimators[i].GetCurrentAnimatorStateInfo(0).IsName("stopRollingBy1")){
 				//once again loop
 				symbolAnimators[i].PlayInFixedTime("stopRollingBy2",-1);
-				symbolViews[i].allStopChangeIcon(-2);
+				symbolViews[i].allStopChangeIcon(3);
 			} else if (symbolAnimators[i].GetCurrentAnimatorStateInfo(0).IsName("stopRollingBy2")){
+				//once again loop
+				symbolAnimators[i].PlayInFixedTime("stopRollingBy3",-1);
+				symbolViews[i].allStopChangeIcon(-2);
+			} else if (symbolAnimators[i].GetCurrentAnimatorStateInfo(0).IsName("stopRollingBy3")){
 				//once again loop
 				symbolAnimators[i].PlayInFixedTime("stopRollingBy-2",-1);
 				symbolViews[i].allStopChangeIcon(-1);

@@ -320,7 +320,7 @@ public class ReelMediatorV4 : CommonMediator{
 			// When the start index is negative, it counts back from the strip end. For example,
 			// with RNG 0 and i = 0, the index is Length - 2.
 			if((int)(rng.baseGameRNG[view.reelNum] + i - 2) < 0){
-				symbolAnimator.Play("symbol_" + strips.strSymbolID[stripNum[stripNum.Length + i - 2]], -1);
+				symbolAnimator.Play("symbol_" + strips.strSymbolID[stripNum[stripNum.Length + rng.baseGameRNG[view.reelNum] + i - 2]], -1);
 			}
 			else if((int)(rng.baseGameRNG[view.reelNum] + i - 2) >= stripNum.Length){
 				symbolAnimator.Play("symbol_" + strips.strSymbolID[stripNum[((rng.baseGameRNG[view.reelNum] + i - 2) % stripNum.Length)]], -1);

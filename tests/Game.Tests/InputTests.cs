@@ -178,6 +178,28 @@ public class InputTests : IDisposable
 		}
 	}
 
+	// Space without the credit for the bet (UnSelectReelCommand: the most lines, the largest bet the
+	// credit covers, at a lower denom if none fits): the preview shows every line, the last numbered.
+	[Fact]
+	public void RefusedSpinPreviewsTheLinesItPicks()
+	{
+		WinTests.BuildBaseScene();
+		Engine.Build("DenomCamera: DenomCameraView, Camera");
+		Engine.Build("Denom: DenomView\n  denom_title: SpriteRenderer");
+		Engine.Run(2);
+		run.Press(KeyCode.KeypadPlus);
+		run.Press("d");
+		Engine.Click(GameObject.Find("Denom_8"));
+		run.Press(KeyCode.Space);
+		Assert.Equal(1.0, Game.denom);
+		for (int i = 0; i < 50; i++)
+		{
+			Transform line = GameObject.Find("Line_" + i).transform;
+			Assert.True(line.GetComponent<SpriteRenderer>().enabled);
+			Assert.True(i == 49 == line.FindChild("num").GetComponent<MeshRenderer>().enabled, "line " + i);
+		}
+	}
+
 	// Idle lights max bet, auto, bet -/+ and start; a lock darkens every button.
 	[Fact]
 	public void LampsFollowTheState()

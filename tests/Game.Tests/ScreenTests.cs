@@ -54,8 +54,15 @@ public class ScreenTests : IDisposable
 		run.Press(KeyCode.Space);
 		Assert.Equal(GameStates.REEL_ROLLING, State.currentState);
 		Assert.Equal(1, rng.alreadyPlayFreeTimes);
+		// Reel 4 stops on its strip's last entry, the strip as if it began and ended with symbol 0: its
+		// rows (last, 0, 1, 2) show 0, 0, 0, 4, so the reel is not locked.
+		Assert.True(run.RunUntil(() => !rng.waitRNG));
+		uint[] strip = run.Get<IMathStrips>().getFreeGameStripByReelNum(4);
+		strip[0] = strip[strip.Length - 1] = 0;
+		rng.baseGameRNG[4] = (uint)strip.Length - 1;
 		Assert.True(run.StopReels());
 		Assert.True(stopped);
+		Assert.False(run.Get<IReelData>().reelLocked[4]);
 		Assert.Empty(Engine.Errors);
 	}
 

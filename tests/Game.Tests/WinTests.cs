@@ -82,6 +82,38 @@ public class WinTests
 		}
 	}
 
+	// Space twice as the reels land: the second press finds each slot in its stop clip and moves it
+	// on one more row, so slot i (from row i-2) lands on row i+1, past 3 wrapping to -2, showing the
+	// strip entry there.
+	[Fact]
+	public void SecondStopPressMovesEachSlotOneRowOn()
+	{
+		using (GameRun run = GameRun.Start())
+		{
+			BuildBaseScene();
+			run.Press(KeyCode.KeypadPlus);
+			IMathRNG rng = run.Get<IMathRNG>();
+			IMathStrips strips = run.Get<IMathStrips>();
+			run.Press(KeyCode.Space);
+			Assert.True(run.RunUntil(() => !rng.waitRNG));
+			run.Press(KeyCode.Space);
+			run.Press(KeyCode.Space);
+			for (int x = 0; x < 5; x++)
+			{
+				uint[] strip = strips.getBaseGameStripByReelNum(x);
+				Transform reel = GameObject.Find("Reel" + x).transform;
+				for (int i = 0; i < 6; i++)
+				{
+					long row = i < 3 ? i + 1 : i - 5;
+					string shown = "symbol_" + strips.strSymbolID[strip[(rng.baseGameRNG[x] + row + strip.Length) % strip.Length]];
+					Animator icon = reel.FindChild("Reel" + x + "_" + i).FindChild("UI").FindChild("symbolIcon").GetComponent<Animator>();
+					Assert.True(icon.GetCurrentAnimatorStateInfo(0).IsName(shown), "reel " + x + " slot " + i);
+				}
+			}
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
 	// The result as the reels stop on it: GemReelStopedCommand sends START_SHOW_WIN_LINE after the
 	// last reel. Sum, then the events that follow: one line or several, no win, a big win over
 	// 50x the bet (50 lines at 1), a free-game trigger.
