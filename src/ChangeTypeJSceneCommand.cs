@@ -19,6 +19,12 @@ public class ChangeTypeJSceneCommand : EventCommand
     [Inject]
     public IGameData game { get; set; }
 
+    [Inject(ContextKeys.CONTEXT_VIEW)]
+    public GameObject contextView { get; set; }
+
+    // Downloads not yet done; a level that reads their bundles loads once there are none.
+    private int downloading;
+
     public override void Execute()
     {
         if (evt.type.Equals(GamesEvent.GameEvents.CHANGE_FREE_SELECT))
@@ -26,7 +32,7 @@ public class ChangeTypeJSceneCommand : EventCommand
             state.lastScene = GamesEvent.GameScenes.BASE_GAME;
             this.loadBundle("free_game_select");
             this.loadBundle("free_game");
-            Application.LoadLevel("FreeGameSelectScene");
+            this.loadLevel("FreeGameSelectScene");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.RECOVERY_TO_FREE))
         {
@@ -36,7 +42,7 @@ public class ChangeTypeJSceneCommand : EventCommand
             this.loadBundle("free_game");
             objs.freeAllObjinitDone = false;
 
-            Application.LoadLevel("FreeGameScene");
+            this.loadLevel("FreeGameScene");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.RECOVERY_TO_FREE_SELECT))
         {
@@ -45,7 +51,7 @@ public class ChangeTypeJSceneCommand : EventCommand
             this.loadBundle("base_game");
             this.loadBundle("free_game");
 
-            Application.LoadLevel("FreeGameSelectScene");
+            this.loadLevel("FreeGameSelectScene");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.RECOVERY_TO_GAMBLE))
         {
@@ -54,14 +60,14 @@ public class ChangeTypeJSceneCommand : EventCommand
             this.loadBundle("free_game");
             this.loadBundle("gamble");
 
-            Application.LoadLevel("GambleScene");
+            this.loadLevel("GambleScene");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.CHANGE_FREE))
         {
             state.lastScene = GamesEvent.GameScenes.FREE_GAME_SELECT;
             this.loadBundle("free_game");
             objs.freeAllObjinitDone = false;
-            Application.LoadLevel("FreeGameScene");
+            this.loadLevel("FreeGameScene");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.RETURN_TO_BASE_GAME))
         {
@@ -69,7 +75,7 @@ public class ChangeTypeJSceneCommand : EventCommand
             this.loadBundle("base_game");
             objs.baseAllObjinitDone = false;
 
-            Application.LoadLevel("BaseGameSceneTypeJ");
+            this.loadLevel("BaseGameSceneTypeJ");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.RETURN_TO_BASE_GAME_FROM_GAMBLE))
         {
@@ -77,14 +83,14 @@ public class ChangeTypeJSceneCommand : EventCommand
             this.loadBundle("base_game");
             objs.baseAllObjinitDone = false;
 
-            Application.LoadLevel("BaseGameSceneTypeJ");
+            this.loadLevel("BaseGameSceneTypeJ");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.CHANGE_TO_GAMBLE))
         {
             state.lastScene = GamesEvent.GameScenes.BASE_GAME;
             this.loadBundle("gamble");
 
-            Application.LoadLevel("GambleScene");
+            this.loadLevel("GambleScene");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.TO_GAME_MENU_SCENE))
         {
@@ -98,7 +104,7 @@ public class ChangeTypeJSceneCommand : EventCommand
             this.loadBundle("base_game");
             objs.baseAllObjinitDone = false;
 
-            Application.LoadLevel("BaseGameSceneTypeJ");
+            this.loadLevel("BaseGameSceneTypeJ");
         }
         else if (evt.type.Equals(GamesEvent.GameEvents.TO_CHECK_ACCOUNT))
         {
@@ -117,7 +123,7 @@ public class ChangeTypeJSceneCommand : EventCommand
             dispatcher.Dispatch(SystemEvent.SystemEvents.INIT_LOG, "start loadBundle");
             this.loadBundle("base_game");
 
-            Application.LoadLevel("BaseGameSceneTypeJ");
+            this.loadLevel("BaseGameSceneTypeJ");
         }
     }
 
@@ -128,19 +134,18 @@ public class ChangeTypeJSceneCommand : EventCommand
             case "base_game":
                 if (objs.baseGameBundle == null)
                 {
-                    // The WWW is read without yielding, so assetBundle may not be ready yet.
-                    // Version 1 is passed for the cache, so a changed bundle with the same name is
-                    // served from cache.
+                    // The bundle is stored once its download is done. Version 1 is passed for the
+                    // cache, so a changed bundle with the same name is served from cache.
                     WWW www = WWW.LoadFromCacheOrDownload("jar:file://" + Application.dataPath + "!/assets/" + sceneName + "_" + game.language, 1);
                     dispatcher.Dispatch(SystemEvent.SystemEvents.INIT_LOG, "end loadBundle");
-                    objs.baseGameBundle = www.assetBundle;
+                    this.store(www, b => objs.baseGameBundle = b);
                 }
                 break;
             case "gamble":
                 if (objs.gambleBundle == null)
                 {
                     WWW www = WWW.LoadFromCacheOrDownload("jar:file://" + Application.dataPath + "!/assets/" + sceneName + "_" + game.language, 1);
-                    objs.gambleBundle = www.assetBundle;
+                    this.store(www, b => objs.gambleBundle = b);
                 }
                 break;
             case "free_game_select":
@@ -154,7 +159,7 @@ public class ChangeTypeJSceneCommand : EventCommand
                 if (objs.freeGameBundle == null)
                 {
                     WWW www = WWW.LoadFromCacheOrDownload("jar:file://" + Application.dataPath + "!/assets/" + sceneName + "_" + game.language, 1);
-                    objs.freeGameBundle = www.assetBundle;
+                    this.store(www, b => objs.freeGameBundle = b);
                 }
                 break;
         }
@@ -167,8 +172,36 @@ public class ChangeTypeJSceneCommand : EventCommand
         if (objs.screenBundle == null)
         {
             WWW www = WWW.LoadFromCacheOrDownload("jar:file://" + Application.dataPath + "!/assets/screen_16_9", 1);
-            objs.screenBundle = www.assetBundle;
+            this.store(www, b => objs.screenBundle = b);
         }
+    }
+
+    // Waits for the download, stores its bundle and frees the download.
+    private void store(WWW www, Action<AssetBundle> bundle)
+    {
+        downloading++;
+        contextView.GetComponent<GameBootstrap>().StartCoroutine(this.whenDone(www, bundle));
+    }
+
+    private IEnumerator whenDone(WWW www, Action<AssetBundle> bundle)
+    {
+        yield return www;
+        bundle(www.assetBundle);
+        www.Dispose();
+        downloading--;
+    }
+
+    // Loads the level once the bundles its objects read are in: at once when none is downloading.
+    private void loadLevel(string level)
+    {
+        contextView.GetComponent<GameBootstrap>().StartCoroutine(this.afterDownloads(level));
+    }
+
+    private IEnumerator afterDownloads(string level)
+    {
+        while (downloading > 0)
+            yield return null;
+        Application.LoadLevel(level);
     }
 
     /// <summary>

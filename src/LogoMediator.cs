@@ -61,11 +61,20 @@ public class LogoMediator : CommonMediator {
 	/// its own timer.
 	/// </summary>
 	protected void onChangeLanguage () {
+		// The new language's bundle is read once its download is done.
+		if( objs.baseGameBundle == null ) {
+			view.StartCoroutine( this.afterDownload() );
+			return;
+		}
 		for( byte i = 0 ; i < game.logoPageCount ; i++ ) {
 			UnityEngine.Texture2D tex = objs.baseGameBundle.LoadAsset<UnityEngine.Texture2D>( "logo_" + i );
 			this.logos[ i ] = UnityEngine.Sprite.Create(tex , new UnityEngine.Rect(0,0 , tex.width , tex.height ) , new UnityEngine.Vector2(0.5f, 0.5f) );
 		}
 		sp.sprite = this.logos[ 0 ];
 		this.index = 0;
+	}
+	protected IEnumerator afterDownload () {
+		while( objs.baseGameBundle == null ) yield return null;
+		this.onChangeLanguage();
 	}
 }

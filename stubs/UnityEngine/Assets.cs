@@ -104,10 +104,14 @@ namespace UnityEngine
 		public T LoadAsset<T>(string name) where T : Object { return Resources.Blank<T>(name); }
 	}
 
-	// Legacy download: done at once, always giving a blank bundle.
+	// Legacy download: done in the frame after it starts (a yield on it waits that long), always giving
+	// a blank bundle; its bundle is null until then.
 	public class WWW : IDisposable
 	{
-		public AssetBundle assetBundle = new AssetBundle();
+		readonly int started = Engine.frame;
+		readonly AssetBundle bundle = new AssetBundle();
+		public bool isDone { get { return Engine.frame > started; } }
+		public AssetBundle assetBundle { get { return isDone ? bundle : null; } }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(); }
 		public void Dispose() { }
 	}

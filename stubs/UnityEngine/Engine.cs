@@ -27,7 +27,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static float gameTime;
-		static int frame;
+		internal static int frame;
 
 		class Routine { public MonoBehaviour host; public IEnumerator it; public int frame; public float until; public bool stopped; }
 
