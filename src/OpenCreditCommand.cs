@@ -53,9 +53,9 @@ public class OpenCreditCommand : EventCommand
 	{
 		if (state.currentState == GamesEvent.GameStates.GAME_IDLE) {
 			string strIn = plat.GetKeyInValue(false).ToString();
-			// Parsed before the "OFF" check, so an "OFF" value throws here.
+			// The key-in setting's OFF comes as 0 (the coin setting page shows 0 as "OFF").
 			uint  addCredit = uint.Parse(strIn);
-			if (!strIn.Equals("OFF"))
+			if (!strIn.Equals("OFF") && addCredit != 0)
 			{
 				baseHistory.addCredit+=addCredit;
 				game.cash = Math.Round(game.cash + addCredit,4);

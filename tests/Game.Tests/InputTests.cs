@@ -37,6 +37,15 @@ public class InputTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Key-in set OFF (0, as the coin setting page steps it): keypad + books no key-in.
+	[Fact]
+	public void KeyInSetOffKeysNothingIn()
+	{
+		while (Plat.GetKeyInValue(true) != 0) { }
+		run.Press(KeyCode.KeypadPlus);
+		Assert.Equal(0, Plat.readEventCount());
+	}
+
 	// Space charges the bet, the server answers the request and the reels are told to stop in turn.
 	[Fact]
 	public void SpaceSpinsAndTheReelsStopOneByOne()
