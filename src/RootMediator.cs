@@ -71,6 +71,7 @@ public class RootMediator : EventMediator{
 			case GameEvents.SERVER_LOCK_CLOSE:
 				state.machineLock = false;
 				state.machineWantLock = false;
+				systemobj.serverLockCommands.Clear();
 				dispatcher.Dispatch(GameEvents.SERVER_LOCK_CLOSE);
 				webSocket.responseState(data.webPageID, "Lock", true, "unlocked");
 				break;

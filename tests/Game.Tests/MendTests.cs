@@ -30,6 +30,22 @@ public class MendTests : IDisposable
 		Assert.Equal(0, spins);
 	}
 
+	// A server lock during a spin waits for idle; the unlock after it drops it, so the round ends
+	// unlocked.
+	[Fact]
+	public void UnlockDropsALockWaitingForIdle()
+	{
+		WinTests.BuildBaseScene();
+		run.Press(KeyCode.KeypadPlus);
+		run.Press(KeyCode.Space);
+		foreach (GameEvents e in new[] { GameEvents.SERVER_LOCK, GameEvents.SERVER_LOCK_CLOSE })
+			run.Dispatcher.Dispatch(SystemEvent.SystemEvents.LOCK_MACHINE, new ServerCommandData { eventType = e });
+		Assert.True(run.StopReels());
+		Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE || State.currentState == GameStates.SHOW_WIN_DONE));
+		run.Press("2");
+		Assert.False(State.machineLock);
+	}
+
 	// 5 on a shown win enters the gamble, whose scene's credit meter takes the gamble's title.
 	[Fact]
 	public void GambleSceneShowsTheCreditMeter()
