@@ -67,12 +67,15 @@ public class RootMediator : EventMediator{
 				}
 					
 				break;
-			// An unlock applies at once in any state and clears a pending lock request as well.
+			// An unlock applies at once in any state and drops a pending lock request as well; only
+			// a lock in force is closed (back to idle), so a round under way goes on.
 			case GameEvents.SERVER_LOCK_CLOSE:
+				bool locked = state.machineLock;
 				state.machineLock = false;
 				state.machineWantLock = false;
 				systemobj.serverLockCommands.Clear();
-				dispatcher.Dispatch(GameEvents.SERVER_LOCK_CLOSE);
+				if(locked)
+					dispatcher.Dispatch(GameEvents.SERVER_LOCK_CLOSE);
 				webSocket.responseState(data.webPageID, "Lock", true, "unlocked");
 				break;
 			}

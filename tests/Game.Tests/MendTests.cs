@@ -30,8 +30,8 @@ public class MendTests : IDisposable
 		Assert.Equal(0, spins);
 	}
 
-	// A server lock during a spin waits for idle; the unlock after it drops it, so the round ends
-	// unlocked.
+	// A server lock during a spin waits for idle; the unlock after it drops it, and the round goes on
+	// to end unlocked.
 	[Fact]
 	public void UnlockDropsALockWaitingForIdle()
 	{
@@ -40,6 +40,8 @@ public class MendTests : IDisposable
 		run.Press(KeyCode.Space);
 		foreach (GameEvents e in new[] { GameEvents.SERVER_LOCK, GameEvents.SERVER_LOCK_CLOSE })
 			run.Dispatcher.Dispatch(SystemEvent.SystemEvents.LOCK_MACHINE, new ServerCommandData { eventType = e });
+		Engine.Run(3);
+		Assert.Equal(GameStates.REEL_ROLLING, State.currentState);
 		Assert.True(run.StopReels());
 		Assert.True(run.RunUntil(() => State.currentState == GameStates.GAME_IDLE || State.currentState == GameStates.SHOW_WIN_DONE));
 		run.Press("2");
