@@ -71,18 +71,17 @@ public class UnSelectReelCommand : EventCommand
             }
 
 
-            if (haveRs)
-            {
-                game.line = game.lineList[game.lineIndex];
-                game.bet = game.betList[game.betIndex] * game.line;
-                // The double-up limit is converted from money into credits at the chosen denom.
-                game.gambleWinLimit = Convert.ToUInt64(functionSet.MaxDoubleUpCentLimit / (Math.Round(game.denom, 3)));
-                
-                dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_DENOM);
-                dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_CREDIT);
-                dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_BET);
-                dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_LINE);
-            }
+            // Also when no bet fits: the line, denom and credit set above go with their bet and
+            // double-up limit, and are shown.
+            game.line = game.lineList[game.lineIndex];
+            game.bet = game.betList[game.betIndex] * game.line;
+            // The double-up limit is converted from money into credits at the chosen denom.
+            game.gambleWinLimit = Convert.ToUInt64(functionSet.MaxDoubleUpCentLimit / (Math.Round(game.denom, 3)));
+            
+            dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_DENOM);
+            dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_CREDIT);
+            dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_BET);
+            dispatcher.Dispatch(GamesEvent.GameEvents.CHANGE_LINE);
         }
 
 
