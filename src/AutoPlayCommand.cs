@@ -101,7 +101,12 @@ public class AutoPlayCommand : EventCommand
 	protected void waitThanGoNext(IEvent evt)
 	{
 		isLoop = true;
-		// loop holds only the newest coroutine, so StopCoroutine can stop only that one.
+		// A newer result event starts the wait again; the pending one is stopped first, so loop
+		// holds the only one and a cancel stops it.
+		if (loop != null)
+		{
+			root.StopCoroutine(loop);
+		}
 		loop = delayMathod();
 		root.StartCoroutine((loop));
 	}

@@ -30,6 +30,27 @@ public class MendTests : IDisposable
 		Assert.Equal(0, spins);
 	}
 
+	// In auto play, 2 takes a shown win 0.2 s into the half-second wait after it: the wait starts
+	// again, and the one spin is asked for half a second after the take.
+	[Fact]
+	public void TakeDuringTheAutoPlayWaitStartsItAgain()
+	{
+		run.Press(KeyCode.KeypadPlus);
+		run.Press("a");
+		Assert.True(run.RunUntil(() => !run.Get<IMathRNG>().waitRNG));
+		int spins = 0;
+		run.Dispatcher.AddListener(GameEvents.CHECK_SPIN, () => spins++);
+		State.currentState = GameStates.SHOW_WIN_DONE;
+		run.Get<IMathRNG>().sumWinAmount = 10;
+		run.Dispatcher.Dispatch(GameEvents.SHOW_WIN_DONE);
+		Engine.Run(6);
+		run.Press("2");
+		Engine.Run(9);
+		Assert.Equal(0, spins);
+		Engine.Run(6);
+		Assert.Equal(1, spins);
+	}
+
 	// A server lock during a spin waits for idle; the unlock after it drops it, and the round goes on
 	// to end unlocked.
 	[Fact]
