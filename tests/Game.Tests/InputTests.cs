@@ -37,6 +37,15 @@ public class InputTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Key-in set OFF (0, as the coin setting page steps it): keypad + books no key-in.
+	[Fact]
+	public void KeyInSetOffKeysNothingIn()
+	{
+		while (Plat.GetKeyInValue(true) != 0) { }
+		run.Press(KeyCode.KeypadPlus);
+		Assert.Equal(0, Plat.readEventCount());
+	}
+
 	// Space charges the bet, the server answers the request and the reels are told to stop in turn.
 	[Fact]
 	public void SpaceSpinsAndTheReelsStopOneByOne()
@@ -60,6 +69,27 @@ public class InputTests : IDisposable
 		run.Press(KeyCode.Space);
 		Assert.Equal(new[] { "CAN_NOT_SPIN:" }, seen);
 		Assert.Equal(GameStates.GAME_IDLE, State.currentState);
+	}
+
+	// With only 2.5 and 5 enabled, 100 keyed in at 5 covers no bet at either: Space steps down to 2.5
+	// and shows it with its credit and double-up limit.
+	[Fact]
+	public void SpaceWithNoBetWithinTheCreditShowsTheDenomItStepsTo()
+	{
+		bool[] enabled = run.Get<IFunctionSetting>().DenomSelection;
+		for (int i = 0; i < 7; i++)
+			enabled[i] = false;
+		Engine.Build("DenomCamera: DenomCameraView, Camera");
+		Engine.Build("Denom: DenomView\n  denom_title: SpriteRenderer");
+		Engine.Run(2);
+		run.Press(KeyCode.KeypadPlus);
+		run.Press("d");
+		Engine.Click(GameObject.Find("Denom_8"));
+		Record(GameEvents.CHANGE_DENOM);
+		run.Press(KeyCode.Space);
+		Assert.Equal(new[] { "CHANGE_DENOM:" }, seen);
+		Assert.Equal(2.5, Game.denom);
+		Assert.Equal(40ul, Game.gambleWinLimit);
 	}
 
 	[Fact]
