@@ -71,27 +71,6 @@ public class InputTests : IDisposable
 		Assert.Equal(GameStates.GAME_IDLE, State.currentState);
 	}
 
-	// With only 2.5 and 5 enabled, 100 keyed in at 5 covers no bet at either: Space steps down to 2.5
-	// and shows it with its credit and double-up limit.
-	[Fact]
-	public void SpaceWithNoBetWithinTheCreditShowsTheDenomItStepsTo()
-	{
-		bool[] enabled = run.Get<IFunctionSetting>().DenomSelection;
-		for (int i = 0; i < 7; i++)
-			enabled[i] = false;
-		Engine.Build("DenomCamera: DenomCameraView, Camera");
-		Engine.Build("Denom: DenomView\n  denom_title: SpriteRenderer");
-		Engine.Run(2);
-		run.Press(KeyCode.KeypadPlus);
-		run.Press("d");
-		Engine.Click(GameObject.Find("Denom_8"));
-		Record(GameEvents.CHANGE_DENOM);
-		run.Press(KeyCode.Space);
-		Assert.Equal(new[] { "CHANGE_DENOM:" }, seen);
-		Assert.Equal(2.5, Game.denom);
-		Assert.Equal(40ul, Game.gambleWinLimit);
-	}
-
 	[Fact]
 	public void MaxBetSpinsAtTheHighestBet()
 	{
@@ -209,10 +188,15 @@ public class InputTests : IDisposable
 	}
 
 	// Space without the credit for the bet (UnSelectReelCommand: the most lines, the largest bet the
-	// credit covers, at a lower denom if none fits): the preview shows every line, the last numbered.
+	// credit covers, at a lower denom if none fits). With only 2.5 and 5 enabled, 100 keyed in at 5
+	// covers no bet at either: Space steps down to 2.5 and shows it with its double-up limit, and the
+	// preview shows every line, the last numbered.
 	[Fact]
-	public void RefusedSpinPreviewsTheLinesItPicks()
+	public void RefusedSpinShowsTheDenomAndLinesItPicks()
 	{
+		bool[] enabled = run.Get<IFunctionSetting>().DenomSelection;
+		for (int i = 0; i < 7; i++)
+			enabled[i] = false;
 		WinTests.BuildBaseScene();
 		Engine.Build("DenomCamera: DenomCameraView, Camera");
 		Engine.Build("Denom: DenomView\n  denom_title: SpriteRenderer");
@@ -220,8 +204,11 @@ public class InputTests : IDisposable
 		run.Press(KeyCode.KeypadPlus);
 		run.Press("d");
 		Engine.Click(GameObject.Find("Denom_8"));
+		Record(GameEvents.CHANGE_DENOM);
 		run.Press(KeyCode.Space);
-		Assert.Equal(1.0, Game.denom);
+		Assert.Equal(new[] { "CHANGE_DENOM:" }, seen);
+		Assert.Equal(2.5, Game.denom);
+		Assert.Equal(40ul, Game.gambleWinLimit);
 		for (int i = 0; i < 50; i++)
 		{
 			Transform line = GameObject.Find("Line_" + i).transform;
