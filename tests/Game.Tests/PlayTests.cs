@@ -1,4 +1,4 @@
-// Small mends found in play, each from its start: a key, a board button, a keypad click, the switch-off.
+// Cases met in play, each from its start: a key, a board button, a keypad click, the switch-off.
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,7 +6,7 @@ using Xunit;
 using static GamesEvent;
 using static IOButtonEvent;
 
-public class MendTests : IDisposable
+public class PlayTests : IDisposable
 {
 	readonly GameRun run = GameRun.Start();
 	IGameState State { get { return run.Get<IGameState>(); } }
