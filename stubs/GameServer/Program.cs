@@ -22,7 +22,7 @@ public static class GameServerHost
 		gem.Login = JsonMapper.ToObject(text)["Login"];
 		Server server = new Server { gem = gem, hitChance = hitChance, pools = (double[])gem.Jackpot.PoolAmt.Clone() };
 		server.rnd = seed.HasValue ? new Random(seed.Value) : new Random();
-		server.jp = seed.HasValue ? new Random(seed.Value) : new Random();
+		server.jackpotRnd = seed.HasValue ? new Random(seed.Value) : new Random();
 		server.listener.Prefixes.Add("http://127.0.0.1:" + port + "/User/");
 		server.listener.Start();
 		Accept(server);
@@ -87,7 +87,7 @@ public static class GameServerHost
 class Server : IDisposable
 {
 	public Gem gem;
-	public Random rnd, jp;
+	public Random rnd, jackpotRnd;
 	public double? hitChance;
 	public double[] pools;
 	public readonly List<Session> sessions = new List<Session>();
@@ -108,7 +108,7 @@ class Server : IDisposable
 			for (int i = 0; i < pools.Length; i++)
 				pools[i] = Math.Round(pools[i] + stake * jackpot.Share[i], 4);
 			for (int i = 0; i < pools.Length && hit < 0; i++)
-				if (jp.NextDouble() < (hitChance ?? jackpot.Chance[i]))
+				if (jackpotRnd.NextDouble() < (hitChance ?? jackpot.Chance[i]))
 				{
 					hit = i;
 					won = pools[i];
@@ -262,7 +262,7 @@ class Session
 	// The machine's number on this server (GameServerID in the news of its hit).
 	public readonly int number = Interlocked.Increment(ref connections);
 	bool login;
-	FreeGames f;
+	FreeGames player;
 	double stake;
 	Task sending = Task.CompletedTask;
 
@@ -329,8 +329,8 @@ class Session
 				account = q.Account;
 				WebID = q.WebID;
 				lock (server.players)
-					if (!server.players.TryGetValue(WebID + "/" + account, out f))
-						server.players[WebID + "/" + account] = f = new FreeGames();
+					if (!server.players.TryGetValue(WebID + "/" + account, out player))
+						server.players[WebID + "/" + account] = player = new FreeGames();
 				return new { Type = rt, Success = true, ErrCode = (string)null, Msg = gem.Login, JackpotInfo = server.PoolInfo(), isUseJackpot = true,
 					CurrencyRatio = 1.0m, HaveExtra = false, ExtraData = (string)null };
 			case "ServerResponseStrip":
@@ -348,7 +348,7 @@ class Session
 				if (!Enumerable.Range(0, gem.Login["Denoms"].Count).Any(i => Math.Abs((double)gem.Login["Denoms"][i] - q.Denom) < 1e-9))
 					return Refuse(rt, "BadDenom");
 				// A paid spin (not a free game) pays its share to the jackpot pools.
-				if (f.freeLeft == 0)
+				if (player.freeLeft == 0)
 					stake = q.Bet * q.Denom;
 				return Reply(rt, Spin(q.Line));
 			case "ServerResponseGambleStart":
@@ -367,9 +367,9 @@ class Session
 				double[] rng = set.OrderBy(v => Next(1000)).ToArray();
 				// The picked multiplier applies to the free-game wins; picked times replace the free-game count.
 				if (set == gem.Multipliers)
-					f.mult = rng[q.SelectIndex];
+					player.mult = rng[q.SelectIndex];
 				else
-					f.freeLeft = f.freeTotal = f.freeBase = (int)rng[q.SelectIndex];
+					player.freeLeft = player.freeTotal = player.freeBase = (int)rng[q.SelectIndex];
 				return Reply(rt, new { RNG = rng, SelectIndex = new double[] { q.SelectIndex } });
 		}
 	}
@@ -377,9 +377,9 @@ class Session
 	// Random stops in the base or free strips, then the scatter trigger line and the line wins of the 5x4 window.
 	object Spin(int lineCount)
 	{
-		bool free = f.freeLeft > 0;
+		bool free = player.freeLeft > 0;
 		if (free)
-			f.freeLeft--;
+			player.freeLeft--;
 		uint[][] strips = free ? gem.Free : gem.Base;
 		uint[] stops = new uint[5];
 		uint[,] raw = new uint[5, 4], w = new uint[5, 4];
@@ -390,10 +390,10 @@ class Session
 			{
 				raw[i, y] = strips[i][(stops[i] + y) % strips[i].Length];
 				// A locked free-game reel shows wild, except symbol 1.
-				w[i, y] = free && f.locked[i] && raw[i, y] != 1 ? 0 : raw[i, y];
+				w[i, y] = free && player.locked[i] && raw[i, y] != 1 ? 0 : raw[i, y];
 			}
 		}
-		double m = free ? f.mult : 1.0;
+		double m = free ? player.mult : 1.0;
 		List<object> wins = new List<object>();
 		List<int[]> c1 = new List<int[]>();
 		for (int i = 0; i < 5; i++)
@@ -424,20 +424,20 @@ class Session
 			// The client locks a free-game reel whose 4 rows all show symbol 0.
 			for (int i = 0; i < 5; i++)
 				if (Enumerable.Range(0, 4).All(y => raw[i, y] == 0))
-					f.locked[i] = true;
+					player.locked[i] = true;
 		}
 		if (trigger && !free)
 		{
-			f.freeLeft = f.freeTotal = f.freeBase = gem.FreeSpins;
-			f.locked = new bool[5];
-			f.mult = 1.0;
+			player.freeLeft = player.freeTotal = player.freeBase = gem.FreeSpins;
+			player.locked = new bool[5];
+			player.mult = 1.0;
 		}
-		else if (trigger && f.freeTotal < gem.FreeMax)
+		else if (trigger && player.freeTotal < gem.FreeMax)
 		{
 			// A retrigger adds the base count, capped at FreeMax, as the client counts it.
-			int total = Math.Min(f.freeTotal + f.freeBase, gem.FreeMax);
-			f.freeLeft += total - f.freeTotal;
-			f.freeTotal = total;
+			int total = Math.Min(player.freeTotal + player.freeBase, gem.FreeMax);
+			player.freeLeft += total - player.freeTotal;
+			player.freeTotal = total;
 		}
 		return new { GameSerialNumber = Serial(), gem.MathName, RNG = stops, WinLineCount = wins.Count, WinLines = wins };
 	}
@@ -468,5 +468,5 @@ class Session
 
 	int Next(int n) { lock (rnd) return rnd.Next(n); }
 
-	static string Serial() { return System.Threading.Interlocked.Increment(ref serial).ToString("D6"); }
+	static string Serial() { return Interlocked.Increment(ref serial).ToString("D6"); }
 }
