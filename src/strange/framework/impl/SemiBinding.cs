@@ -29,8 +29,8 @@ namespace strange.framework.impl
 			{
 				if (uniqueValues)
 				{
-					int aa = objectValue.Length;
-					for (int a = 0; a < aa; ++a)
+					int count = objectValue.Length;
+					for (int a = 0; a < count; ++a)
 					{
 						object val = objectValue [a];
 						// With uniqueValues on, an object equal to one already stored is ignored,
@@ -42,10 +42,10 @@ namespace strange.framework.impl
 					}
 				}
 				object[] temp = objectValue;
-				int tempValue = temp.Length;
+				int length = temp.Length;
 				// The array grows by one slot on each Add. The new object always lands in the last
 				// slot.
-				objectValue = new object[tempValue + 1];
+				objectValue = new object[length + 1];
 				temp.CopyTo (objectValue, 0);
 			}
 			objectValue [objectValue.Length - 1] = o;
@@ -69,8 +69,8 @@ namespace strange.framework.impl
 				objectValue = null;
 				return this;
 			}
-			int aa = objectValue.Length;
-			for (int a = 0; a < aa; ++a)
+			int count = objectValue.Length;
+			for (int a = 0; a < count; ++a)
 			{
 				object val = objectValue [a];
 				// Only the first equal element is removed. Later duplicates, possible when
@@ -117,19 +117,19 @@ namespace strange.framework.impl
 		protected void spliceValueAt(int splicePos)
 		{
 			object[] temp = new object[objectValue.Length - 1];
-			int hack = 0;
-			int aa = objectValue.Length;
-			for (int a = 0; a < aa; ++a)
+			int shift = 0;
+			int count = objectValue.Length;
+			for (int a = 0; a < count; ++a)
 			{
 				if (a == splicePos)
 				{
 					// From here on, indexes shift down by one. For example, splicing 1 from
 					// [a,b,c] writes c to temp[1], giving [a,c].
-					hack = -1;
+					shift = -1;
 				}
 				else
 				{
-					temp [a + hack] = objectValue [a];
+					temp [a + shift] = objectValue [a];
 				}
 			}
 			// An emptied binding goes back to null, so value and Add treat it as never set.
