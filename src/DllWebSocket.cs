@@ -60,7 +60,7 @@ public class DllWebSocket : IWebSocket
             myAes = new AesManaged();
             byte[] Key = myAes.Key;
 
-            ws_state.ConnectState = 0; // not connected
+            ws_state.ConnectState = (int)ConnectState.DISCONNECT;
             systemobj.WebsocketReady = false;
 
             myThread = new Thread(Run);
@@ -122,7 +122,7 @@ public class DllWebSocket : IWebSocket
     {
         while (!_shouldStop)
         {
-            if (ws_state.ConnectState == 2) // connected
+            if (ws_state.ConnectState == (int)ConnectState.CONNECTED)
             {
                 if (ws.IsAlive)
                 {
@@ -143,7 +143,7 @@ public class DllWebSocket : IWebSocket
                 }
                 Thread.Sleep(100);
             }
-            else if (ws_state.ConnectState == 0) // not connected
+            else if (ws_state.ConnectState == (int)ConnectState.DISCONNECT)
             {
                 Connect();
                 Thread.Sleep(5000);
@@ -165,7 +165,7 @@ public class DllWebSocket : IWebSocket
     {
         if (!_shouldStop)
         {
-            ws_state.ConnectState = 1; // connecting
+            ws_state.ConnectState = (int)ConnectState.CONNECTING;
             systemobj.WebsocketReady = false;
             ws.Connect();
         }
@@ -173,7 +173,7 @@ public class DllWebSocket : IWebSocket
 
     void OnOpen(object sender, EventArgs e)
 	{
-        ws_state.ConnectState = 2; // connected
+        ws_state.ConnectState = (int)ConnectState.CONNECTED;
         systemobj.WebsocketReady = true;
 
         SendData(new SendLoginData("Login", EEPromData.MachineID.ToString(), EEPromData.GameID.ToString(), game.gameMathVersion, creditMetersData.CreditIn, creditMetersData.CreditOut, creditMetersData.CoinIn, creditMetersData.CoinOut));
@@ -266,7 +266,7 @@ public class DllWebSocket : IWebSocket
 
     void OnClose(object sender, WebSocketSharp.CloseEventArgs e)
     {
-        ws_state.ConnectState = 0; // not connected
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
 
         m_isLogin = false;

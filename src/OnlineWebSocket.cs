@@ -109,7 +109,7 @@ public class OnlineWebSocket : IWebSocket
 
         var byte_key = myAes.Key;
 
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         ws.Connect();
         dispatcher.Dispatch(SystemEvents.INIT_LOG, "OnlineWebSocket ws.connect()");
@@ -303,7 +303,7 @@ public class OnlineWebSocket : IWebSocket
 
     private void OnOpen(System.Object sender, EventArgs e)
     {
-        ws_state.ConnectState = 2;
+        ws_state.ConnectState = (int)ConnectState.CONNECTED;
         systemobj.WebsocketReady = true;
         dispatcher.Dispatch(SystemEvents.INIT_LOG, "ws OnOpen");
         // send login data
@@ -340,7 +340,7 @@ public class OnlineWebSocket : IWebSocket
 
     private void OnClose()
     {
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
@@ -352,7 +352,7 @@ public class OnlineWebSocket : IWebSocket
 
     private void OnClose(string errorMsg)
     {
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
@@ -365,7 +365,7 @@ public class OnlineWebSocket : IWebSocket
 
     private void OnClose(System.Object sender, CloseEventArgs e)
     {
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
@@ -378,7 +378,7 @@ public class OnlineWebSocket : IWebSocket
 
 	private void OnError(System.Object sender, ErrorEventArgs e)
 	{
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
