@@ -23,7 +23,7 @@ public class SambaOnlineLoadBundleCommand : EventCommand
 
     public override void Execute()
     {
-        MonoBehaviour root = (MonoBehaviour)contextView.GetComponent<GameBootstrap>();
+        MonoBehaviour root = contextView.GetComponent<GameBootstrap>();
         if (objs.baseGameBundle == null)
         {
             root.StartCoroutine(LoadBaseBundle("base_game"));
