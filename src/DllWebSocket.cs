@@ -229,8 +229,8 @@ public class DllWebSocket : IWebSocket
                 if (RTP.Length >= 2)
                     RTP = RTP.Substring(0, 2);
                 
-                SendMachineData SendMachineData = new SendMachineData("MachineData",true,EEPromData.MachineID.ToString(), (UInt64)game.credit, (UInt32)game.bet,game.denom,RTP);
-                SendData(SendMachineData);
+                SendMachineData machineData = new SendMachineData("MachineData",true,EEPromData.MachineID.ToString(), (UInt64)game.credit, (UInt32)game.bet,game.denom,RTP);
+                SendData(machineData);
                 break;
             case "Bonus":
                 recvBonusData = Json.JSONHelper.Deserialize<RecvBonusData>(e.Data);
@@ -253,13 +253,13 @@ public class DllWebSocket : IWebSocket
         }
 	}
 
-    public void responseState(int webPageID,string type,bool scuccess,string msg)
+    public void responseState(int webPageID,string type,bool success,string msg)
     {
         switch (type)
         {
             case "Lock":
                 
-                SendData(new SendLockResponsesData(webPageID,"Lock", EEPromData.MachineID.ToString(), scuccess, msg));
+                SendData(new SendLockResponsesData(webPageID,"Lock", EEPromData.MachineID.ToString(), success, msg));
                 break;
         }
     }

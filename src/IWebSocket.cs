@@ -7,6 +7,6 @@ public interface IWebSocket
 	void Dispose();
 	void SendData(SendMetersData data);
 	void SendData(string data);
-	void responseState(int webPageID,string type,bool cuccess,string msg);
+	void responseState(int webPageID,string type,bool success,string msg);
 	void setWaitResponse();
 }

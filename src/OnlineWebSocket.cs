@@ -115,7 +115,7 @@ public class OnlineWebSocket : IWebSocket
         dispatcher.Dispatch(SystemEvents.INIT_LOG, "OnlineWebSocket ws.connect()");
 
         root = contextView.GetComponent<GameBootstrap>();
-        loop = responseThreadMathod();
+        loop = responseThreadMethod();
         root.StartCoroutine(loop);
     }
 
@@ -154,7 +154,7 @@ public class OnlineWebSocket : IWebSocket
         Dispose(false);
     }
 
-    IEnumerator responseThreadMathod()
+    IEnumerator responseThreadMethod()
     {
         while (!_shouldStop)
         {
@@ -164,9 +164,9 @@ public class OnlineWebSocket : IWebSocket
 
                 string json = Decryptor(originalMsg);
 
-                RecvType recvData = new RecvType();
-                recvData = JSONHelper.Deserialize<RecvType>(json);
-                switch (recvData.Type)
+                RecvType recvType = new RecvType();
+                recvType = JSONHelper.Deserialize<RecvType>(json);
+                switch (recvType.Type)
                 {
                     case "ServerResponseLogin":
                         ServerResponseLogin responseLoginData = JsonMapper.ToObject<ServerResponseLogin>(json);
@@ -333,7 +333,7 @@ public class OnlineWebSocket : IWebSocket
         dataQueue.Enqueue(e.Data);
     }
 
-    public void responseState(int webPageID,string type , bool scuccess , string msg)
+    public void responseState(int webPageID,string type , bool success , string msg)
     {
 
     }
