@@ -109,13 +109,13 @@ public class OnlineWebSocket : IWebSocket
 
         var byte_key = myAes.Key;
 
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         ws.Connect();
         dispatcher.Dispatch(SystemEvents.INIT_LOG, "OnlineWebSocket ws.connect()");
 
         root = contextView.GetComponent<GameBootstrap>();
-        loop = responseThreadMathod();
+        loop = responseThreadMethod();
         root.StartCoroutine(loop);
     }
 
@@ -154,7 +154,7 @@ public class OnlineWebSocket : IWebSocket
         Dispose(false);
     }
 
-    IEnumerator responseThreadMathod()
+    IEnumerator responseThreadMethod()
     {
         while (!_shouldStop)
         {
@@ -164,9 +164,9 @@ public class OnlineWebSocket : IWebSocket
 
                 string json = Decryptor(originalMsg);
 
-                RecvType recvData = new RecvType();
-                recvData = JSONHelper.Deserialize<RecvType>(json);
-                switch (recvData.Type)
+                RecvType recvType = new RecvType();
+                recvType = JSONHelper.Deserialize<RecvType>(json);
+                switch (recvType.Type)
                 {
                     case "ServerResponseLogin":
                         ServerResponseLogin responseLoginData = JsonMapper.ToObject<ServerResponseLogin>(json);
@@ -303,7 +303,7 @@ public class OnlineWebSocket : IWebSocket
 
     private void OnOpen(System.Object sender, EventArgs e)
     {
-        ws_state.ConnectState = 2;
+        ws_state.ConnectState = (int)ConnectState.CONNECTED;
         systemobj.WebsocketReady = true;
         dispatcher.Dispatch(SystemEvents.INIT_LOG, "ws OnOpen");
         // send login data
@@ -333,14 +333,14 @@ public class OnlineWebSocket : IWebSocket
         dataQueue.Enqueue(e.Data);
     }
 
-    public void responseState(int webPageID,string type , bool scuccess , string msg)
+    public void responseState(int webPageID,string type , bool success , string msg)
     {
 
     }
 
     private void OnClose()
     {
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
@@ -352,7 +352,7 @@ public class OnlineWebSocket : IWebSocket
 
     private void OnClose(string errorMsg)
     {
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
@@ -365,7 +365,7 @@ public class OnlineWebSocket : IWebSocket
 
     private void OnClose(System.Object sender, CloseEventArgs e)
     {
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
@@ -378,7 +378,7 @@ public class OnlineWebSocket : IWebSocket
 
 	private void OnError(System.Object sender, ErrorEventArgs e)
 	{
-        ws_state.ConnectState = 0;
+        ws_state.ConnectState = (int)ConnectState.DISCONNECT;
         systemobj.WebsocketReady = false;
         m_isLogin = false;
         m_isReady = false;
