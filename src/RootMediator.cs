@@ -110,8 +110,8 @@ public class RootMediator : EventMediator{
 			while(true){
 				if(errorBoard != null){
 					ITotalEvent temp = new TotalEvent();
-					temp.EventType = 0;
-					temp.EventForm = 0;
+					temp.EventType = (int)EventTypes.HAND_PAY;
+					temp.EventForm = (int)EventForms.GAME;
 					// The message compares the win with the hand-pay limit set in the function
 					// settings.
 					temp.EventContext = "贏分(" + evt.data + ") > 設定(" + functionSet.MaxtHandPayCentLimit + ")" + "";
@@ -132,8 +132,8 @@ public class RootMediator : EventMediator{
 			while(true){
 				if(errorBoard != null){
 					ITotalEvent temp = new TotalEvent();
-					temp.EventType = 1;
-					temp.EventForm = 0;
+					temp.EventType = (int)EventTypes.CASH_OVER;
+					temp.EventForm = (int)EventForms.GAME;
 					// Cash is floored to a whole number before it is shown. For example, 1234.9 is
 					// shown as 1234.
 					temp.EventContext = "額度(" + Convert.ToUInt64(Math.Floor(game.cash)) + ") > 設定(" + functionSet.MaxCentLimit + ")" + "";
@@ -154,8 +154,8 @@ public class RootMediator : EventMediator{
 			while(true){
 				if(errorBoard != null){
 					ITotalEvent temp = new TotalEvent();
-					temp.EventType = 4;
-					temp.EventForm = 0;
+					temp.EventType = (int)EventTypes.SERVER_LOCK;
+					temp.EventForm = (int)EventForms.GAME;
 					temp.EventContext = "機台鎖定中";
 					GameObject newErrorBoard = GameObject.Instantiate(errorBoard) as GameObject;
 					newErrorBoard.GetComponent<ErrorBoardView>().evt = temp;

@@ -53,8 +53,8 @@ public class RootView : View
   void onError(string logstring, string stack, LogType logtype){
     if(logtype != LogType.Exception)return;
     TotalEvent e = new TotalEvent();
-    e.EventType = 3;
-    e.EventForm = 0;
+    e.EventType = (int)SystemEvent.EventTypes.ERROR_LOCK;
+    e.EventForm = (int)SystemEvent.EventForms.GAME;
     // The context carries the message and stack trace joined by a comma, so a comma inside either
     // part makes the split point ambiguous.
     e.EventContext = logstring+","+stack;
@@ -69,8 +69,8 @@ public class RootView : View
   /// </summary>
   void onWebSocketError(){
     TotalEvent e = new TotalEvent();
-    e.EventType = 6;
-    e.EventForm = 0;
+    e.EventType = (int)SystemEvent.EventTypes.WEB_SOCKET_ERROR;
+    e.EventForm = (int)SystemEvent.EventForms.GAME;
     e.EventContext = systemobj.websocketOffLineErrorCode;
     dispatcher.Dispatch(GamesEvent.GameEvents.LOCK);
     dispatcher.Dispatch(SystemEvent.SystemEvents.HAVE_ERROR,e);

@@ -78,9 +78,9 @@ public class WashCreditCommand : EventCommand
             dispatcher.Dispatch(GamesEvent.RecoveryEvents.SAVE_BASE_DATA); //SAVE DATA
             //记录异常记录
             ITotalEvent totalEvent = injectionBinder.GetInstance<ITotalEvent>();
-            totalEvent.EventType = 2;
-            totalEvent.EventForm = 0;
-            totalEvent.EventCode = 2;
+            totalEvent.EventType = (int)SystemEvent.EventTypes.CREDIT;
+            totalEvent.EventForm = (int)SystemEvent.EventForms.GAME;
+            totalEvent.EventCode = (int)SystemEvent.GameEventCodes.WASH_CREDIT;
             totalEvent.EventValue = System.Convert.ToInt32(outputMeter.CreditOut);
             plat.saveEvent(totalEvent);
 
