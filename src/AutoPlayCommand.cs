@@ -37,8 +37,8 @@ public class AutoPlayCommand : EventCommand
     public override void Execute()
     {
         root = contextView.GetComponent<GameBootstrap>();
-        // A recovery into scene 3 only starts listening and requests no spin here.
-        if (recoveryState.needRecovery && recoveryState.currentScene == 3)
+        // A recovery into the free game only starts listening and requests no spin here.
+        if (recoveryState.needRecovery && recoveryState.currentScene == (int)ScenesType.FreeGame)
         {
             Listen(true);
             Retain();

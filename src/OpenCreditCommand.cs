@@ -67,7 +67,7 @@ public class OpenCreditCommand : EventCommand
 				dispatcher.Dispatch (GamesEvent.RecoveryEvents.SAVE_BASE_DATA);
 
 				root = contextView.GetComponent<GameBootstrap>();
-				// Pulses output 10 on then off, 4 ms apart scaled by timeScale.
+				// Pulses the key-in meter output on then off, 4 ms apart scaled by timeScale.
 				root.StartCoroutine(delayMathod());
 			
 
@@ -103,9 +103,9 @@ public class OpenCreditCommand : EventCommand
 	{
 
 		yield return new WaitForSeconds(0.004f * Time.timeScale);
-		plat.SetButtonOutputByID(10, 1);
+		plat.SetButtonOutputByID((byte)IOButtonEvent.OutputButtonEvents.AttendantKeyInMeter, 1);
 		yield return new WaitForSeconds(0.004f * Time.timeScale);
-		plat.SetButtonOutputByID(10, 0);
+		plat.SetButtonOutputByID((byte)IOButtonEvent.OutputButtonEvents.AttendantKeyInMeter, 0);
 
 
 	}

@@ -1,7 +1,6 @@
 // The scene kept in IRecoveryGameState.currentScene (an int).
 /// <summary>
-/// Same numbers as GamesEvent.GameScenes, which other readers compare the same int with (FreeGame is
-/// the literal 3 of AutoPlayCommand and FreeTimesMediator).
+/// Same numbers as GamesEvent.GameScenes, which other readers compare the same int with.
 /// </summary>
 public enum ScenesType
 {
