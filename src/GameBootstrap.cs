@@ -16,7 +16,7 @@ public class GameBootstrap : ContextView
       // Keeps the context root alive across scene loads.
       DontDestroyOnLoad(this);
       context = new SlotBaseGameContext(this);
-      Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+      Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     private void OnDestroy()

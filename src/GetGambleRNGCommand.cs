@@ -102,7 +102,7 @@ public class GetGambleRNGCommand : EventCommand
 		} else {
 			rng.sumWinAmount=rng.sumGambleAmount=0;
 
-			baseRecovery.sumGambleAmount = (ulong)(baseRecovery.sumWinAmount=baseRecovery.sumFreeWinAmount=0);
+			baseRecovery.sumGambleAmount = baseRecovery.sumWinAmount=baseRecovery.sumFreeWinAmount=0;
 		}
 
 		gambleHistory.gambleResult = rng.gambleResult;
