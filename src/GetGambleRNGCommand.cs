@@ -65,17 +65,17 @@ public class GetGambleRNGCommand : EventCommand
 	}
 
 	private void onSelect(IEvent evt){
-		bool card;
+		bool isBlack;
 		// Any selection other than "red" is taken as the other colour, so unknown values count as
 		// black.
 		if (evt.data.ToString().Equals("red"))
 			{
-				card = false;
+				isBlack = false;
 			} else
 			{
-				card = true;
+				isBlack = true;
 			}
-		mathService.getGambleResult(card);
+		mathService.getGambleResult(isBlack);
 		// Subscribe to the result only after the pick, and drop the select listener so a second
 		// press is ignored.
 		dispatcher.AddListener (GamesEvent.GameEvents.ON_GET_GAMBLE_WIN_RESULT, onGetGambleWinResult);

@@ -109,14 +109,14 @@ public class RootMediator : EventMediator{
 			GameObject errorBoard = Resources.Load<GameObject>("Prefabs/SlotGame/ErrorBoard");
 			while(true){
 				if(errorBoard != null){
-					ITotalEvent temp = new TotalEvent();
-					temp.EventType = (int)EventTypes.HAND_PAY;
-					temp.EventForm = (int)EventForms.GAME;
+					ITotalEvent boardEvent = new TotalEvent();
+					boardEvent.EventType = (int)EventTypes.HAND_PAY;
+					boardEvent.EventForm = (int)EventForms.GAME;
 					// The message compares the win with the hand-pay limit set in the function
 					// settings.
-					temp.EventContext = "贏分(" + evt.data + ") > 設定(" + functionSet.MaxtHandPayCentLimit + ")" + "";
+					boardEvent.EventContext = "贏分(" + evt.data + ") > 設定(" + functionSet.MaxtHandPayCentLimit + ")" + "";
 					GameObject newErrorBoard = GameObject.Instantiate(errorBoard) as GameObject;
-					newErrorBoard.GetComponent<ErrorBoardView>().evt = temp;
+					newErrorBoard.GetComponent<ErrorBoardView>().evt = boardEvent;
 					newErrorBoard.transform.parent = view.transform.parent;
 					newErrorBoard.name = "HandPayBoard";
 					newErrorBoard.transform.position = new Vector3(6.4f, -3.5f, -10);
@@ -131,14 +131,14 @@ public class RootMediator : EventMediator{
 			GameObject errorBoard = Resources.Load<GameObject>("Prefabs/SlotGame/ErrorBoard");
 			while(true){
 				if(errorBoard != null){
-					ITotalEvent temp = new TotalEvent();
-					temp.EventType = (int)EventTypes.CASH_OVER;
-					temp.EventForm = (int)EventForms.GAME;
+					ITotalEvent boardEvent = new TotalEvent();
+					boardEvent.EventType = (int)EventTypes.CASH_OVER;
+					boardEvent.EventForm = (int)EventForms.GAME;
 					// Cash is floored to a whole number before it is shown. For example, 1234.9 is
 					// shown as 1234.
-					temp.EventContext = "額度(" + Convert.ToUInt64(Math.Floor(game.cash)) + ") > 設定(" + functionSet.MaxCentLimit + ")" + "";
+					boardEvent.EventContext = "額度(" + Convert.ToUInt64(Math.Floor(game.cash)) + ") > 設定(" + functionSet.MaxCentLimit + ")" + "";
 					GameObject newErrorBoard = GameObject.Instantiate(errorBoard) as GameObject;
-					newErrorBoard.GetComponent<ErrorBoardView>().evt = temp;
+					newErrorBoard.GetComponent<ErrorBoardView>().evt = boardEvent;
 					newErrorBoard.transform.parent = view.transform.parent;
 					newErrorBoard.name = "CashOverBoard";
 					newErrorBoard.transform.position = new Vector3(6.4f, -3.5f, -10);
@@ -153,12 +153,12 @@ public class RootMediator : EventMediator{
 			GameObject errorBoard = Resources.Load<GameObject>("Prefabs/SlotGame/ErrorBoard");
 			while(true){
 				if(errorBoard != null){
-					ITotalEvent temp = new TotalEvent();
-					temp.EventType = (int)EventTypes.SERVER_LOCK;
-					temp.EventForm = (int)EventForms.GAME;
-					temp.EventContext = "機台鎖定中";
+					ITotalEvent boardEvent = new TotalEvent();
+					boardEvent.EventType = (int)EventTypes.SERVER_LOCK;
+					boardEvent.EventForm = (int)EventForms.GAME;
+					boardEvent.EventContext = "機台鎖定中";
 					GameObject newErrorBoard = GameObject.Instantiate(errorBoard) as GameObject;
-					newErrorBoard.GetComponent<ErrorBoardView>().evt = temp;
+					newErrorBoard.GetComponent<ErrorBoardView>().evt = boardEvent;
 					newErrorBoard.transform.parent = view.transform.parent;
 					newErrorBoard.name = "LockBoard";
 					newErrorBoard.transform.position = new Vector3(6.4f, -3.5f, -10);

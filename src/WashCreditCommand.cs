@@ -53,16 +53,16 @@ public class WashCreditCommand : EventCommand
     public override void Execute()
     {
 
-        string temp = plat.GetKeyOutValue(false).ToString();
+        string keyOutText = plat.GetKeyOutValue(false).ToString();
 
-        uint vlaue = 0;
+        uint keyOutValue = 0;
         // Skipped when key-out is OFF, not a number, zero, larger than cash, or already pushing.
-        if (!temp.Equals("OFF") && uint.TryParse(temp, out vlaue) && game.cash >= vlaue && !outputMeter.CreditOutPushing && vlaue != 0)
+        if (!keyOutText.Equals("OFF") && uint.TryParse(keyOutText, out keyOutValue) && game.cash >= keyOutValue && !outputMeter.CreditOutPushing && keyOutValue != 0)
         {
             outputMeter.CreditOutPushing = true;
             // The remainder stays in cash. For example, with cash 1234 and step 100, 1200 is paid
             // out and 34 remains.
-            remainder = game.cash % vlaue;
+            remainder = game.cash % keyOutValue;
             outputMeter.CreditOut = Convert.ToUInt64(game.cash - remainder);
             plat.saveOutputMeterByFieldName("CreditOut");
 
