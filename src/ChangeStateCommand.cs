@@ -107,7 +107,7 @@ public class ChangeStateCommand : EventCommand
 			case GamesEvent.GameEvents.AUTO_WAIT_NEXT:
 				state.currentState = GamesEvent.GameStates.AUTO_PLAY_WAIT_SPIN;
 				break;
-			// ON_HISTORY_MODE is not bound to this command (nothing dispatches it yet).
+			// ON_HISTORY_MODE is not bound to this command (nothing dispatches it).
 			case GamesEvent.GameEvents.ON_HISTORY_MODE:
 				state.currentState = GamesEvent.GameStates.HISTORY;
 				break;

@@ -16,7 +16,7 @@ public class DllPlatFormService : IPlatFormService
 	enum HistoryType : byte { Base, FreeSelect, Free, Gamble }
 
 	// Values each setting cycles through with isNext; a blank record holds the first. 0 shows as OFF.
-	// The scripts name only the denominations; the other lists are this class's choice.
+	// Only the denominations are named elsewhere in the game; the other lists are this class's own.
 	static readonly int[] CoinWays = { 1, 2, 5, 10, 0 };
 	static readonly int[] TicketAcceptors = { 100, 500, 1000, 0 };
 	static readonly int[] KeySteps = { 100, 500, 1000, 5000, 10000, 0 };

@@ -197,7 +197,7 @@ public class GamesEvent
         HAND_PAY,
         CASH_OVER,
         JACKPOT,
-        // Read by RightMsgMediator and the auto-spin test mediators; nothing sets them yet.
+        // Read by RightMsgMediator and the auto-spin test mediators; nothing sets them.
         NO_FIVE_SYMBOL_IN_SCREEN,
         WASH
     }
