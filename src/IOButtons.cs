@@ -44,6 +44,6 @@ public class IOButtons : IIOButtons
             return state;
         }
 
-        return 2;
+        return (int)IOButtonEvent.ButtonStatus.NO_CHANGE;
     }
 }

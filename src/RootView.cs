@@ -197,12 +197,12 @@ public class RootView : View
     for(byte i=0; i<BtnState.MAX_BTN_NUM; i++)
     {
       status = BtnState.peekBtnState(i);
-      if(status == 2)
+      if(status == (int)IOButtonEvent.ButtonStatus.NO_CHANGE)
         continue;
 
-      if(status == 0)
+      if(status == (int)IOButtonEvent.ButtonStatus.PRESSED)
         FireButtonEvent(i, IOButtonEvent.ButtonStatus.PRESSED);
-      else if(status == 1)
+      else if(status == (int)IOButtonEvent.ButtonStatus.RELEASED)
         FireButtonEvent(i, IOButtonEvent.ButtonStatus.RELEASED);
     }
   }
