@@ -10,12 +10,12 @@ public class GemReel54Mediator : Reel54Mediator
         //視圖上的視素由於會另外再生兩個，故多了兩個modal
         symbols = new GameObject[strips.reelYCount + 2];
         //個別的音效
-        stopAudio = (AudioClip)Resources.Load<AudioClip>("Music/basegame/SpinStop" + view.reelNum.ToString());
+        stopAudio = Resources.Load<AudioClip>("Music/basegame/SpinStop" + view.reelNum.ToString());
         // Hit sounds exist only for reels 1 to 3, loaded as hitReel0 to hitReel2. Other reels keep
         // a null hitAudio, which is never played.
         if (view.reelNum > 0 && view.reelNum < 4)
         {
-            hitAudio = (AudioClip)Resources.Load<AudioClip>("Music/basegame/hitReel" + (view.reelNum - 1));
+            hitAudio = Resources.Load<AudioClip>("Music/basegame/hitReel" + (view.reelNum - 1));
         }
         audios = view.GetComponents<AudioSource>();        
         Listen(true);        

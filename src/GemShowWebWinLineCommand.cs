@@ -58,7 +58,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                     }
                     else
                     {
-                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[(int)game.betIndex];
+                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[game.betIndex];
                     }
                     // After a gamble the total is the gamble result, not a running sum of line
                     // amounts.
@@ -79,7 +79,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                     }
                     else
                     {
-                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[(int)game.betIndex];
+                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[game.betIndex];
                     }
                     // Free-game wins build up across spins in sumFreeWinAmount, while currentWin
                     // holds only this spin.
@@ -119,7 +119,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                 MonoBehaviour r = contextView.GetComponent<GameBootstrap>();
                 // In free games a retrigger starts only while the chosen free-spin count is under
                 // the limit.
-                if (state.currentScene == GameScenes.BASE_GAME || (state.currentScene == GameScenes.FREE_GAME && rng.freeSpinTimes[(int)rng.freeSpinTimeSelect] < game.freegameTimesLimit))
+                if (state.currentScene == GameScenes.BASE_GAME || (state.currentScene == GameScenes.FREE_GAME && rng.freeSpinTimes[rng.freeSpinTimeSelect] < game.freegameTimesLimit))
                 {
                     hitFreeGame = true;
                     dispatcher.Dispatch(GameEvents.SHOW_SYMBOL_MASK, winLineDataWithWild);
@@ -184,7 +184,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
             // Convert.ToUInt32 throws OverflowException on a negative or too-large total.
             baseHistory.currentWin = Convert.ToUInt32(rng.sumWinAmount);
             baseHistory.win = Convert.ToUInt32(rng.sumWinAmount);
-            baseHistory.credit = Convert.ToUInt64(Math.Round((double)(game.credit + rng.sumWinAmount), 4));
+            baseHistory.credit = Convert.ToUInt64(Math.Round(game.credit + rng.sumWinAmount, 4));
             baseHistory.bet = Convert.ToUInt32(game.bet);
             baseHistory.line = game.lineIndex;
             baseHistory.rng = rng.baseGameRNG;

@@ -60,8 +60,8 @@ public class GemStopReelCommand : StopReelCommand
             dispatcher.AddListener(ButtonEvents.ON_REEL_TOUCH, onReelTouch);
             dispatcher.AddListener(GameEvents.ON_ALL_REEL_IS_STOPED, allReelStoped);
             looping = true;
-            MonoBehaviour temp = (MonoBehaviour)contextView.GetComponent<GameBootstrap>();
-            temp.StartCoroutine((delayMathod()));
+            MonoBehaviour root = contextView.GetComponent<GameBootstrap>();
+            root.StartCoroutine(delayMathod());
         }
     }
 
