@@ -22,13 +22,13 @@ public class GemBeforeShowWinCommand :EventCommand
 	public override void Execute()
 	{
 		{
-			byte result;
+			byte wildRows;
 			uint[] stripX;
-			byte tempCount;
+			byte stripIndex;
 			for (byte i = 0; i < rng.haveC1.Length; i++)
 			{
-				result = 0;
-				tempCount = 0;
+				wildRows = 0;
+				stripIndex = 0;
 				if (state.currentScene== GamesEvent.GameScenes.BASE_GAME)
 				{
 					stripX = strips.getBaseGameStripByReelNum(i);
@@ -44,20 +44,20 @@ public class GemBeforeShowWinCommand :EventCommand
 					// of 30 and a stop of 29, rows 0 to 2 read 29, 0 and 1.
 					if (rng.baseGameRNG[i] + y >= stripX.Length)
 					{
-						tempCount = (byte)((rng.baseGameRNG[i] + y) % stripX.Length);
+						stripIndex = (byte)((rng.baseGameRNG[i] + y) % stripX.Length);
 					}
 					else
 					{
-						tempCount = (byte)(rng.baseGameRNG[i] + y);
+						stripIndex = (byte)(rng.baseGameRNG[i] + y);
 					}
-					if (stripX[tempCount] == 0)
+					if (stripX[stripIndex] == 0)
 					{
-						result++;
+						wildRows++;
 					}
 				}
 				// Locks are only ever set here and never cleared, so a locked reel stays locked
 				// until the array is reallocated.
-				if (state.currentScene== GamesEvent.GameScenes.FREE_GAME && reelData.reelLocked[i] == false && result == strips.reelYCount)
+				if (state.currentScene== GamesEvent.GameScenes.FREE_GAME && reelData.reelLocked[i] == false && wildRows == strips.reelYCount)
 				{
 					reelData.reelLocked[i] = true;
 				}

@@ -37,10 +37,10 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                     }
                     // Position is [reel, row]. The row is added to the reel's stop index and wraps
                     // round the strip, e.g. stop 18 + row 2 on a 20-long strip reads index 0.
-                    uint num = currentStrip[(rng.baseGameRNG[winLineData.Position[j][0]] + winLineData.Position[j][1]) % (uint)currentStrip.Length];
+                    uint symbolID = currentStrip[(rng.baseGameRNG[winLineData.Position[j][0]] + winLineData.Position[j][1]) % (uint)currentStrip.Length];
                     // Symbols 0 and 1 count as wild, as does any symbol on a locked reel during
                     // free games.
-                    if (num == 0 || num == 1 || reelData.reelLocked[winLineData.Position[j][0]] && state.currentScene == GameScenes.FREE_GAME)
+                    if (symbolID == 0 || symbolID == 1 || reelData.reelLocked[winLineData.Position[j][0]] && state.currentScene == GameScenes.FREE_GAME)
                     {
                         rng.allWildPosition[winLineData.Position[j][0], winLineData.Position[j][1]] = true;
                         rng.topSymbolID = 0;
@@ -116,7 +116,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
             if (!winLineDataWithWild.uesed && winLineDataWithWild.WinType == 1)
             {
                 dispatcher.Dispatch(LineEvents.START_PLAY_WILD_ANIMATION);
-                MonoBehaviour r = contextView.GetComponent<GameBootstrap>();
+                MonoBehaviour root = contextView.GetComponent<GameBootstrap>();
                 // In free games a retrigger starts only while the chosen free-spin count is under
                 // the limit.
                 if (state.currentScene == GameScenes.BASE_GAME || (state.currentScene == GameScenes.FREE_GAME && rng.freeSpinTimes[rng.freeSpinTimeSelect] < game.freegameTimesLimit))
@@ -125,7 +125,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                     dispatcher.Dispatch(GameEvents.SHOW_SYMBOL_MASK, winLineDataWithWild);
                     // The coroutine runs on the bootstrap MonoBehaviour, since a command can't run
                     // one itself.
-                    r.StartCoroutine(delayToFreeSelectMathod());
+                    root.StartCoroutine(delayToFreeSelectMathod());
                 }
                 if (state.currentScene == GameScenes.BASE_GAME)
                 {

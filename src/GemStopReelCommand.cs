@@ -22,7 +22,7 @@ public class GemStopReelCommand : StopReelCommand
         rng.allS1Position = new bool[strips.reelXCount, strips.reelYCount];
         for (byte i = 0; i < rng.haveC1.Length; ++i)
         {
-            long count = 0;
+            long stripIndex = 0;
             uint[] currentStrip;
             if (state.currentScene == GameScenes.BASE_GAME)
             {
@@ -37,14 +37,14 @@ public class GemStopReelCommand : StopReelCommand
                 // A row past the end of the strip wraps back to its start.
                 if (rng.baseGameRNG[i] + j >= currentStrip.Length)
                 {
-                    count = (rng.baseGameRNG[i] + j) % currentStrip.Length;
+                    stripIndex = (rng.baseGameRNG[i] + j) % currentStrip.Length;
                 }
                 else
                 {
-                    count = rng.baseGameRNG[i] + +j;
+                    stripIndex = rng.baseGameRNG[i] + +j;
                 }
                 // Symbol 1 anywhere in the visible window marks the reel.
-                if (currentStrip[count] == 1)
+                if (currentStrip[stripIndex] == 1)
                 {
                     rng.haveC1[i] = true;
                 }

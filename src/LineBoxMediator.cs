@@ -117,17 +117,17 @@ public class LineBoxMediator : CommonMediator
         flickTimes = 0;
         isFirstSymbol = false;
         ServerResponseWinLineDetail detail = (ServerResponseWinLineDetail)eve.data;
-        bool sameDetail = false;
+        bool isInLine = false;
         // Each Position entry is an [x, y] pair.
         for (byte i = 0; i < detail.Position.Count; i++)
         {
             if (detail.Position[i][0] == xIndex && detail.Position[i][1] == yIndex)
             {
-                sameDetail = true;
+                isInLine = true;
                 break;
             }
         }
-        if (sameDetail)
+        if (isInLine)
         {
             sr.color = lData.getLineColorByLineNum(detail.SymbolID);
             if (detail.firstWinSymbolIndex[0] == xIndex && detail.firstWinSymbolIndex[1] == yIndex)
@@ -149,16 +149,16 @@ public class LineBoxMediator : CommonMediator
         flickTimes = 0;
         isFirstSymbol = false;
         ServerResponseWinLineDetail detail = (ServerResponseWinLineDetail)eve.data;
-        bool sameDetail = false;
+        bool isInLine = false;
         for (byte i = 0; i < detail.Position.Count; i++)
         {
             if (detail.Position[i][0] == xIndex && detail.Position[i][1] == yIndex)
             {
-                sameDetail = true;
+                isInLine = true;
                 break;
             }
         }
-        if (sameDetail)
+        if (isInLine)
         {
             sr.color = lData.getLineColorByLineNum(detail.SymbolID);
             if (detail.firstWinSymbolIndex[0] == xIndex && detail.firstWinSymbolIndex[1] == yIndex)
@@ -177,16 +177,16 @@ public class LineBoxMediator : CommonMediator
         // Sets no limit, so after a displayLine the count stays at -1 and the flicker repeats
         // until cleared.
         ServerResponseWinLineDetail detail = (ServerResponseWinLineDetail)eve.data;
-        bool sameDetail = false;
+        bool isInLine = false;
         for (byte i = 0; i < detail.Position.Count; i++)
         {
             if (detail.Position[i][0] == xIndex && detail.Position[i][1] == yIndex)
             {
-                sameDetail = true;
+                isInLine = true;
                 break;
             }
         }
-        if (sameDetail)
+        if (isInLine)
         {
             sr.color = lData.getLineColorByLineNum(detail.SymbolID);
             sr.enabled = true;

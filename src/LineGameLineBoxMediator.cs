@@ -82,7 +82,7 @@ public class LineGameLineBoxMediator : LineBoxMediator
     protected override void goToFlickOneTime(IEvent eve)
     {
         ServerResponseWinLineDetail detail = (ServerResponseWinLineDetail)eve.data;
-        bool sameDetail = false;
+        bool isInLine = false;
         // Other win types are ignored completely. The box is not even cleared, so any current
         // flicker continues.
         if (detail.WinType == 1)
@@ -96,11 +96,11 @@ public class LineGameLineBoxMediator : LineBoxMediator
             {
                 if (detail.Position[i][0] == xIndex && detail.Position[i][1] == yIndex)
                 {
-                    sameDetail = true;
+                    isInLine = true;
                     break;
                 }
             }
-            if (sameDetail)
+            if (isInLine)
             {
                 sr.color = lData.getLineColorByLineNum(detail.LineNo);
                 if (detail.firstWinSymbolIndex[0] == xIndex && detail.firstWinSymbolIndex[1] == yIndex)
@@ -123,7 +123,7 @@ public class LineGameLineBoxMediator : LineBoxMediator
     protected override void goToFlickThreeTime(IEvent eve)
     {
         ServerResponseWinLineDetail detail = (ServerResponseWinLineDetail)eve.data;
-        bool sameDetail = false;
+        bool isInLine = false;
         if (detail.WinType == 1)
         {
             displayLine();
@@ -134,11 +134,11 @@ public class LineGameLineBoxMediator : LineBoxMediator
             {
                 if (detail.Position[i][0] == xIndex && detail.Position[i][1] == yIndex)
                 {
-                    sameDetail = true;
+                    isInLine = true;
                     break;
                 }
             }
-            if (sameDetail)
+            if (isInLine)
             {
                 sr.color = lData.getLineColorByLineNum(detail.LineNo);
                 if (detail.firstWinSymbolIndex[0] == xIndex && detail.firstWinSymbolIndex[1] == yIndex)
@@ -160,18 +160,18 @@ public class LineGameLineBoxMediator : LineBoxMediator
     protected override void goToFlickAllTheTime(IEvent eve)
     {
         ServerResponseWinLineDetail detail = (ServerResponseWinLineDetail)eve.data;
-        bool sameDetail = false;
+        bool isInLine = false;
         if (detail.WinType == 1)
         {
             for (byte i = 0; i < detail.Position.Count; i++)
             {
                 if (detail.Position[i][0] == xIndex && detail.Position[i][1] == yIndex)
                 {
-                    sameDetail = true;
+                    isInLine = true;
                     break;
                 }
             }
-            if (sameDetail)
+            if (isInLine)
             {
                 sr.color = lData.getLineColorByLineNum(detail.LineNo);
                 //有數字欄位的LineBox，將贏分數字設進去

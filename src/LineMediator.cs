@@ -19,7 +19,7 @@ public class LineMediator : CommonMediator
     protected Sprite[] lines;
     protected TextMesh amount;
     protected TextMesh num;
-    protected MeshRenderer numR;
+    protected MeshRenderer numRenderer;
 
     [Inject]
     public new LineView view
@@ -49,7 +49,7 @@ public class LineMediator : CommonMediator
     {
         amount = view.transform.FindChild("amount").GetComponent<TextMesh>();
         num = view.transform.FindChild("num").GetComponent<TextMesh>();
-        numR = view.transform.FindChild("num").GetComponent<MeshRenderer>();
+        numRenderer = view.transform.FindChild("num").GetComponent<MeshRenderer>();
         // The line index comes from the view name after its first five characters, so a view named
         // with five-character prefix plus "0" is line 0; any other naming makes int.Parse throw.
         lineIndex = int.Parse(view.name.Substring(5));
@@ -131,11 +131,11 @@ public class LineMediator : CommonMediator
             sr.enabled = true;
             if (lineIndex == game.line - 1)
             {
-                numR.enabled = true;
+                numRenderer.enabled = true;
             }
             else
             {
-                numR.enabled = false;
+                numRenderer.enabled = false;
             }
         }
         else
@@ -147,7 +147,7 @@ public class LineMediator : CommonMediator
     protected void onHideLastLine()
     {
         sr.enabled = false;
-        numR.enabled = false;
+        numRenderer.enabled = false;
     }
 
     /// <summary>
@@ -268,7 +268,7 @@ public class LineMediator : CommonMediator
         animation.Stop("54FlickerLine");
         flickTimeLimit = -1;
         amount.text = string.Empty;
-        numR.enabled = false;
+        numRenderer.enabled = false;
     }
 
     protected void locked()

@@ -143,10 +143,10 @@ public class MaskMediator : CommonMediator
                 masks[reelX][reelY].enabled = true;
             }
         }
-        var hciPosition = (GameWebSocketServer.ServerResponseWinLineDetail)evt.data;
-        for (byte p = 0; p < hciPosition.Position.Count; p++)
+        var winLine = (GameWebSocketServer.ServerResponseWinLineDetail)evt.data;
+        for (byte p = 0; p < winLine.Position.Count; p++)
         {
-            masks[hciPosition.Position[p][0]][hciPosition.Position[p][1]].enabled = false;
+            masks[winLine.Position[p][0]][winLine.Position[p][1]].enabled = false;
         }
     }
 

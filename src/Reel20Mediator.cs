@@ -257,25 +257,25 @@ public class Reel20Mediator : ReelMediatorV4
     {
         symbolAnimators = new Animator[3];
         symbolViews = new SymbolView[3];
-        Object obj;
+        Object symbolPrefab;
         if (state.currentScene == GamesEvent.GameScenes.FREE_GAME)
         {
-            obj = Resources.Load<GameObject>("Prefabs/SlotGame/FreeGameSymbol");
+            symbolPrefab = Resources.Load<GameObject>("Prefabs/SlotGame/FreeGameSymbol");
         }
         else
         {
-            obj = Resources.Load<GameObject>("Prefabs/SlotGame/Symbol");
+            symbolPrefab = Resources.Load<GameObject>("Prefabs/SlotGame/Symbol");
         }
         for (int i = 0; i < 3; i++)
         {
-            GameObject tmp = Instantiate(obj) as GameObject;
-            tmp.transform.parent = view.transform;
+            GameObject symbol = Instantiate(symbolPrefab) as GameObject;
+            symbol.transform.parent = view.transform;
             // Symbols are named after the mediator object with the row appended, e.g. "_0" to
             // "_2".
-            tmp.name = name + "_" + i;
-            tmp.transform.position = new Vector3(view.transform.position.x, view.transform.position.y, 0);
-            symbols[i] = tmp;
-            animator = tmp.GetComponent<Animator>();
+            symbol.name = name + "_" + i;
+            symbol.transform.position = new Vector3(view.transform.position.x, view.transform.position.y, 0);
+            symbols[i] = symbol;
+            animator = symbol.GetComponent<Animator>();
             symbolAnimator = animator.gameObject.transform.FindChild("UI").FindChild("symbolIcon").GetComponent<Animator>();
             symbolAnimators[i] = symbols[i].GetComponent<Animator>();
             symbolViews[i] = symbols[i].GetComponent<SymbolView>();
@@ -292,7 +292,7 @@ public class Reel20Mediator : ReelMediatorV4
             else
             {
                 // The debug index text is only set when no wrapping is needed.
-                tmp.transform.FindChild("UI").FindChild("IconNum").GetComponent<TextMesh>().text = (rng.baseGameRNG[view.reelNum] + i - 2) + string.Empty;
+                symbol.transform.FindChild("UI").FindChild("IconNum").GetComponent<TextMesh>().text = (rng.baseGameRNG[view.reelNum] + i - 2) + string.Empty;
                 symbolAnimator.Play("symbol_" + strips.strSymbolID[stripNum[rng.baseGameRNG[view.reelNum] + i - 2]], -1);
             }
             animator.SetInteger("symbolLocation", i - 2);

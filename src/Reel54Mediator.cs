@@ -91,7 +91,7 @@ public class Reel54Mediator:ReelMediatorV4 {
 	protected override void setReelStopValueBySlow(){
         // Default offset for the slow stop; it rises to 18 only when the strip value 1 is in the
         // window both before and after the spin.
-        bool isHaveStop = false;
+        bool haveC1 = false;
         byte stopPos = 14;
         for (int i = 0; i < strips.reelYCount + 2; i++)
         {
@@ -99,11 +99,11 @@ public class Reel54Mediator:ReelMediatorV4 {
             // around the end of the strip.
             if (stripNum[(reelData.nowIconIndex[view.reelNum] + i) % stripNum.Length] == 1)
             {
-                isHaveStop = true;
+                haveC1 = true;
                 break;
             }
         }
-        if (isHaveStop)
+        if (haveC1)
         {
             for (int i = 0; i < strips.reelYCount + 2; i++)
             {
@@ -162,22 +162,22 @@ public class Reel54Mediator:ReelMediatorV4 {
 	public override void initSymbols(){
 		symbolAnimators=new Animator[strips.reelYCount+2];
 		symbolViews=new SymbolView[strips.reelYCount+2];
-		UnityEngine.Object tempSymbol;		
+		UnityEngine.Object symbolPrefab;		
 		// Free game symbols come from their own prefab; every other scene uses the base symbol
 		// prefab.
 		if (state.currentScene == GamesEvent.GameScenes.FREE_GAME)
 		{
-			tempSymbol=Resources.Load<GameObject>("Prefabs/SlotGame/FreeGameSymbol");
+			symbolPrefab=Resources.Load<GameObject>("Prefabs/SlotGame/FreeGameSymbol");
 		}else{
-			tempSymbol=Resources.Load<GameObject>("Prefabs/SlotGame/Symbol");
+			symbolPrefab=Resources.Load<GameObject>("Prefabs/SlotGame/Symbol");
 		}
 		for (int i=0;i<strips.reelYCount+2;i++) {
-			GameObject tempGameObj=UnityEngine.Object.Instantiate (tempSymbol) as GameObject; 
-			tempGameObj.transform.parent=view.transform;
-			tempGameObj.name=this.name+"_"+i;
-			tempGameObj.transform.position=new  Vector3(view.transform.position.x,view.transform.position.y,0);
-			symbols[i]=tempGameObj; 
-			animator=tempGameObj.GetComponent<Animator>();
+			GameObject symbol=UnityEngine.Object.Instantiate (symbolPrefab) as GameObject; 
+			symbol.transform.parent=view.transform;
+			symbol.name=this.name+"_"+i;
+			symbol.transform.position=new  Vector3(view.transform.position.x,view.transform.position.y,0);
+			symbols[i]=symbol; 
+			animator=symbol.GetComponent<Animator>();
 			// animator drives the slot position, while symbolAnimator drives the icon picture
 			// inside UI/symbolIcon.
 			symbolAnimator=animator.gameObject.transform.FindChild("UI").FindChild("symbolIcon").GetComponent<Animator>();
@@ -191,7 +191,7 @@ public class Reel54Mediator:ReelMediatorV4 {
 				symbolAnimator.Play("symbol_"+strips.strSymbolID[stripNum[(rng.baseGameRNG[view.reelNum]+i-2)%stripNum.Length]],-1);
 			}else{
 				// The index text is set only when no wrap is needed.
-				tempGameObj.transform.FindChild("UI").FindChild("IconNum").GetComponent<TextMesh>().text=(rng.baseGameRNG[view.reelNum]+i-2)+string.Empty;
+				symbol.transform.FindChild("UI").FindChild("IconNum").GetComponent<TextMesh>().text=(rng.baseGameRNG[view.reelNum]+i-2)+string.Empty;
 				symbolAnimator.Play("symbol_"+strips.strSymbolID[stripNum[rng.baseGameRNG[view.reelNum]+i-2]],-1);
 			}
 			animator.SetInteger("symbolLocation",i-2);

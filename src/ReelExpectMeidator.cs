@@ -33,9 +33,9 @@ public class ReelExpectMeidator:CommonMediator {
 		audio=view.gameObject.GetComponents<AudioSource>();
 		lightOnAudio=Resources.Load<AudioClip>("Music/common/expectlight");
 		stopAudio=Resources.Load<AudioClip>("Music/common/expect_speed_up");
-		Transform temTransform=view.transform.FindChild("cloudParticle");
-		if (temTransform!=null){
-			partic= temTransform.GetComponent<ParticleSystem>();
+		Transform cloudParticle=view.transform.FindChild("cloudParticle");
+		if (cloudParticle!=null){
+			partic= cloudParticle.GetComponent<ParticleSystem>();
 		}
 		Listen(true);
 	}

@@ -11,7 +11,7 @@ public class SymbolMediator : CommonMediator
   protected Animator animator;		//本身的動畫元件
   protected Animator symbolAnimator;	//符號方塊的動畫元件
   protected TextMesh symbolTextMesh;	//符號方塊的數值顯示
-  protected Transform ce;			//符號方塊的本體(不含特效)
+  protected Transform icon;			//符號方塊的本體(不含特效)
   protected int reelNum;			//本身是第幾輪的
   protected uint[] stripNum;			//紀錄本輪的要量滾動到哪個符號		
   protected bool currentIsShowWild;
@@ -57,7 +57,7 @@ public class SymbolMediator : CommonMediator
     }
     
     animator = gameObject.GetComponent<Animator>();			//取動畫元件
-    ce = view.transform.FindChild("UI").FindChild("symbolIcon");	
+    icon = view.transform.FindChild("UI").FindChild("symbolIcon");	
     symbolAnimator = gameObject.transform.FindChild("UI").FindChild("symbolIcon").GetComponent<Animator>();
     symbolTextMesh = gameObject.transform.FindChild("UI").FindChild("IconNum").GetComponent<TextMesh>();
     symbolTextMesh.text = string.Empty;
@@ -73,7 +73,7 @@ public class SymbolMediator : CommonMediator
 
   public override void OnRemove()
   {
-    ce = null;
+    icon = null;
     stripNum = null;
     animator  =  symbolAnimator = null;
     symbolTextMesh = null;
@@ -134,7 +134,7 @@ public class SymbolMediator : CommonMediator
         }
       }
       //改變位置編號
-      ce.position = new Vector3(ce.transform.position.x, ce.transform.position.y, -0.01f * reelData.stopIndex[reelNum]);
+      icon.position = new Vector3(icon.transform.position.x, icon.transform.position.y, -0.01f * reelData.stopIndex[reelNum]);
       // Z depth follows stopIndex, then stopIndex is decremented after being passed to the
       // animator, so each change steps one position lower.
       animator.SetInteger("stopTo", reelData.stopIndex[reelNum]--);
@@ -148,21 +148,21 @@ public class SymbolMediator : CommonMediator
     int plusIndex = int.Parse(evt.data.ToString());
     // Position is the RNG stop plus the offset; wrapping handles only one strip length, so offsets
     // must stay within ±Length. E.g. Length 30, stop 29, offset +2 gives 31 -> 1.
-    long conIndex = rng.baseGameRNG[reelNum] + plusIndex;
+    long stripIndex = rng.baseGameRNG[reelNum] + plusIndex;
     
     //調整索引數
-    if (conIndex < 0)
+    if (stripIndex < 0)
     {
-      conIndex = stripNum.Length + conIndex;
+      stripIndex = stripNum.Length + stripIndex;
     }
-    else if (conIndex >= stripNum.Length)
+    else if (stripIndex >= stripNum.Length)
     {
-      conIndex = conIndex - stripNum.Length;
+      stripIndex = stripIndex - stripNum.Length;
     }
 
     //將量表換成下一個標的去
-    ce.position = new Vector3(ce.transform.position.x, ce.transform.position.y, -0.01f * plusIndex);
-    currentSymbolID = stripNum[conIndex];
+    icon.position = new Vector3(icon.transform.position.x, icon.transform.position.y, -0.01f * plusIndex);
+    currentSymbolID = stripNum[stripIndex];
     symbolAnimator.PlayInFixedTime("symbol_"+strips.strSymbolID[currentSymbolID],-1,0f);
   }
   
@@ -179,12 +179,12 @@ public class SymbolMediator : CommonMediator
   protected virtual void goToFlickOneTime(IEvent eve){
     // Position entries are [reel, row] pairs; this symbol blinks only when both match its reel and
     // location.
-    GameWebSocketServer.ServerResponseWinLineDetail d = (GameWebSocketServer.ServerResponseWinLineDetail)eve.data;
+    GameWebSocketServer.ServerResponseWinLineDetail winLine = (GameWebSocketServer.ServerResponseWinLineDetail)eve.data;
     bool canBlink=false;
     
     //取出這個中獎座標是否有跟此符號的座標一樣
-    for(byte j=0;j<d.Position.Count;j++){
-      if(d.Position[j][0]==reelNum && d.Position[j][1]==animator.GetInteger("symbolLocation")){
+    for(byte j=0;j<winLine.Position.Count;j++){
+      if(winLine.Position[j][0]==reelNum && winLine.Position[j][1]==animator.GetInteger("symbolLocation")){
         canBlink=true;
         break;
       }
@@ -202,10 +202,10 @@ public class SymbolMediator : CommonMediator
   }
   
   protected virtual void goToFlickThreeTime(IEvent eve){
-    GameWebSocketServer.ServerResponseWinLineDetail d = (GameWebSocketServer.ServerResponseWinLineDetail)eve.data;
+    GameWebSocketServer.ServerResponseWinLineDetail winLine = (GameWebSocketServer.ServerResponseWinLineDetail)eve.data;
     bool canBlink=false;
-    for(byte j=0;j<d.Position.Count;j++){
-      if(d.Position[j][0]==reelNum && d.Position[j][1]==animator.GetInteger("symbolLocation")){
+    for(byte j=0;j<winLine.Position.Count;j++){
+      if(winLine.Position[j][0]==reelNum && winLine.Position[j][1]==animator.GetInteger("symbolLocation")){
         canBlink=true;
         break;
       }
@@ -220,10 +220,10 @@ public class SymbolMediator : CommonMediator
   }
   
   protected virtual void goToFlickAllTheTime(IEvent eve){
-    GameWebSocketServer.ServerResponseWinLineDetail d = (GameWebSocketServer.ServerResponseWinLineDetail)eve.data;
+    GameWebSocketServer.ServerResponseWinLineDetail winLine = (GameWebSocketServer.ServerResponseWinLineDetail)eve.data;
     bool canBlink=false;
-    for(byte j=0;j<d.Position.Count;j++){
-      if(d.Position[j][0]==reelNum && d.Position[j][1]==animator.GetInteger("symbolLocation")){
+    for(byte j=0;j<winLine.Position.Count;j++){
+      if(winLine.Position[j][0]==reelNum && winLine.Position[j][1]==animator.GetInteger("symbolLocation")){
         canBlink=true;
         break;
       }
