@@ -48,7 +48,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                 }
                 if (state.currentScene == GameScenes.BASE_GAME)
                 {
-                    if (winLineData.SymbolID == 1 || winLineData.SymbolID == 1)
+                    if (winLineData.SymbolID == 1)
                     {
                         // Symbol-1 lines pay on game.bet; all other lines pay on the bet picked
                         // from betList. One already paid (the free total, shown again after a
@@ -73,7 +73,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                 }
                 else
                 {
-                    if (winLineData.SymbolID == 1 || winLineData.SymbolID == 1)
+                    if (winLineData.SymbolID == 1)
                     {
                         winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.bet;
                     }

@@ -58,8 +58,7 @@ public class LineMediator : CommonMediator
         animation = view.gameObject.GetComponent<Animation>();
         sr = view.gameObject.GetComponent<SpriteRenderer>();
         // Number, line sprite and amount text share one colour per line.
-        Color c = lData.getLineColorByLineNum(lineIndex);
-        num.color = sr.color = amount.color = c;
+        num.color = sr.color = amount.color = lData.getLineColorByLineNum(lineIndex);
         initObjData();
         Listen(true);
     }
