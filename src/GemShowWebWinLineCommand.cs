@@ -37,10 +37,10 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                     }
                     // Position is [reel, row]. The row is added to the reel's stop index and wraps
                     // round the strip, e.g. stop 18 + row 2 on a 20-long strip reads index 0.
-                    uint num = currentStrip[(rng.baseGameRNG[winLineData.Position[j][0]] + winLineData.Position[j][1]) % (uint)currentStrip.Length];
+                    uint symbolID = currentStrip[(rng.baseGameRNG[winLineData.Position[j][0]] + winLineData.Position[j][1]) % (uint)currentStrip.Length];
                     // Symbols 0 and 1 count as wild, as does any symbol on a locked reel during
                     // free games.
-                    if (num == 0 || num == 1 || reelData.reelLocked[winLineData.Position[j][0]] && state.currentScene == GameScenes.FREE_GAME)
+                    if (symbolID == 0 || symbolID == 1 || reelData.reelLocked[winLineData.Position[j][0]] && state.currentScene == GameScenes.FREE_GAME)
                     {
                         rng.allWildPosition[winLineData.Position[j][0], winLineData.Position[j][1]] = true;
                         rng.topSymbolID = 0;
@@ -48,7 +48,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                 }
                 if (state.currentScene == GameScenes.BASE_GAME)
                 {
-                    if (winLineData.SymbolID == 1 || winLineData.SymbolID == 1)
+                    if (winLineData.SymbolID == 1)
                     {
                         // Symbol-1 lines pay on game.bet; all other lines pay on the bet picked
                         // from betList. One already paid (the free total, shown again after a
@@ -58,7 +58,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                     }
                     else
                     {
-                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[(int)game.betIndex];
+                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[game.betIndex];
                     }
                     // After a gamble the total is the gamble result, not a running sum of line
                     // amounts.
@@ -73,13 +73,13 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
                 }
                 else
                 {
-                    if (winLineData.SymbolID == 1 || winLineData.SymbolID == 1)
+                    if (winLineData.SymbolID == 1)
                     {
                         winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.bet;
                     }
                     else
                     {
-                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[(int)game.betIndex];
+                        winLineData.winLineAmount = winLineData.WinCredit * winLineData.Multiply * game.betList[game.betIndex];
                     }
                     // Free-game wins build up across spins in sumFreeWinAmount, while currentWin
                     // holds only this spin.
@@ -116,16 +116,16 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
             if (!winLineDataWithWild.uesed && winLineDataWithWild.WinType == 1)
             {
                 dispatcher.Dispatch(LineEvents.START_PLAY_WILD_ANIMATION);
-                MonoBehaviour r = contextView.GetComponent<GameBootstrap>();
+                MonoBehaviour root = contextView.GetComponent<GameBootstrap>();
                 // In free games a retrigger starts only while the chosen free-spin count is under
                 // the limit.
-                if (state.currentScene == GameScenes.BASE_GAME || (state.currentScene == GameScenes.FREE_GAME && rng.freeSpinTimes[(int)rng.freeSpinTimeSelect] < game.freegameTimesLimit))
+                if (state.currentScene == GameScenes.BASE_GAME || (state.currentScene == GameScenes.FREE_GAME && rng.freeSpinTimes[rng.freeSpinTimeSelect] < game.freegameTimesLimit))
                 {
                     hitFreeGame = true;
                     dispatcher.Dispatch(GameEvents.SHOW_SYMBOL_MASK, winLineDataWithWild);
                     // The coroutine runs on the bootstrap MonoBehaviour, since a command can't run
                     // one itself.
-                    r.StartCoroutine(delayToFreeSelectMathod());
+                    root.StartCoroutine(delayToFreeSelectMathod());
                 }
                 if (state.currentScene == GameScenes.BASE_GAME)
                 {
@@ -184,7 +184,7 @@ public class GemShowWebWinLineCommand : ShowWebWinLineCommand
             // Convert.ToUInt32 throws OverflowException on a negative or too-large total.
             baseHistory.currentWin = Convert.ToUInt32(rng.sumWinAmount);
             baseHistory.win = Convert.ToUInt32(rng.sumWinAmount);
-            baseHistory.credit = Convert.ToUInt64(Math.Round((double)(game.credit + rng.sumWinAmount), 4));
+            baseHistory.credit = Convert.ToUInt64(Math.Round(game.credit + rng.sumWinAmount, 4));
             baseHistory.bet = Convert.ToUInt32(game.bet);
             baseHistory.line = game.lineIndex;
             baseHistory.rng = rng.baseGameRNG;

@@ -22,7 +22,7 @@ public class GemStopReelCommand : StopReelCommand
         rng.allS1Position = new bool[strips.reelXCount, strips.reelYCount];
         for (byte i = 0; i < rng.haveC1.Length; ++i)
         {
-            long count = 0;
+            long stripIndex = 0;
             uint[] currentStrip;
             if (state.currentScene == GameScenes.BASE_GAME)
             {
@@ -37,14 +37,14 @@ public class GemStopReelCommand : StopReelCommand
                 // A row past the end of the strip wraps back to its start.
                 if (rng.baseGameRNG[i] + j >= currentStrip.Length)
                 {
-                    count = (rng.baseGameRNG[i] + j) % currentStrip.Length;
+                    stripIndex = (rng.baseGameRNG[i] + j) % currentStrip.Length;
                 }
                 else
                 {
-                    count = rng.baseGameRNG[i] + +j;
+                    stripIndex = rng.baseGameRNG[i] + +j;
                 }
                 // Symbol 1 anywhere in the visible window marks the reel.
-                if (currentStrip[count] == 1)
+                if (currentStrip[stripIndex] == 1)
                 {
                     rng.haveC1[i] = true;
                 }
@@ -60,8 +60,8 @@ public class GemStopReelCommand : StopReelCommand
             dispatcher.AddListener(ButtonEvents.ON_REEL_TOUCH, onReelTouch);
             dispatcher.AddListener(GameEvents.ON_ALL_REEL_IS_STOPED, allReelStoped);
             looping = true;
-            MonoBehaviour temp = (MonoBehaviour)contextView.GetComponent<GameBootstrap>();
-            temp.StartCoroutine((delayMathod()));
+            MonoBehaviour root = contextView.GetComponent<GameBootstrap>();
+            root.StartCoroutine(delayMathod());
         }
     }
 
