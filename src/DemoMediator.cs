@@ -102,7 +102,7 @@ public class DemoMediator : CommonMediator
         GameObject obj;
         for(byte i=0; i < 10; i++)
         {
-            obj = GameObject.Instantiate(prefab) as GameObject;
+            obj = GameObject.Instantiate(prefab);
             obj.transform.parent = view.transform;
             obj.name = "history_" + i;
             // Cards are 0.5 units apart, starting at x 5. Slot 9 sits at x 9.5.

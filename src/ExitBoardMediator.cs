@@ -40,7 +40,7 @@ public class ExitBoardMediator : CommonMediator
 
 		// Assumes the texture exists in the base game bundle; a missing asset throws on width
 		// below.
-		tex2d = (Texture2D)objs.baseGameBundle.LoadAsset<Texture2D> ("exit_game_text");
+		tex2d = objs.baseGameBundle.LoadAsset<Texture2D> ("exit_game_text");
 		titleSr.sprite = Sprite.Create (tex2d, new Rect (0f, 0f, tex2d.width, tex2d.height), new Vector2 (0.5f, 0.5f));
 		tex2d = null;
 	}

@@ -64,7 +64,7 @@ public class GambleMediator : CommonMediator
 	/// </summary>
 	public override void OnRegister()
 	{	
-		prefab = (Object)Resources.Load<GameObject>("Prefabs/SlotGame/HistoryPokerSymbol");
+		prefab = Resources.Load<GameObject>("Prefabs/SlotGame/HistoryPokerSymbol");
 		
 		// Marks that the player has entered the gamble in this game.
 		game.havePlayGamble = true;

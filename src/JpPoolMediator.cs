@@ -174,7 +174,7 @@ public class JpPoolMediator : CommonMediator
 		
 		Texture2D tex2d = null;
 
-		tex2d = (Texture2D)objs.baseGameBundle.LoadAsset<Texture2D> ("jp_" + poolName.ToLower() + "_bg");
+		tex2d = objs.baseGameBundle.LoadAsset<Texture2D> ("jp_" + poolName.ToLower() + "_bg");
 
 		titleSr.sprite = Sprite.Create (tex2d, new Rect (0f, 0f, tex2d.width, tex2d.height), new Vector2 (0.5f, 0.5f));
 		tex2d = null;

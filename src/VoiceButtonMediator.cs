@@ -41,7 +41,7 @@ public class VoiceButtonMediator:CommonMediator
 		audio = view.GetComponent<AudioSource>();
 
 		// Shows the setting already stored in game data, which can survive from an earlier scene.
-		sp.sprite = voiceLevel[(byte)game.voiceIndex];
+		sp.sprite = voiceLevel[game.voiceIndex];
 		
 		Listen(true);
 	}
@@ -79,13 +79,13 @@ public class VoiceButtonMediator:CommonMediator
 			game.voiceIndex = 0;
 		}
 		
-		sp.sprite = voiceLevel[(byte)game.voiceIndex];
+		sp.sprite = voiceLevel[game.voiceIndex];
 		
-		game.voiceLevel = levles[(byte)game.voiceIndex];
+		game.voiceLevel = levles[game.voiceIndex];
 		
 		if(game.voiceIndex != 0)
 		{
-	        audio.clip = voiceAudio[(byte)game.voiceIndex];
+	        audio.clip = voiceAudio[game.voiceIndex];
 	        audio.volume = game.voiceLevel;       
 	        audio.Play();
 		}
