@@ -169,7 +169,6 @@ public class CoinMediator : CommonMediator
     /// </summary>
     private void showOther(IEvent evt)
     {
-        bool value;
         if (rng.freeSpinTimeSelect != objIndex) {
             view.used = true;
             animator.SetTrigger("goDark");
@@ -178,14 +177,12 @@ public class CoinMediator : CommonMediator
             // entries.
             textMesh.text = rng.freeSpinTimes[objIndex].ToString();
             symbolSprite.sprite = symbolSprites[1];
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         } else {
             textMesh.text = rng.freeSpinTimes[objIndex].ToString();
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         }
     }
 
@@ -201,42 +198,36 @@ public class CoinMediator : CommonMediator
                     starFlickIngot();
                     break;
                 case GamesEvent.FreeSelectEvents.COIN_SELECTED:
-                    bool value;
                     // Recovery data takes priority over history, because needRecovery is checked
                     // first.
                     if (selectRecovery.timeIndex == objIndex) {
                         animator.Play("CoinSelected", -1);
                         textMesh.text = selectRecovery.times[selectRecovery.timeIndex].ToString();
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     } else {
                         animator.Play("CoinDark", -1);
                         numberMesh.material = view.darkFont;
                         textMesh.text = selectRecovery.times[objIndex].ToString();
                         symbolSprite.sprite = symbolSprites[1];
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     }
                     break;
             }
         } else if (state.currentState == GamesEvent.GameStates.HISTORY) {
-            bool value;
             if (selectHistory.timeIndex == objIndex) {
                 animator.Play("CoinSelected", -1);
                 textMesh.text = selectHistory.times[selectHistory.timeIndex].ToString();
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             } else {
                 animator.Play("CoinDark", -1);
                 numberMesh.material = view.darkFont;
                 textMesh.text = selectHistory.times[objIndex].ToString();
                 symbolSprite.sprite = symbolSprites[1];
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             }
         }
     }

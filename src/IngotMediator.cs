@@ -157,21 +157,18 @@ public class IngotMediator : CommonMediator
     /// </summary>
     private void showOther(IEvent evt)
     {
-        bool value;
         if (rng.freeGameMultiplierSelect != objIndex) {
             view.used = true;
             animator.SetTrigger("goDark");
             numberMesh.material = view.darkFont;
             textMesh.text = rng.freeGameMultipliers[objIndex].ToString();
             symbolSprite.sprite = symbolSprites[1];
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         } else {
             textMesh.text = rng.freeGameMultipliers[objIndex].ToString();
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         }
     }
 
@@ -184,40 +181,34 @@ public class IngotMediator : CommonMediator
                 case GamesEvent.FreeSelectEvents.INGOT_SELECTED:
                 case GamesEvent.FreeSelectEvents.COIN_SELECTED:
                     collider.enabled = false;
-                    bool value;
                     if (selectRecovery.multiplierIndex == objIndex) {
                         animator.Play("IngotSelected", -1);
                         textMesh.text = selectRecovery.multipliers[selectRecovery.multiplierIndex].ToString();
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     } else {
                         animator.Play("IngotDark", -1);
                         numberMesh.material = view.darkFont;
                         textMesh.text = selectRecovery.multipliers[objIndex].ToString();
                         symbolSprite.sprite = symbolSprites[1];
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     }
                     break;
             }
         } else if (state.currentState == GamesEvent.GameStates.HISTORY) {
-            bool value;
             if (selectHistory.multiplierIndex == objIndex) {
                 animator.Play("IngotSelected", -1);
                 textMesh.text = selectHistory.multipliers[selectHistory.multiplierIndex].ToString();
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             } else {
                 animator.Play("IngotDark", -1);
                 numberMesh.material = view.darkFont;
                 textMesh.text = selectHistory.multipliers[objIndex].ToString();
                 symbolSprite.sprite = symbolSprites[1];
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             }
         }
     }
