@@ -53,12 +53,12 @@ public class CoinMediator : CommonMediator
         textMesh = view.transform.FindChild("number").GetComponent<TextMesh>();
         symbolSprite = view.transform.FindChild("symbol").GetComponent<SpriteRenderer>();
         symbolSprites = new Sprite[2];
-        var temp = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol");
-        symbolSprites[0] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
-        temp = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol_dark");
-        symbolSprites[1] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
+        var tex = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol");
+        symbolSprites[0] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
+        tex = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol_dark");
+        symbolSprites[1] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
         symbolSprite.sprite = symbolSprites[0];
         // The sixth character of the view name is the coin's slot digit, 0 to 4; Byte.Parse throws
         // if the name is shorter or that character is not a digit.

@@ -99,15 +99,15 @@ public class DemoMediator : CommonMediator
         // The doubled win is what the player gets if the gamble succeeds.
         doubleWin.text = (String.Format("{0:#,0}", rng.sumWinAmount * 2));
         var prefab = Resources.Load<GameObject>("Prefabs/SlotGame/HistoryPokerSymbol");
-        GameObject obj;
+        GameObject cell;
         for(byte i=0; i < 10; i++)
         {
-            obj = GameObject.Instantiate(prefab);
-            obj.transform.parent = view.transform;
-            obj.name = "history_" + i;
+            cell = GameObject.Instantiate(prefab);
+            cell.transform.parent = view.transform;
+            cell.name = "history_" + i;
             // Cards are 0.5 units apart, starting at x 5. Slot 9 sits at x 9.5.
-            obj.transform.localPosition = new Vector3((float)(5 + 0.5d * i), -1, -1);
-            historys[i] = obj.GetComponent<SpriteRenderer>();
+            cell.transform.localPosition = new Vector3((float)(5 + 0.5d * i), -1, -1);
+            historys[i] = cell.GetComponent<SpriteRenderer>();
             if (i < rng.pokerHistory.Count)
             {
                 historys[i].enabled = true;

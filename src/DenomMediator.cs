@@ -68,7 +68,7 @@ public class DenomMediator : CommonMediator
         Texture2D tex2d = objs.baseGameBundle.LoadAsset<Texture2D>("denom_title");
         titleSr.sprite = Sprite.Create(tex2d, new Rect(0, 0, tex2d.width, tex2d.height), new Vector2(0.5f, 0.5f));
         tex2d = null;
-        GameObject obj;
+        GameObject btn;
         // The array is sized to every denomination and indexed by denomination. Entries for
         // disabled denominations stay null.
         btns = new GameObject[functionSet.Denom.Length];
@@ -78,20 +78,20 @@ public class DenomMediator : CommonMediator
         {
             if (functionSet.DenomSelection[i] == true)
             {
-                obj = GameObject.Instantiate(prefab) as GameObject;
-                obj.transform.parent = view.transform;
-                obj.name = this.name + "_" + i;
+                btn = GameObject.Instantiate(prefab) as GameObject;
+                btn.transform.parent = view.transform;
+                btn.name = this.name + "_" + i;
                 // Buttons sit in rows of four, 1.8 units apart, and each new row is 0.8 units
                 // lower. The fifth enabled button goes to x -3.585, y -0.7.
-                obj.transform.localPosition = new Vector3(-3.585f + (firstRowIndex++) * 1.8f, 0.1f - (0.8f * secRowIndex), -1);
+                btn.transform.localPosition = new Vector3(-3.585f + (firstRowIndex++) * 1.8f, 0.1f - (0.8f * secRowIndex), -1);
                 if (firstRowIndex != 0 && firstRowIndex % 4 == 0)
                 {
                     firstRowIndex = 0;
                     secRowIndex++;
                 }
                 // The button keeps the denomination index, not its position on screen.
-                obj.GetComponent<DenomSelectButtonView>().index = (byte)i;
-                btns[i] = obj;
+                btn.GetComponent<DenomSelectButtonView>().index = (byte)i;
+                btns[i] = btn;
             }
         }
     }

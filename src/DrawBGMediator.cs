@@ -57,26 +57,26 @@ public class DrawBGMediator : CommonMediator
     {
         animator = view.GetComponent<Animator>();
         sr = view.GetComponent<SpriteRenderer>();
-        var temp = objs.screenBundle.LoadAsset<Texture2D>("free-select");
-        sr.sprite = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
+        var tex = objs.screenBundle.LoadAsset<Texture2D>("free-select");
+        sr.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
 
         selectMsg = view.transform.FindChild("selectMsg").GetComponent<SpriteRenderer>();
         selectMsgs = new Sprite[2];
-        temp = objs.freeSelectBundle.LoadAsset<Texture2D>("select_ingot_msg");
-        selectMsgs[0] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
-        temp = objs.freeSelectBundle.LoadAsset<Texture2D>("select_coin_msg");
-        selectMsgs[1] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
+        tex = objs.freeSelectBundle.LoadAsset<Texture2D>("select_ingot_msg");
+        selectMsgs[0] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
+        tex = objs.freeSelectBundle.LoadAsset<Texture2D>("select_coin_msg");
+        selectMsgs[1] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
         selectMsg.sprite = selectMsgs[0];
 
-        var tempTransform = view.transform.FindChild("FreeSpin");
-        freeSpinMsg = tempTransform.GetComponent<SpriteRenderer>();
-        temp = objs.freeSelectBundle.LoadAsset<Texture2D>("title");
-        freeSpinMsg.sprite = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        multiplierText = tempTransform.FindChild("multiplier").GetComponent<TextMesh>();
-        timesText = tempTransform.FindChild("times").GetComponent<TextMesh>();
-        tempTransform = null;
+        var freeSpin = view.transform.FindChild("FreeSpin");
+        freeSpinMsg = freeSpin.GetComponent<SpriteRenderer>();
+        tex = objs.freeSelectBundle.LoadAsset<Texture2D>("title");
+        freeSpinMsg.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        multiplierText = freeSpin.FindChild("multiplier").GetComponent<TextMesh>();
+        timesText = freeSpin.FindChild("times").GetComponent<TextMesh>();
+        freeSpin = null;
 
         audios = view.GetComponents<AudioSource>();
         // The first AudioSource plays the background sound; the second is reused for both prompts.

@@ -73,22 +73,22 @@ public class ErrorBoardMediator : CommonMediator
 	private string changeLine(string str){
 
 		if (str != null && str.Length > 0) {
-			System.Text.StringBuilder sBuilder1 = new System.Text.StringBuilder(str);
+			System.Text.StringBuilder builder = new System.Text.StringBuilder(str);
 			// Incoming newlines become commas so that only the fixed-width breaks below split the
 			// text.
-			sBuilder1.Replace("\n", ",");
+			builder.Replace("\n", ",");
 			// Starting at 33 and stepping by 33 over a buffer that grows by one per insert puts a
 			// break before every 32 original characters after the first 33, e.g. 70 chars gives
 			// breaks at 33 and 66.
-			for (int i = 33; i < sBuilder1.Length; i += 33) {
-				sBuilder1.Insert(i, "\n");
+			for (int i = 33; i < builder.Length; i += 33) {
+				builder.Insert(i, "\n");
 			}
 
 			// Output is capped at 900 characters, counting the inserted breaks.
-			if (sBuilder1.Length >= 900) {
-				return sBuilder1.ToString (0, 900);
+			if (builder.Length >= 900) {
+				return builder.ToString (0, 900);
 			} else {
-				return sBuilder1.ToString ();
+				return builder.ToString ();
 			}
 
 		} else {

@@ -326,7 +326,7 @@ public class GambleMediator : CommonMediator
 	/// </summary>
 	private void initData()
 	{
-		GameObject game10;
+		GameObject cell;
 
 		if(recoveryState.needRecovery)
 		{
@@ -337,15 +337,15 @@ public class GambleMediator : CommonMediator
 			for(byte i = 0;i<10;i++)
 			{
 				
-				game10 = Object.Instantiate(prefab) as GameObject;
+				cell = Object.Instantiate(prefab) as GameObject;
 				
-				game10.transform.parent = view.transform;
-				game10.name = "history_" + i;
+				cell.transform.parent = view.transform;
+				cell.name = "history_" + i;
 				// The cells are placed 0.5 units apart starting at x = -3.1, so cell 9 sits at x =
 				// 1.4.
-				game10.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
+				cell.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
 				
-				historys[i] = game10.GetComponent<SpriteRenderer>();
+				historys[i] = cell.GetComponent<SpriteRenderer>();
 
 				if (i < rng.pokerHistory.Count)
 				{
@@ -407,13 +407,13 @@ public class GambleMediator : CommonMediator
 			for(byte i = 0;i<10;i++)
 			{
 
-				game10 = Object.Instantiate(prefab) as GameObject;
+				cell = Object.Instantiate(prefab) as GameObject;
 
-				game10.transform.parent = view.transform;
-				game10.name = "history_" + i;
-				game10.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
+				cell.transform.parent = view.transform;
+				cell.name = "history_" + i;
+				cell.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
 
-				historys[i] = game10.GetComponent<SpriteRenderer>();
+				historys[i] = cell.GetComponent<SpriteRenderer>();
 
 				if (i < rng.pokerHistory.Count)
 				{
@@ -436,13 +436,13 @@ public class GambleMediator : CommonMediator
 			// historys.
 			for(byte i =0;i<gambleHistory.cardHistory.Length;i++)
 			{
-				game10 = Object.Instantiate(prefab) as GameObject;
+				cell = Object.Instantiate(prefab) as GameObject;
 
-				game10.transform.parent = view.transform;
-				game10.name = "history_" + i;
-				game10.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
+				cell.transform.parent = view.transform;
+				cell.name = "history_" + i;
+				cell.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
 
-				historys[i] = game10.GetComponent<SpriteRenderer>();
+				historys[i] = cell.GetComponent<SpriteRenderer>();
 
 				// 255 marks an empty slot, and that cell is hidden.
 				if(gambleHistory.cardHistory[i] == 255)

@@ -34,18 +34,18 @@ public class HelpPayTableMediator : CommonMediator
 		// Loops that read them must start at 1.
 		amountsText = new TextMesh[strips.strSymbolID.Length][];
 		amountsMesh = new MeshRenderer[strips.strSymbolID.Length][];
-		Transform obj;
+		Transform symbol;
 		for(byte i = 1;i<strips.strSymbolID.Length;i++)//去掉BLANK
 		{
 			amountsText[i] = new TextMesh[3];
 			amountsMesh[i] = new MeshRenderer[3];
 			// Each symbol needs a child object named after its symbol ID, with children "3Symbol",
 			// "4Symbol" and "5Symbol". Slot j holds the count j+3.
-			obj = view.transform.FindChild(strips.strSymbolID[i]);
+			symbol = view.transform.FindChild(strips.strSymbolID[i]);
 			for(byte j = 0;j<3;j++)
 			{
-				amountsText[i][j] = obj.FindChild((j+3)+"Symbol").GetComponent<TextMesh>();
-				amountsMesh[i][j] = obj.FindChild((j+3)+"Symbol").GetComponent<MeshRenderer>();
+				amountsText[i][j] = symbol.FindChild((j+3)+"Symbol").GetComponent<TextMesh>();
+				amountsMesh[i][j] = symbol.FindChild((j+3)+"Symbol").GetComponent<MeshRenderer>();
 			}
 		}
 		

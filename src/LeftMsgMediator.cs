@@ -64,11 +64,11 @@ public class LeftMsgMediator : CommonMediator {
 		// Rewinding to 0 first makes every win line restart the flash from the start, even if the
 		// clip is still playing.
 		this.animation.Play ("FlickerMsg");
-		string tempStr = string.Empty;
+		string multiplierSuffix = string.Empty;
 		// In the free round the multiplier suffix is added, e.g. a selected multiplier of 3
 		// appends " X 3".
 		if( state.currentScene == GamesEvent.GameScenes.FREE_GAME ) {
-			tempStr = " X " + rng.freeGameMultipliers[(int)rng.freeGameMultiplierSelect];	
+			multiplierSuffix = " X " + rng.freeGameMultipliers[(int)rng.freeGameMultiplierSelect];	
 		}
 		// After a gamble with a positive gamble amount, the total win replaces the per-line text.
 		if (game.havePlayGamble && rng.sumGambleAmount>0) {
@@ -79,16 +79,16 @@ public class LeftMsgMediator : CommonMediator {
 					this.win.text = "免費遊戲得分" + string.Format("{0:#,0}",data.winLineAmount);
 				} else {
 					// The shown amount is WinCredit × Multiply × bet, e.g. 5 × 2 × 10 gives 100.
-					this.win.text = "免費遊戲得分" + string.Format("{0:#,0}",data.WinCredit*data.Multiply*game.bet) + tempStr;
+					this.win.text = "免費遊戲得分" + string.Format("{0:#,0}",data.WinCredit*data.Multiply*game.bet) + multiplierSuffix;
 				}
 			}
 			else {
 				if (data.SymbolID == 1) {
-					this.win.text = "圖形得分" + String.Format("{0:#,0}",game.bet) + " X " + data.Multiply + tempStr;
+					this.win.text = "圖形得分" + String.Format("{0:#,0}",game.bet) + " X " + data.Multiply + multiplierSuffix;
 				} else {
 					// The amount is WinCredit times the bet picked by betIndex, shown before the
 					// line's Multiply.
-					this.win.text = "圖形得分" + String.Format("{0:#,0}",data.WinCredit*game.betList[game.betIndex]) + " X " + data.Multiply + tempStr;
+					this.win.text = "圖形得分" + String.Format("{0:#,0}",data.WinCredit*game.betList[game.betIndex]) + " X " + data.Multiply + multiplierSuffix;
 				}
 			}
 		}

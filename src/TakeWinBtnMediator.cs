@@ -162,9 +162,9 @@ public class TakeWinBtnMediator : CommonMediator
 			}
 		}else if(state.currentState == GameStates.GAMBLE){
 			view.StartCoroutine (loopMsg());
-			Texture2D onClickText = objs.gambleBundle.LoadAsset<Texture2D>("takewin_btn_text");
-			sprite.sprite = Sprite.Create(onClickText, new Rect(0, 0, onClickText.width, onClickText.height), new Vector2(0.5f, 0.5f));
-			onClickText = null;
+			Texture2D tex = objs.gambleBundle.LoadAsset<Texture2D>("takewin_btn_text");
+			sprite.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+			tex = null;
 		}else{
 			btnSprite.enabled = false;
 			sprite.enabled = false;
