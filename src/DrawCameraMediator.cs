@@ -27,9 +27,9 @@ public class DrawCameraMediator : EventMediator
 	{
 		animationClipName = "InDrawSceneAnimation";
 		camera = view.GetComponent<Camera> ();
-		// The intro plays on recovery with selectState 0 or on a normal entry. History entry skips
+		// The intro plays on recovery with selectState INIT or on a normal entry. History entry skips
 		// it.
-		if (recoveryState.needRecovery && selectRecovery.selectState == 0) 
+		if (recoveryState.needRecovery && selectRecovery.selectState == (int)GamesEvent.FreeSelectEvents.INIT) 
 		{
 			animation = view.GetComponent<Animation> ();
 			animation.clip = animation.GetClip (animationClipName);

@@ -98,9 +98,9 @@ public class FreeTimesMediator : CommonMediator
 	
 	protected virtual void initObjData()
 	{
-		// Recovery into scene 3 restores the saved counts and does not reset the played count or
+		// Recovery into FREE_GAME restores the saved counts and does not reset the played count or
 		// start the bonus again.
-		if(recoveryState.needRecovery && recoveryState.currentScene == 3)
+		if(recoveryState.needRecovery && recoveryState.currentScene == (int)GamesEvent.GameScenes.FREE_GAME)
 		{
 			multiplierText.text = rng.freeGameMultipliers[rng.freeGameMultiplierSelect].ToString();
 			timesText.text = rng.alreadyPlayFreeTimes.ToString();

@@ -360,17 +360,17 @@ public class GambleMediator : CommonMediator
 
 			view.StartCoroutine(loopStartMsg());
 
-			// gambleState 0 needs nothing beyond the shared setup above.
-			if(gambleRecovery.gambleState == 0)              //获奖重新开始小游戏
+			// gambleState INIT needs nothing beyond the shared setup above.
+			if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.INIT)              //获奖重新开始小游戏
 			{
 			}
-			else if(gambleRecovery.gambleState == 1)         //中途重连
+			else if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.GAMBLEING)         //中途重连
 			{
 				timeLimitText.text = game.gambleTimesLimit.ToString(); 
 				selectMsg.enabled = true;
 				startMsg.enabled = false;
 			}
-			else if(gambleRecovery.gambleState == 2)		//打开牌重连
+			else if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.SHOW_RESULT)		//打开牌重连
 			{
 				if(gambleRecovery.gambleResult) 				//赢
 				{

@@ -122,7 +122,7 @@ public class PokerMediator : CommonMediator
 	{
 		if(recoveryState.needRecovery)
 		{
-			if(gambleRecovery.gambleState == 0)      //获奖重新开始小游戏
+			if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.INIT)      //获奖重新开始小游戏
 			{
 				sr.sprite = view.back;
 				
@@ -131,12 +131,12 @@ public class PokerMediator : CommonMediator
 				audio.volume = game.voiceLevel;
 				audio.Play();
 			}
-			else if(gambleRecovery.gambleState == 1) 		 //中途重连
+			else if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.GAMBLEING) 		 //中途重连
 			{
 				// Jumps straight to the opened pose with no animation or sound.
 				animator.Play("PokerOpenDone",-1);
 			}
-			else if(gambleRecovery.gambleState == 2)       //打开牌重连
+			else if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.SHOW_RESULT)       //打开牌重连
 			{
 				animator.Play("PokerOpenDone",-1);
 				

@@ -150,15 +150,15 @@ public class SelectBtnMediator : CommonMediator
 	private void initData ()
 	{
 		if(recoveryState.needRecovery){
-			if( gambleRecovery.gambleState == 0){
+			if( gambleRecovery.gambleState == (int)GambleEvents.INIT){
 				return;
 			}
-			if( gambleRecovery.gambleState == 1){
+			if( gambleRecovery.gambleState == (int)GambleEvents.GAMBLEING){
 				sr.enabled = true;
 				collider.enabled = true;
 				looping = true;
 			}
-			if( gambleRecovery.gambleState == 2){
+			if( gambleRecovery.gambleState == (int)GambleEvents.SHOW_RESULT){
 				if (gambleRecovery.playerSelectColorIsBlack && view.color.Equals ("black")) {
 					sr.sprite = sprites [0];
 				} else if (!gambleRecovery.playerSelectColorIsBlack && view.color.Equals ("red")) {

@@ -130,15 +130,15 @@ public class StartGambleMediator : CommonMediator
 	private void initData(){
 		if(recoveryState.needRecovery){
 			view.StartCoroutine (loopMsg());
-			if( gambleRecovery.gambleState == 0){
+			if( gambleRecovery.gambleState == (int)GambleEvents.INIT){
 				return;
 			}
-			if( gambleRecovery.gambleState == 1){
+			if( gambleRecovery.gambleState == (int)GambleEvents.GAMBLEING){
 				sprite.enabled = false;
 				collider.enabled = false;
 				return;
 			}
-			if( gambleRecovery.gambleState == 2){
+			if( gambleRecovery.gambleState == (int)GambleEvents.SHOW_RESULT){
 				if(gambleRecovery.gambleResult){
 					// A recovered win still hides the button once either limit is reached,
 					// matching onShow.

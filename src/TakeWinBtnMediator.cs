@@ -136,15 +136,15 @@ public class TakeWinBtnMediator : CommonMediator
 	private void initData(){
 		if(recoveryState.needRecovery){
 			view.StartCoroutine (loopMsg());
-			if( gambleRecovery.gambleState == 0){
+			if( gambleRecovery.gambleState == (int)GambleEvents.INIT){
 				return;
 			}
-			if( gambleRecovery.gambleState == 1){
+			if( gambleRecovery.gambleState == (int)GambleEvents.GAMBLEING){
 				sprite.enabled = false;
 				collider.enabled = false;
 				return;
 			}
-			if( gambleRecovery.gambleState == 2){
+			if( gambleRecovery.gambleState == (int)GambleEvents.SHOW_RESULT){
 				if(gambleRecovery.gambleResult){
 					// Unlike the double-up button, this branch also hides the background sprite.
 					if(game.gambleTimesLimit <= 0 || rng.sumGambleAmount >= game.gambleWinLimit){
