@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty lifecycle hooks; this class adds nothing over MonoBehaviour as shown.
+/// Empty lifecycle hooks; this class adds nothing over MonoBehaviour.
 /// </summary>
 public class BaseBehaviour : MonoBehaviour {
 	

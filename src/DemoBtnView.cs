@@ -11,7 +11,7 @@ public class DemoBtnView : View
     public Sprite onOutSprite;
     public Sprite onOverSprite;
     /// <summary>
-    /// No code shown here reads this list.
+    /// No code reads this list.
     /// </summary>
     public string rngList = String.Empty;
     [Inject]

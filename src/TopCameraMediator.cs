@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Mediator for the top-screen camera. It starts disabled with orthographic size 3.83, and no event
-/// shown here enables it.
+/// enables it.
 /// </summary>
 public class TopCameraMediator : EventMediator
 {
