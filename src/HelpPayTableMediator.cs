@@ -24,8 +24,8 @@ public class HelpPayTableMediator : CommonMediator
 	private void Listen(bool IsListen)
 	{
         view.dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.ON_DESTROY, OnRemove);
-		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.SHOW_BASE_PAY_TABLE,onChangeBet);
-		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.HIDE_BASE_PAY_TABLE,displayLine);
+		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.SHOW_BASE_PAY_TABLE,onShow);
+		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.HIDE_BASE_PAY_TABLE,onHide);
 	}
 
 	public override void OnRegister()
@@ -56,7 +56,7 @@ public class HelpPayTableMediator : CommonMediator
 		// Flag set while the pay table is registered and cleared in OnRemove.
 		objs.payTable = true;
 		
-		displayLine();
+		onHide();
 	}
 	
 	public override void OnRemove()
@@ -90,11 +90,11 @@ public class HelpPayTableMediator : CommonMediator
 		objs.payTable = false;
 	}
 	
-	private void displayLine()
+	private void onHide()
 	{
 	}
 	
-	private void onChangeBet()
+	private void onShow()
 	{
 	}
 	

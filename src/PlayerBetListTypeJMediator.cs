@@ -41,10 +41,10 @@ public class PlayerBetListTypeJMediator : CommonMediator {
 		this.bet = null;
 	}
 	private void onChangeBet () {
-		this.setLineText( game.betIndex );
+		this.setBetSprite( game.betIndex );
 	}
 
-	private void setLineText ( byte index ) {
+	private void setBetSprite ( byte index ) {
 		// The index is game.betIndex; it must be below the number of sprites loaded from Resources
 		// or this throws.
 		this.bet.sprite = this.bets[ index ];
