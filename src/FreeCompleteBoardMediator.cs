@@ -32,10 +32,10 @@ public class FreeCompleteBoardMediator : CommonMediator
 		winText = view.transform.FindChild("FreeGameWin").GetComponent<TextMesh>();
 		complete = view.transform.FindChild("Complete").GetComponent<SpriteRenderer>();
 		win = view.transform.FindChild("Win").GetComponent<SpriteRenderer>();
-		Texture2D winSprite = objs.freeGameBundle.LoadAsset<Texture2D>("free_end_win");
+		Texture2D tex = objs.freeGameBundle.LoadAsset<Texture2D>("free_end_win");
 		// Pivot (0,1) anchors the sprite at its top-left corner.
-		win.sprite = Sprite.Create(winSprite, new Rect(0,0, winSprite.width,winSprite.height), new Vector2( 0,1));
-		winSprite = null;
+		win.sprite = Sprite.Create(tex, new Rect(0,0, tex.width,tex.height), new Vector2( 0,1));
+		tex = null;
 		Listen(true);
 		
 		initObjData();

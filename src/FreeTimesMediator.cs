@@ -31,9 +31,9 @@ public class FreeTimesMediator : CommonMediator
 		maxTimesText = view.transform.FindChild("maxTimes").GetComponent<TextMesh>();
 		
 		times = view.GetComponent<SpriteRenderer>();
-		Texture2D timesSprite = objs.freeGameBundle.LoadAsset<Texture2D>("free_time_title");
-		times.sprite = Sprite.Create(timesSprite, new Rect(0,0, timesSprite.width,timesSprite.height), new Vector2( 0.5f,0.5f));
-		timesSprite = null;
+		Texture2D tex = objs.freeGameBundle.LoadAsset<Texture2D>("free_time_title");
+		times.sprite = Sprite.Create(tex, new Rect(0,0, tex.width,tex.height), new Vector2( 0.5f,0.5f));
+		tex = null;
 		
 		Listen(true);
 		

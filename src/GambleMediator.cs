@@ -76,42 +76,42 @@ public class GambleMediator : CommonMediator
 		winLimitText.text = string.Format("{0:#,0}",game.gambleWinLimit);
 		
 		historyTitle = view.transform.FindChild("history_title").GetComponent<SpriteRenderer>();
-		Texture2D title = objs.gambleBundle.LoadAsset<Texture2D>("history_title");
-		historyTitle.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		Texture2D tex = objs.gambleBundle.LoadAsset<Texture2D>("history_title");
+		historyTitle.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 
 		currentWinTitle = view.transform.FindChild("current_win").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("current_win");
-		currentWinTitle.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("current_win");
+		currentWinTitle.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 
 		doubleWinTitle = view.transform.FindChild("double_win").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("double_win");
-		doubleWinTitle.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("double_win");
+		doubleWinTitle.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 	
 		help = view.transform.FindChild("gamble_help").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("gamble_help");
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("gamble_help");
 		// The help sprite is pivoted at its top-left corner (0,1), unlike the centered titles.
-		help.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(0,1));
+		help.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(0,1));
 
 
 		startMsg = view.transform.FindChild("start_game_msg").GetComponent<SpriteRenderer>();
 		startMsgs = new Sprite[2];
-		title = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_0");
-		startMsgs[0] = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
-		title = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_1");
-		startMsgs[1] = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_0");
+		startMsgs[0] = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_1");
+		startMsgs[1] = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 
 		startMsg.sprite = startMsgs[0];
 		startMsg.enabled = true;
 
 		selectMsg = view.transform.FindChild("select_msg").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("select_msg");
-		selectMsg.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("select_msg");
+		selectMsg.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 		selectMsg.enabled = false;
 
 		gameOverMsg = view.transform.FindChild("gameover_msg").GetComponent<SpriteRenderer>();
 		overAudio = view.transform.FindChild("gameover_msg").GetComponent<AudioSource>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("gameover_msg_0");
-		gameOverMsg.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("gameover_msg_0");
+		gameOverMsg.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 		gameOverMsg.enabled = false;
 
 
