@@ -53,12 +53,12 @@ public class CoinMediator : CommonMediator
         textMesh = view.transform.FindChild("number").GetComponent<TextMesh>();
         symbolSprite = view.transform.FindChild("symbol").GetComponent<SpriteRenderer>();
         symbolSprites = new Sprite[2];
-        var temp = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol");
-        symbolSprites[0] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
-        temp = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol_dark");
-        symbolSprites[1] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
+        var tex = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol");
+        symbolSprites[0] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
+        tex = objs.freeSelectBundle.LoadAsset<Texture2D>("time_symbol_dark");
+        symbolSprites[1] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
         symbolSprite.sprite = symbolSprites[0];
         // The sixth character of the view name is the coin's slot digit, 0 to 4; Byte.Parse throws
         // if the name is shorter or that character is not a digit.
@@ -169,7 +169,6 @@ public class CoinMediator : CommonMediator
     /// </summary>
     private void showOther(IEvent evt)
     {
-        bool value;
         if (rng.freeSpinTimeSelect != objIndex) {
             view.used = true;
             animator.SetTrigger("goDark");
@@ -178,14 +177,12 @@ public class CoinMediator : CommonMediator
             // entries.
             textMesh.text = rng.freeSpinTimes[objIndex].ToString();
             symbolSprite.sprite = symbolSprites[1];
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         } else {
             textMesh.text = rng.freeSpinTimes[objIndex].ToString();
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         }
     }
 
@@ -201,42 +198,36 @@ public class CoinMediator : CommonMediator
                     starFlickIngot();
                     break;
                 case GamesEvent.FreeSelectEvents.COIN_SELECTED:
-                    bool value;
                     // Recovery data takes priority over history, because needRecovery is checked
                     // first.
                     if (selectRecovery.timeIndex == objIndex) {
                         animator.Play("CoinSelected", -1);
                         textMesh.text = selectRecovery.times[selectRecovery.timeIndex].ToString();
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     } else {
                         animator.Play("CoinDark", -1);
                         numberMesh.material = view.darkFont;
                         textMesh.text = selectRecovery.times[objIndex].ToString();
                         symbolSprite.sprite = symbolSprites[1];
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     }
                     break;
             }
         } else if (state.currentState == GamesEvent.GameStates.HISTORY) {
-            bool value;
             if (selectHistory.timeIndex == objIndex) {
                 animator.Play("CoinSelected", -1);
                 textMesh.text = selectHistory.times[selectHistory.timeIndex].ToString();
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             } else {
                 animator.Play("CoinDark", -1);
                 numberMesh.material = view.darkFont;
                 textMesh.text = selectHistory.times[objIndex].ToString();
                 symbolSprite.sprite = symbolSprites[1];
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             }
         }
     }

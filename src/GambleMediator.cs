@@ -64,7 +64,7 @@ public class GambleMediator : CommonMediator
 	/// </summary>
 	public override void OnRegister()
 	{	
-		prefab = (Object)Resources.Load<GameObject>("Prefabs/SlotGame/HistoryPokerSymbol");
+		prefab = Resources.Load<GameObject>("Prefabs/SlotGame/HistoryPokerSymbol");
 		
 		// Marks that the player has entered the gamble in this game.
 		game.havePlayGamble = true;
@@ -76,42 +76,42 @@ public class GambleMediator : CommonMediator
 		winLimitText.text = string.Format("{0:#,0}",game.gambleWinLimit);
 		
 		historyTitle = view.transform.FindChild("history_title").GetComponent<SpriteRenderer>();
-		Texture2D title = objs.gambleBundle.LoadAsset<Texture2D>("history_title");
-		historyTitle.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		Texture2D tex = objs.gambleBundle.LoadAsset<Texture2D>("history_title");
+		historyTitle.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 
 		currentWinTitle = view.transform.FindChild("current_win").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("current_win");
-		currentWinTitle.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("current_win");
+		currentWinTitle.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 
 		doubleWinTitle = view.transform.FindChild("double_win").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("double_win");
-		doubleWinTitle.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("double_win");
+		doubleWinTitle.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 	
 		help = view.transform.FindChild("gamble_help").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("gamble_help");
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("gamble_help");
 		// The help sprite is pivoted at its top-left corner (0,1), unlike the centered titles.
-		help.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(0,1));
+		help.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(0,1));
 
 
 		startMsg = view.transform.FindChild("start_game_msg").GetComponent<SpriteRenderer>();
 		startMsgs = new Sprite[2];
-		title = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_0");
-		startMsgs[0] = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
-		title = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_1");
-		startMsgs[1] = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_0");
+		startMsgs[0] = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("start_game_msg_1");
+		startMsgs[1] = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 
 		startMsg.sprite = startMsgs[0];
 		startMsg.enabled = true;
 
 		selectMsg = view.transform.FindChild("select_msg").GetComponent<SpriteRenderer>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("select_msg");
-		selectMsg.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("select_msg");
+		selectMsg.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 		selectMsg.enabled = false;
 
 		gameOverMsg = view.transform.FindChild("gameover_msg").GetComponent<SpriteRenderer>();
 		overAudio = view.transform.FindChild("gameover_msg").GetComponent<AudioSource>();
-		title = objs.gambleBundle.LoadAsset<Texture2D>("gameover_msg_0");
-		gameOverMsg.sprite = Sprite.Create(title,new Rect(0,0,title.width,title.height),new Vector2(.5f,.5f));
+		tex = objs.gambleBundle.LoadAsset<Texture2D>("gameover_msg_0");
+		gameOverMsg.sprite = Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),new Vector2(.5f,.5f));
 		gameOverMsg.enabled = false;
 
 
@@ -326,7 +326,7 @@ public class GambleMediator : CommonMediator
 	/// </summary>
 	private void initData()
 	{
-		GameObject game10;
+		GameObject cell;
 
 		if(recoveryState.needRecovery)
 		{
@@ -337,15 +337,15 @@ public class GambleMediator : CommonMediator
 			for(byte i = 0;i<10;i++)
 			{
 				
-				game10 = Object.Instantiate(prefab) as GameObject;
+				cell = Object.Instantiate(prefab) as GameObject;
 				
-				game10.transform.parent = view.transform;
-				game10.name = "history_" + i;
+				cell.transform.parent = view.transform;
+				cell.name = "history_" + i;
 				// The cells are placed 0.5 units apart starting at x = -3.1, so cell 9 sits at x =
 				// 1.4.
-				game10.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
+				cell.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
 				
-				historys[i] = game10.GetComponent<SpriteRenderer>();
+				historys[i] = cell.GetComponent<SpriteRenderer>();
 
 				if (i < rng.pokerHistory.Count)
 				{
@@ -360,17 +360,17 @@ public class GambleMediator : CommonMediator
 
 			view.StartCoroutine(loopStartMsg());
 
-			// gambleState 0 needs nothing beyond the shared setup above.
-			if(gambleRecovery.gambleState == 0)              //获奖重新开始小游戏
+			// gambleState INIT needs nothing beyond the shared setup above.
+			if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.INIT)              //获奖重新开始小游戏
 			{
 			}
-			else if(gambleRecovery.gambleState == 1)         //中途重连
+			else if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.GAMBLEING)         //中途重连
 			{
 				timeLimitText.text = game.gambleTimesLimit.ToString(); 
 				selectMsg.enabled = true;
 				startMsg.enabled = false;
 			}
-			else if(gambleRecovery.gambleState == 2)		//打开牌重连
+			else if(gambleRecovery.gambleState == (int)GamesEvent.GambleEvents.SHOW_RESULT)		//打开牌重连
 			{
 				if(gambleRecovery.gambleResult) 				//赢
 				{
@@ -407,13 +407,13 @@ public class GambleMediator : CommonMediator
 			for(byte i = 0;i<10;i++)
 			{
 
-				game10 = Object.Instantiate(prefab) as GameObject;
+				cell = Object.Instantiate(prefab) as GameObject;
 
-				game10.transform.parent = view.transform;
-				game10.name = "history_" + i;
-				game10.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
+				cell.transform.parent = view.transform;
+				cell.name = "history_" + i;
+				cell.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
 
-				historys[i] = game10.GetComponent<SpriteRenderer>();
+				historys[i] = cell.GetComponent<SpriteRenderer>();
 
 				if (i < rng.pokerHistory.Count)
 				{
@@ -436,13 +436,13 @@ public class GambleMediator : CommonMediator
 			// historys.
 			for(byte i =0;i<gambleHistory.cardHistory.Length;i++)
 			{
-				game10 = Object.Instantiate(prefab) as GameObject;
+				cell = Object.Instantiate(prefab) as GameObject;
 
-				game10.transform.parent = view.transform;
-				game10.name = "history_" + i;
-				game10.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
+				cell.transform.parent = view.transform;
+				cell.name = "history_" + i;
+				cell.transform.localPosition = new Vector3(-3.1f + 0.5f * i, 1.4f,-1f);
 
-				historys[i] = game10.GetComponent<SpriteRenderer>();
+				historys[i] = cell.GetComponent<SpriteRenderer>();
 
 				// 255 marks an empty slot, and that cell is hidden.
 				if(gambleHistory.cardHistory[i] == 255)

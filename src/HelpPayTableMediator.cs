@@ -24,8 +24,8 @@ public class HelpPayTableMediator : CommonMediator
 	private void Listen(bool IsListen)
 	{
         view.dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.ON_DESTROY, OnRemove);
-		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.SHOW_BASE_PAY_TABLE,onChangeBet);
-		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.HIDE_BASE_PAY_TABLE,displayLine);
+		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.SHOW_BASE_PAY_TABLE,onShow);
+		dispatcher.UpdateListener(IsListen,GamesEvent.HelpEvents.HIDE_BASE_PAY_TABLE,onHide);
 	}
 
 	public override void OnRegister()
@@ -34,18 +34,18 @@ public class HelpPayTableMediator : CommonMediator
 		// Loops that read them must start at 1.
 		amountsText = new TextMesh[strips.strSymbolID.Length][];
 		amountsMesh = new MeshRenderer[strips.strSymbolID.Length][];
-		Transform obj;
+		Transform symbol;
 		for(byte i = 1;i<strips.strSymbolID.Length;i++)//去掉BLANK
 		{
 			amountsText[i] = new TextMesh[3];
 			amountsMesh[i] = new MeshRenderer[3];
 			// Each symbol needs a child object named after its symbol ID, with children "3Symbol",
 			// "4Symbol" and "5Symbol". Slot j holds the count j+3.
-			obj = view.transform.FindChild(strips.strSymbolID[i]);
+			symbol = view.transform.FindChild(strips.strSymbolID[i]);
 			for(byte j = 0;j<3;j++)
 			{
-				amountsText[i][j] = obj.FindChild((j+3)+"Symbol").GetComponent<TextMesh>();
-				amountsMesh[i][j] = obj.FindChild((j+3)+"Symbol").GetComponent<MeshRenderer>();
+				amountsText[i][j] = symbol.FindChild((j+3)+"Symbol").GetComponent<TextMesh>();
+				amountsMesh[i][j] = symbol.FindChild((j+3)+"Symbol").GetComponent<MeshRenderer>();
 			}
 		}
 		
@@ -56,7 +56,7 @@ public class HelpPayTableMediator : CommonMediator
 		// Flag set while the pay table is registered and cleared in OnRemove.
 		objs.payTable = true;
 		
-		displayLine();
+		onHide();
 	}
 	
 	public override void OnRemove()
@@ -90,11 +90,11 @@ public class HelpPayTableMediator : CommonMediator
 		objs.payTable = false;
 	}
 	
-	private void displayLine()
+	private void onHide()
 	{
 	}
 	
-	private void onChangeBet()
+	private void onShow()
 	{
 	}
 	

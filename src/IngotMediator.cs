@@ -50,12 +50,12 @@ public class IngotMediator : CommonMediator
         textMesh = view.transform.FindChild("number").GetComponent<TextMesh>();
         symbolSprite = view.transform.FindChild("symbol").GetComponent<SpriteRenderer>();
         symbolSprites = new Sprite[2];
-        var temp = objs.freeSelectBundle.LoadAsset<Texture2D>("multi_symbol");
-        symbolSprites[0] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
-        temp = objs.freeSelectBundle.LoadAsset<Texture2D>("multi_symbol_dark");
-        symbolSprites[1] = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-        temp = null;
+        var tex = objs.freeSelectBundle.LoadAsset<Texture2D>("multi_symbol");
+        symbolSprites[0] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
+        tex = objs.freeSelectBundle.LoadAsset<Texture2D>("multi_symbol_dark");
+        symbolSprites[1] = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        tex = null;
         symbolSprite.sprite = symbolSprites[0];
         // The eighth character of the view name is the slot digit, 0 to 4; names differ from the
         // coins, so the offset is 7, not 6.
@@ -157,21 +157,18 @@ public class IngotMediator : CommonMediator
     /// </summary>
     private void showOther(IEvent evt)
     {
-        bool value;
         if (rng.freeGameMultiplierSelect != objIndex) {
             view.used = true;
             animator.SetTrigger("goDark");
             numberMesh.material = view.darkFont;
             textMesh.text = rng.freeGameMultipliers[objIndex].ToString();
             symbolSprite.sprite = symbolSprites[1];
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         } else {
             textMesh.text = rng.freeGameMultipliers[objIndex].ToString();
-            value = true;
-            numberMesh.enabled = value;
-            symbolSprite.enabled = value;
+            numberMesh.enabled = true;
+            symbolSprite.enabled = true;
         }
     }
 
@@ -184,40 +181,34 @@ public class IngotMediator : CommonMediator
                 case GamesEvent.FreeSelectEvents.INGOT_SELECTED:
                 case GamesEvent.FreeSelectEvents.COIN_SELECTED:
                     collider.enabled = false;
-                    bool value;
                     if (selectRecovery.multiplierIndex == objIndex) {
                         animator.Play("IngotSelected", -1);
                         textMesh.text = selectRecovery.multipliers[selectRecovery.multiplierIndex].ToString();
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     } else {
                         animator.Play("IngotDark", -1);
                         numberMesh.material = view.darkFont;
                         textMesh.text = selectRecovery.multipliers[objIndex].ToString();
                         symbolSprite.sprite = symbolSprites[1];
-                        value = true;
-                        numberMesh.enabled = value;
-                        symbolSprite.enabled = value;
+                        numberMesh.enabled = true;
+                        symbolSprite.enabled = true;
                     }
                     break;
             }
         } else if (state.currentState == GamesEvent.GameStates.HISTORY) {
-            bool value;
             if (selectHistory.multiplierIndex == objIndex) {
                 animator.Play("IngotSelected", -1);
                 textMesh.text = selectHistory.multipliers[selectHistory.multiplierIndex].ToString();
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             } else {
                 animator.Play("IngotDark", -1);
                 numberMesh.material = view.darkFont;
                 textMesh.text = selectHistory.multipliers[objIndex].ToString();
                 symbolSprite.sprite = symbolSprites[1];
-                value = true;
-                numberMesh.enabled = value;
-                symbolSprite.enabled = value;
+                numberMesh.enabled = true;
+                symbolSprite.enabled = true;
             }
         }
     }

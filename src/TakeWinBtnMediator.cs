@@ -136,15 +136,15 @@ public class TakeWinBtnMediator : CommonMediator
 	private void initData(){
 		if(recoveryState.needRecovery){
 			view.StartCoroutine (loopMsg());
-			if( gambleRecovery.gambleState == 0){
+			if( gambleRecovery.gambleState == (int)GambleEvents.INIT){
 				return;
 			}
-			if( gambleRecovery.gambleState == 1){
+			if( gambleRecovery.gambleState == (int)GambleEvents.GAMBLEING){
 				sprite.enabled = false;
 				collider.enabled = false;
 				return;
 			}
-			if( gambleRecovery.gambleState == 2){
+			if( gambleRecovery.gambleState == (int)GambleEvents.SHOW_RESULT){
 				if(gambleRecovery.gambleResult){
 					// Unlike the double-up button, this branch also hides the background sprite.
 					if(game.gambleTimesLimit <= 0 || rng.sumGambleAmount >= game.gambleWinLimit){
@@ -162,9 +162,9 @@ public class TakeWinBtnMediator : CommonMediator
 			}
 		}else if(state.currentState == GameStates.GAMBLE){
 			view.StartCoroutine (loopMsg());
-			Texture2D onClickText = objs.gambleBundle.LoadAsset<Texture2D>("takewin_btn_text");
-			sprite.sprite = Sprite.Create(onClickText, new Rect(0, 0, onClickText.width, onClickText.height), new Vector2(0.5f, 0.5f));
-			onClickText = null;
+			Texture2D tex = objs.gambleBundle.LoadAsset<Texture2D>("takewin_btn_text");
+			sprite.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+			tex = null;
 		}else{
 			btnSprite.enabled = false;
 			sprite.enabled = false;
