@@ -355,19 +355,3 @@ public class newFunctionSettingTextMediator : EventMediator
 		}
 	}
 }
-public class newFunctionSettingTextView : View
-{
-	[Inject]
-	public IEventDispatcher dispatcher{get;set;}
-	~newFunctionSettingTextView()
-	{
-		Debug.Log("~newFunctionSettingTextView");
-	}
-	public void  OnDestroy()
-	{
-		dispatcher.Dispatch(GamesEvent.GameEvents.ON_DESTROY);
-	}
-	public void isOnClick()
-	{
-	}
-}
