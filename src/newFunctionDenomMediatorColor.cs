@@ -1,4 +1,4 @@
-// The missing part of the partial newFunctionDenomMediator: the colour of a denomination button.
+// newFunctionDenomMediator, continued: the colour of a denomination button.
 using UnityEngine;
 
 public partial class newFunctionDenomMediator
