@@ -14,7 +14,7 @@ using Platform;
 public class EventNextpagBtnMediator : EventMediator 
 {
 	//------------------------------------------------------------------------
-	#region Strage餉
+	#region Strage注入
 	[Inject(ContextKeys.CONTEXT_DISPATCHER)]
 	public IEventDispatcher contextDispatcher { get; set; }
 	

@@ -13,7 +13,7 @@ using Platform;
 public class EventPrepagBtnMediator : EventMediator 
 {
 	//------------------------------------------------------------------------
-	#region Strage餉
+	#region Strage注入
 	[Inject(ContextKeys.CONTEXT_DISPATCHER)]
 	public IEventDispatcher contextDispatcher { get; set; }
 	

@@ -9,7 +9,7 @@ using UnityEngine;
 public class EventPrepagBtnView : View 
 {
 	//------------------------------------------------------------------------
-	#region 值剿簣
+	#region Strage注入
 	
 	[Inject(ContextKeys.CONTEXT_DISPATCHER)]
 	public IEventDispatcher contextdispatcher { get; set; }

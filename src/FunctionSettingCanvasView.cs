@@ -9,7 +9,7 @@ using UnityEngine;
 public class FunctionSettingCanvasView : View 
 {
 	//------------------------------------------------------------------------
-	#region 值剿簣
+	#region Strage注入
 	
 	[Inject]
 	public IEventDispatcher dispatcher { get; set; }	
