@@ -93,10 +93,10 @@ public class ButtonSettingCanvasMediator : EventMediator
         {
             // The dictionaries are keyed by the display text. Duplicate labels would make Add
             // throw.
-            dicObj.Add(m_ItemName[i], GetTextObj(i, m_ItemName[i], m_TextCoordinates[i, 0], m_TextCoordinates[i, 1], ((object)m_ItemName[i]).ToString(), (UnityEngine.Object)prefab1));
+            dicObj.Add(m_ItemName[i], GetTextObj(i, m_ItemName[i], m_TextCoordinates[i, 0], m_TextCoordinates[i, 1], m_ItemName[i], prefab1));
             // The image object is named from m_ItemID, which is the name ButtonImgLightMediator
             // matches against.
-            dicTextObj.Add(m_ItemName[i], GetImgObj(i, m_ItemID[i], m_ImgLightCoordinates[i, 0], m_ImgLightCoordinates[i, 1], ((object)m_ItemName[i]).ToString(), (UnityEngine.Object)prefab2));
+            dicTextObj.Add(m_ItemName[i], GetImgObj(i, m_ItemID[i], m_ImgLightCoordinates[i, 0], m_ImgLightCoordinates[i, 1], m_ItemName[i], prefab2));
         }
     }
     /// <summary>

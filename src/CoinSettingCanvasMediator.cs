@@ -102,10 +102,10 @@ public class CoinSettingCanvasMediator : EventMediator
                                             platForm.GetCoinOutSwitchValuse(false)};
         for (int i = 0; i < number; i++)
         {
-            dicObj.Add(m_ItemName[i], GetBtnObj(i, m_ItemName[i], m_ItemCoordinates[i, 0], m_ItemCoordinates[i, 1], ((object)value[i]).ToString(), prefab1));
+            dicObj.Add(m_ItemName[i], GetBtnObj(i, m_ItemName[i], m_ItemCoordinates[i, 0], m_ItemCoordinates[i, 1], value[i], prefab1));
             // The button is created first, because its object is looked up in dicObj and used as
             // the text's parent.
-            dicTextObj.Add(m_ItemName[i], GetTextObj(i, m_Name[i], m_Coordinates[i, 0], m_Coordinates[i, 1], ((object)textValue[i]).ToString(), prefab2, dicObj[m_ItemName[i]]));
+            dicTextObj.Add(m_ItemName[i], GetTextObj(i, m_Name[i], m_Coordinates[i, 0], m_Coordinates[i, 1], textValue[i], prefab2, dicObj[m_ItemName[i]]));
         }
     }
 
