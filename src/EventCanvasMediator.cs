@@ -118,11 +118,11 @@ public class EventCanvasMediator: EventMediator
 		string str = string.Empty;
 		// EventForm 0 reads the game table and 1 the platform table. Any other form gives an empty
 		// description. EventCode indexes the table directly.
-		if(data.EventForm == 0)
+		if(data.EventForm == (int)SystemEvent.EventForms.GAME)
 		{
 			str = SystemEvent.GameEventCodesString[data.EventCode];
 		}
-		else if(data.EventForm == 1)
+		else if(data.EventForm == (int)SystemEvent.EventForms.PLAT_FORM)
 		{
 			str = SystemEvent.PlatEventCodesString[data.EventCode];
 		}
@@ -133,7 +133,7 @@ public class EventCanvasMediator: EventMediator
 	{
 		string str = string.Empty;
 		// Only type 2 events carry a shown value. All others leave the column blank.
-		if(data.EventType == 2)
+		if(data.EventType == (int)SystemEvent.EventTypes.CREDIT)
 		{
 			str = data.EventValue.ToString();			
 		}
