@@ -77,9 +77,7 @@ public class ButtonImgLightMediator : EventMediator
     /// </summary>
     public void changeImage(IEvent evt)
     {
-        IOButtonEvent.ButtonStatus status;
-        status = (IOButtonEvent.ButtonStatus)evt.data;
-        switch (status)
+        switch ((IOButtonEvent.ButtonStatus)evt.data)
         {
             case IOButtonEvent.ButtonStatus.PRESSED:
                 view.GetComponent<Image>().sprite = Light;
@@ -98,11 +96,9 @@ public class ButtonImgLightMediator : EventMediator
     /// </summary>
     public void onViewIsClick(IEvent evt)
     {
-        IOButtonEvent.InputButtonEvents types;
         // The event type is cast back to InputButtonEvents. Types without a case fall to the
         // default and are ignored.
-        types = (IOButtonEvent.InputButtonEvents)evt.type;
-        switch (types)
+        switch ((IOButtonEvent.InputButtonEvents)evt.type)
         {
             case IOButtonEvent.InputButtonEvents.MaximumBet:
                 if (view.name.Equals("MaximumBet"))

@@ -68,10 +68,8 @@ public class CoinSettingTextMediator : EventMediator
 
     public void onViewIsClick(IEvent evt)
     {
-        string type;
         // evt.data must be a string or the cast throws. Names with no case are ignored.
-        type = (string)evt.data;
-        switch (type)
+        switch ((string)evt.data)
         {
             case "CoinWay1":
                 if (view.name.Equals("CoinWay1"))

@@ -78,8 +78,7 @@ public class FunctionSettingTextMediator : EventMediator
     {      
 
 		// The data must be a string, or the cast throws here. A null name falls to default.
-		string str = (string)evt.data;
-        switch (str)
+        switch ((string)evt.data)
         {
             case "GameRTP":
 				// The two RTP values are revealed only after an admin login, and the other rows

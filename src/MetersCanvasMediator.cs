@@ -65,8 +65,7 @@ public class MetersCanvasMediator : EventMediator {
 	/// Meter values are stored in hundredths. For example, 12345 is shown as 123.45.
 	/// </summary>
 	public string show(ulong data){
-		double returnValue = ((double)data)/100;
-		return (returnValue).ToString();
+		return ((double)data/100).ToString();
 	}
 	public override void OnRegister ()
 	{

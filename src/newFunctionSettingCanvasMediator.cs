@@ -218,8 +218,7 @@ public class newFunctionSettingCanvasMediator : EventMediator {
     /// Only Confirm is handled here. Digit and Clear events reach this mediator but change nothing.
     /// </summary>
     public void onNumberClick(IEvent evt) { 
-        string cmd = (string)evt.data;
-        switch (cmd)
+        switch ((string)evt.data)
         {
             case "UBtn_Confirm":
                 UpdateShowNumberObjs(false);

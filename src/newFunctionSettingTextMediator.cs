@@ -311,8 +311,7 @@ public class newFunctionSettingTextMediator : EventMediator
 		{
 			return;
 		}
-		string evtData=(string)evt.data;
-		switch(evtData)
+		switch((string)evt.data)
 		{
 		case "GameRTP":
 			// The RTP fields fill in only after an admin login.
