@@ -50,15 +50,15 @@ public class ButtonSettingCanvasMediator : EventMediator
     /// <summary>
     /// 借助Dictionary 对对象名字进行关联，就可以进行读取想要的对象
     /// </summary>
-    Dictionary<string, GameObject> dicObj = new Dictionary<string, GameObject>();
     Dictionary<string, GameObject> dicTextObj = new Dictionary<string, GameObject>();
+    Dictionary<string, GameObject> dicImgObj = new Dictionary<string, GameObject>();
 
     /// <summary>
     /// Resources文件下的预设路径
     /// </summary>
-    UnityEngine.Object prefab1;
-    UnityEngine.Object prefab2;
-    UnityEngine.Object prefab3;
+    UnityEngine.Object textPrefab;
+    UnityEngine.Object imgUnLightPrefab;
+    UnityEngine.Object imgLightPrefab;
 
 
     [Inject]
@@ -83,9 +83,9 @@ public class ButtonSettingCanvasMediator : EventMediator
 
     public override void OnRegister()
     {
-        prefab1 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/Text");
-        prefab2 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgUnLight");
-        prefab3 = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgLight");
+        textPrefab = Resources.Load<GameObject>("Prefabs/GameMenu/Button/Text");
+        imgUnLightPrefab = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgUnLight");
+        imgLightPrefab = Resources.Load<GameObject>("Prefabs/GameMenu/Button/ImgLight");
          
         // For example, i = 8 puts the label "開始/全停" at (584, -168) and the image named "Spin" at
         // (740, -145). Each column steps down by 58 for images and 57 for labels.
@@ -93,10 +93,10 @@ public class ButtonSettingCanvasMediator : EventMediator
         {
             // The dictionaries are keyed by the display text. Duplicate labels would make Add
             // throw.
-            dicObj.Add(m_ItemName[i], GetTextObj(i, m_ItemName[i], m_TextCoordinates[i, 0], m_TextCoordinates[i, 1], m_ItemName[i], prefab1));
+            dicTextObj.Add(m_ItemName[i], GetTextObj(i, m_ItemName[i], m_TextCoordinates[i, 0], m_TextCoordinates[i, 1], m_ItemName[i], textPrefab));
             // The image object is named from m_ItemID, which is the name ButtonImgLightMediator
             // matches against.
-            dicTextObj.Add(m_ItemName[i], GetImgObj(i, m_ItemID[i], m_ImgLightCoordinates[i, 0], m_ImgLightCoordinates[i, 1], m_ItemName[i], prefab2));
+            dicImgObj.Add(m_ItemName[i], GetImgObj(i, m_ItemID[i], m_ImgLightCoordinates[i, 0], m_ImgLightCoordinates[i, 1], m_ItemName[i], imgUnLightPrefab));
         }
     }
     /// <summary>
@@ -105,26 +105,26 @@ public class ButtonSettingCanvasMediator : EventMediator
     /// </summary>
     GameObject GetTextObj(int index, string name, float x, float y, string value, UnityEngine.Object prefab)
     {
-        GameObject dialog = (GameObject)GameObject.Instantiate(prefab);
-        dialog.transform.parent = view.transform;
+        GameObject copy = (GameObject)GameObject.Instantiate(prefab);
+        copy.transform.parent = view.transform;
 
-        dialog.name = name;
-        dialog.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
-        dialog.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-        dialog.GetComponent<Text>().text = value;
-        return dialog;
+        copy.name = name;
+        copy.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
+        copy.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        copy.GetComponent<Text>().text = value;
+        return copy;
     }
     /// <summary>
     /// Like GetTextObj, but the prefab's image is left as is, so no text is set.
     /// </summary>
     GameObject GetImgObj(int index, string name, float x, float y, string value, UnityEngine.Object prefab)
     {
-        GameObject dialog = (GameObject)GameObject.Instantiate(prefab);
-        dialog.transform.parent = view.transform;
+        GameObject copy = (GameObject)GameObject.Instantiate(prefab);
+        copy.transform.parent = view.transform;
 
-        dialog.name = name;
-        dialog.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
-        dialog.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-        return dialog;
+        copy.name = name;
+        copy.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
+        copy.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        return copy;
     }
 }
