@@ -51,8 +51,8 @@ public class CoinSettingCanvasMediator : EventMediator
     /// <summary>
     /// Resources文件下的预设路径
     /// </summary>
-    UnityEngine.Object prefab1;
-    UnityEngine.Object prefab2;
+    UnityEngine.Object btnPrefab;
+    UnityEngine.Object textPrefab;
 
     [Inject]
     public CoinSettingCanvasView view
@@ -89,8 +89,8 @@ public class CoinSettingCanvasMediator : EventMediator
 
     public override void OnRegister()
     {
-        prefab1 = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIBtn_Short");
-        prefab2 = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIText");
+        btnPrefab = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIBtn_Short");
+        textPrefab = Resources.Load<GameObject>("Prefabs/GameMenu/Coin/UIText");
         // The false argument is passed to the read here. CoinSettingTextMediator passes true when
         // a button is clicked. The order must follow m_ItemName index for index.
         string[] textValue = new string[] { geStringViewFormat(platForm.GetCoinWay1Value(false)),
@@ -102,24 +102,24 @@ public class CoinSettingCanvasMediator : EventMediator
                                             platForm.GetCoinOutSwitchValuse(false)};
         for (int i = 0; i < number; i++)
         {
-            dicObj.Add(m_ItemName[i], GetBtnObj(i, m_ItemName[i], m_ItemCoordinates[i, 0], m_ItemCoordinates[i, 1], value[i], prefab1));
+            dicObj.Add(m_ItemName[i], GetBtnObj(i, m_ItemName[i], m_ItemCoordinates[i, 0], m_ItemCoordinates[i, 1], value[i], btnPrefab));
             // The button is created first, because its object is looked up in dicObj and used as
             // the text's parent.
-            dicTextObj.Add(m_ItemName[i], GetTextObj(i, m_Name[i], m_Coordinates[i, 0], m_Coordinates[i, 1], textValue[i], prefab2, dicObj[m_ItemName[i]]));
+            dicTextObj.Add(m_ItemName[i], GetTextObj(i, m_Name[i], m_Coordinates[i, 0], m_Coordinates[i, 1], textValue[i], textPrefab, dicObj[m_ItemName[i]]));
         }
     }
 
     GameObject GetBtnObj(int index, string name, float x, float y, string value, UnityEngine.Object prefab)
     {
 
-        GameObject dialog = (GameObject)GameObject.Instantiate(prefab);
-        dialog.transform.parent = view.transform;
+        GameObject copy = (GameObject)GameObject.Instantiate(prefab);
+        copy.transform.parent = view.transform;
 
-        dialog.name = name;
-        dialog.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
-        dialog.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-        dialog.GetComponentInChildren<Text>().text = value;
-        return dialog;
+        copy.name = name;
+        copy.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
+        copy.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        copy.GetComponentInChildren<Text>().text = value;
+        return copy;
     }
 
     /// <summary>
@@ -127,13 +127,13 @@ public class CoinSettingCanvasMediator : EventMediator
     /// </summary>
     GameObject GetTextObj(int index, string name, float x, float y, string value, UnityEngine.Object prefab, GameObject obj)
     {
-        GameObject dialog = (GameObject)GameObject.Instantiate(prefab);
-        dialog.transform.parent = obj.transform;
+        GameObject copy = (GameObject)GameObject.Instantiate(prefab);
+        copy.transform.parent = obj.transform;
 
-        dialog.name = name;
-        dialog.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
-        dialog.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-        dialog.GetComponent<Text>().text = value;
-        return dialog;
+        copy.name = name;
+        copy.GetComponent<RectTransform>().anchoredPosition = new Vector3(x, y);
+        copy.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        copy.GetComponent<Text>().text = value;
+        return copy;
     }
 }

@@ -33,14 +33,14 @@ public class MachineTestingCanvasMediator : EventMediator
     /// </summary>
     Dictionary<string, GameObject> dicObj = new Dictionary<string, GameObject>();
 
-    Object prefab1;
+    Object btnPrefab;
 	
     public override void OnRegister ()
 	{
-        prefab1 = Resources.Load<GameObject>("Prefabs/GameMenu/MachineTesting/UBtn_Long");
+        btnPrefab = Resources.Load<GameObject>("Prefabs/GameMenu/MachineTesting/UBtn_Long");
         for (int i = 0; i < number; i++)
         {
-            dicObj.Add(m_ItemName[i], GetBtnObj(i, m_ItemName[i], m_ItemCoordinates[i, 0], m_ItemCoordinates[i, 1], value[i].ToString(), prefab1));
+            dicObj.Add(m_ItemName[i], GetBtnObj(i, m_ItemName[i], m_ItemCoordinates[i, 0], m_ItemCoordinates[i, 1], value[i].ToString(), btnPrefab));
         }
 	}
 
