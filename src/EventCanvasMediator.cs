@@ -42,7 +42,7 @@ public class EventCanvasMediator: EventMediator
 	/// <summary>
 	/// Holds the total event count once OnRegister has read it. The 200 applies only before that.
 	/// </summary>
-	private int MAX_PAGS = 200;
+	private int m_eventCount = 200;
 	//------------------------------------------------------------------------
 	
 	~EventCanvasMediator()
@@ -73,7 +73,7 @@ public class EventCanvasMediator: EventMediator
 		
 		// Read before the first refreshView, since breakView and refreshBtn both bound the page by
 		// this count.
-		this.MAX_PAGS = platForm.readEventCount();
+		this.m_eventCount = platForm.readEventCount();
 
 		// Each key must match a child object name under the view exactly. A missing child makes
 		// FindChild return null and GetComponent throw.
@@ -106,7 +106,7 @@ public class EventCanvasMediator: EventMediator
 	/// </summary>
 	public bool breakView(int index)
 	{
-		if(this.m_index + index > MAX_PAGS)
+		if(this.m_index + index > m_eventCount)
 		{
 			return true;
 		}
@@ -245,7 +245,7 @@ public class EventCanvasMediator: EventMediator
 		}
 		
 		// Next is hidden once a further step of six would reach or pass the event count.
-		if(this.m_index + MAX_EVENT_ON_ONE_PAGE >= MAX_PAGS)
+		if(this.m_index + MAX_EVENT_ON_ONE_PAGE >= m_eventCount)
 		{
 			//Next
 			m_btnNextPage.enabled = false;
@@ -257,7 +257,7 @@ public class EventCanvasMediator: EventMediator
 		}
 		
 		// With exactly six events the single page has no next page.
-		if(MAX_PAGS - MAX_EVENT_ON_ONE_PAGE  == 0)
+		if(m_eventCount - MAX_EVENT_ON_ONE_PAGE  == 0)
 		{
 			m_btnNextPage.enabled = false;
 			m_btnNextPage.image.enabled= false;
@@ -279,7 +279,7 @@ public class EventCanvasMediator: EventMediator
 	public void onNextPageBtnClick()
 	{
 		// Mirrors the Next button rule, so m_index only moves when the button would be shown.
-		if(this.m_index + MAX_EVENT_ON_ONE_PAGE >= MAX_PAGS)
+		if(this.m_index + MAX_EVENT_ON_ONE_PAGE >= m_eventCount)
 		{			
 		}else{
 		this.m_index +=	MAX_EVENT_ON_ONE_PAGE;
