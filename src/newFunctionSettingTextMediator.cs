@@ -80,7 +80,7 @@ public class newFunctionSettingTextMediator : EventMediator
 		// selected button.
 		if(name=="MaxCentLimit" || name=="MaxDoubleUpCentLimit" || name=="MaxtHandPayCentLimit" )
 		{
-			string s = (string)evt.data;
+			string key = (string)evt.data;
 			ulong tempNum = 0;
 			if(this.name == Funstate.SelectBtnName)
 			{
@@ -89,7 +89,7 @@ public class newFunctionSettingTextMediator : EventMediator
 				{
 					view.GetComponent<Text>().text="0";
 				}
-				switch(s)
+				switch(key)
 				{
 				// Each digit is appended to the displayed text and the whole text is parsed again
 				// with thousands separators, so "1,234" plus "5" becomes 12345 and is shown as
@@ -97,8 +97,8 @@ public class newFunctionSettingTextMediator : EventMediator
 				// raw appended digit.
 				case "UBtn_Num0":
 					view.GetComponent<Text>().text+="0";
-					String twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					String enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -110,8 +110,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num1":
 					view.GetComponent<Text>().text+="1";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -122,8 +122,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num2":
 					view.GetComponent<Text>().text+="2";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -134,8 +134,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num3":
 					view.GetComponent<Text>().text+="3";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -146,8 +146,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num4":
 					view.GetComponent<Text>().text+="4";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -158,8 +158,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num5":
 					view.GetComponent<Text>().text+="5";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -170,8 +170,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num6":
 					view.GetComponent<Text>().text+="6";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -182,8 +182,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num7":
 					view.GetComponent<Text>().text+="7";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -194,8 +194,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num8":
 					view.GetComponent<Text>().text+="8";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -206,8 +206,8 @@ public class newFunctionSettingTextMediator : EventMediator
 					break;
 				case "UBtn_Num9":
 					view.GetComponent<Text>().text+="9";
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
+					enteredText=view.GetComponent<Text>().text;
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum))
 					{
 						if(tempNum <= ulong.MaxValue)
 						{
@@ -217,11 +217,11 @@ public class newFunctionSettingTextMediator : EventMediator
 					}	
 					break;
 				case "UBtn_Confirm":
-					twoDigitReverseCenter=view.GetComponent<Text>().text;
+					enteredText=view.GetComponent<Text>().text;
 					// On confirm, the entered value is clamped against the system bounds and the
 					// other two limits, stored in funData and saved by field name. The text is
 					// rewritten only when the value was changed.
-					if (ulong.TryParse(twoDigitReverseCenter, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum)) {
+					if (ulong.TryParse(enteredText, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempNum)) {
 						if (tempNum <= ulong.MaxValue) {
 							if (name == "MaxCentLimit") {
 								// Checks run in order and the first match wins. For example, with
