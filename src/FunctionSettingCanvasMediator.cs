@@ -78,10 +78,9 @@ public class FunctionSettingCanvasMediator : EventMediator
 		prefab = Resources.Load<GameObject>("Prefabs/GameMenu/function/UText");
 		prefabBtn = Resources.Load<GameObject>("Prefabs/GameMenu/function/UBtn_Short");
 		m_FunctionSetting = platForm.GetFunctionSetting();
-		// This local array hides the label field: this.value[i] is a label and value[i] a setting.
 		// Its order must match m_Name. Values are read with false here, and the text mediator
 		// reads them again with true on click.
-		string[] value = new string[]{ 
+		string[] textValue = new string[]{ 
 												platForm.GetGameRTP(false),
 												platForm.GetMaxBetMultipleLimit(false).ToString(),
 		                                     	geStringViewFormat(platForm.GetMaxCentLimit(false)),
@@ -94,7 +93,7 @@ public class FunctionSettingCanvasMediator : EventMediator
 			dicBtnObj.Add(m_Name[i],GetBtnObj(i,m_Name[i],m_Coordinates[i,0],m_Coordinates[i,1],this.value[i],prefabBtn));
 			// Looks up the button by item name, so m_ItemName and m_Name must hold the same names.
 			// Dictionary.Add throws on a repeated name, including on a second OnRegister.
-			dicObj.Add(m_ItemName[i],GetTextObj(i,m_ItemName[i],m_ItemCoordinates[i,0],m_ItemCoordinates[i,1],value[i],prefab,dicBtnObj[m_ItemName[i]]));
+			dicObj.Add(m_ItemName[i],GetTextObj(i,m_ItemName[i],m_ItemCoordinates[i,0],m_ItemCoordinates[i,1],textValue[i],prefab,dicBtnObj[m_ItemName[i]]));
 		}
 
 	}
