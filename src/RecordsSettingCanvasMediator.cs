@@ -70,8 +70,8 @@ public class RecordsSettingCanvasMediator : EventMediator
         }
     }
 
-    private Platform.udsTime getDataByIndex(int y){
-         switch(y){
+    private Platform.udsTime getDataByIndex(int index){
+         switch(index){
             case 0  : return record.LastInitMachineTime;
             case 1  : return record.LastModifyCoinSetingTime;
             case 2  : return record.LastModifyRTPSettingTime;

@@ -190,9 +190,9 @@ public class newFunctionSettingCanvasMediator : EventMediator {
         obj.transform.parent = view.transform;
         obj.name = name;
 
-        var m_rectTemp = obj.GetComponent<RectTransform>();
-        m_rectTemp.anchoredPosition = new Vector3(x, y);
-        m_rectTemp.transform.localScale = new Vector3(1, 1, 1);
+        var rect = obj.GetComponent<RectTransform>();
+        rect.anchoredPosition = new Vector3(x, y);
+        rect.transform.localScale = new Vector3(1, 1, 1);
 
         obj.GetComponentInChildren<Text>().text = value;
 
@@ -205,9 +205,9 @@ public class newFunctionSettingCanvasMediator : EventMediator {
         temp.transform.parent = obj.transform;
         temp.name = name;
 
-        var m_rectTemp = temp.GetComponent<RectTransform>();
-        m_rectTemp.anchoredPosition = new Vector3(x, y);
-        m_rectTemp.transform.localScale = new Vector3(1, 1, 1);
+        var rect = temp.GetComponent<RectTransform>();
+        rect.anchoredPosition = new Vector3(x, y);
+        rect.transform.localScale = new Vector3(1, 1, 1);
 
         temp.GetComponent<Text>().text = value;
 
