@@ -28,13 +28,11 @@ public class AccountingIPBtnUseSystemView : View, IPointerEnterHandler, IPointer
     }
 
     // The look before the pointer entered, put back when it leaves.
-    Color m_color;
-    Sprite m_sprite;
+    ButtonLook m_look;
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        m_color = this.GetComponentInChildren<Text>().color;
-        m_sprite = this.GetComponent<Image>().sprite;
+        m_look = new ButtonLook(this);
         this.GetComponentInChildren<Text>().color = Color.black;
         // The sprite is loaded by Resources path on every hover.
         this.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
@@ -42,7 +40,6 @@ public class AccountingIPBtnUseSystemView : View, IPointerEnterHandler, IPointer
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        this.GetComponentInChildren<Text>().color = m_color;
-        this.GetComponent<Image>().sprite = m_sprite;
+        m_look.PutBack(this);
     }
 }

@@ -18,20 +18,17 @@ public class BtnFunText : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
     }
 
     // The look before the pointer entered, put back when it leaves.
-    Color m_color;
-    Sprite m_sprite;
+    ButtonLook m_look;
 
    public  void OnPointerEnter(PointerEventData eventData)
    {
-        m_color = this.GetComponentInChildren<Text>().color;
-        m_sprite = this.GetComponent<Image>().sprite;
+        m_look = new ButtonLook(this);
         this.GetComponentInChildren<Text>().color = Color.black;
         this.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
    }
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        this.GetComponentInChildren<Text>().color = m_color;
-        this.GetComponent<Image>().sprite = m_sprite;
+        m_look.PutBack(this);
     }
 }

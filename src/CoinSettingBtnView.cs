@@ -33,8 +33,7 @@ public class CoinSettingBtnView : View, IPointerEnterHandler, IPointerExitHandle
     }
 
     // The look before the pointer entered, put back when it leaves.
-    Color m_color;
-    Sprite m_sprite;
+    ButtonLook m_look;
 
     /// <summary>
     /// 按鈕被選擇的狀態樣式
@@ -42,8 +41,7 @@ public class CoinSettingBtnView : View, IPointerEnterHandler, IPointerExitHandle
     /// <param name="eventData"></param>
     public void OnPointerEnter(PointerEventData eventData)
     {
-        m_color = this.GetComponentInChildren<Text>().color;
-        m_sprite = this.GetComponent<Image>().sprite;
+        m_look = new ButtonLook(this);
         //鼠标移动进来时改变color
         this.GetComponentInChildren<Text>().color = Color.black;
         // The sprite is loaded from Resources every time the pointer enters.
@@ -53,7 +51,6 @@ public class CoinSettingBtnView : View, IPointerEnterHandler, IPointerExitHandle
     public void OnPointerExit(PointerEventData eventData)
     {
         Color color = new Color(255f / 255, 255f / 255f, 5f / 255);
-        this.GetComponentInChildren<Text>().color = m_color;
-        this.GetComponent<Image>().sprite = m_sprite;
+        m_look.PutBack(this);
     }
 }

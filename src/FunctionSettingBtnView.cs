@@ -26,18 +26,16 @@ public class FunctionSettingBtnView : View , IPointerEnterHandler, IPointerExitH
 		this.dispatcher.Dispatch (FunctionSettingButtonEvent.ButtonEvents.CLICK_FUNCTION_SCENE, this.name);
 	}
     // The look before the pointer entered, put back when it leaves.
-    Color m_color;
-    Sprite m_sprite;
+    ButtonLook m_look;
     //-----------------------------------------------------------
     // 滑鼠移入事件 
     public void OnPointerEnter(PointerEventData eventData)
     {
         // Needs a Text somewhere under this object, or t is null and the next line throws.
         Text t = this.GetComponentInChildren<Text>();
-        m_color = t.color;
+        m_look = new ButtonLook(this);
         t.color = Color.black;
         Image img = this.GetComponent<Image>();
-        m_sprite = img.sprite;
         // Resources.Load returns null if the sprite is missing from a Resources folder, which
         // leaves the image blank.
         img.sprite= Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c") ;
@@ -46,7 +44,6 @@ public class FunctionSettingBtnView : View , IPointerEnterHandler, IPointerExitH
     // 滑鼠離開
     public void OnPointerExit(PointerEventData eventData)
     {
-        this.GetComponentInChildren<Text>().color = m_color;
-        this.GetComponent<Image>().sprite = m_sprite;
+        m_look.PutBack(this);
     }    
 }

@@ -17,23 +17,20 @@ public class PasswordSettingBtnView : View, IPointerEnterHandler, IPointerExitHa
 		contextdispatcher.Dispatch (PasswordSettingButtonEvent.ButtonEvents.CLICK_BUTTON, name);
 	}
 	// The look before the pointer entered, put back when it leaves.
-	Color m_color;
-	Sprite m_sprite;
+	ButtonLook m_look;
 
 	/// <summary>
 	/// Highlights on hover; exit puts the look back.
 	/// </summary>
 	public void OnPointerEnter(PointerEventData eventData)
 	{
-		m_color = GetComponentInChildren<Text>().color;
-		m_sprite = GetComponent<Image>().sprite;
+		m_look = new ButtonLook(this);
 		GetComponentInChildren<Text>().color = Color.black;
 		GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
 	}
 
 	public void OnPointerExit(PointerEventData eventData)
 	{
-		GetComponentInChildren<Text>().color = m_color;
-		GetComponent<Image>().sprite = m_sprite;
+		m_look.PutBack(this);
 	}
 }

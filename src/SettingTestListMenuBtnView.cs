@@ -55,22 +55,19 @@ public class SettingTestListMenuBtnView : View, IPointerEnterHandler, IPointerEx
     }
 
     // The look before the pointer entered, put back when it leaves.
-    Color m_color;
-    Sprite m_sprite;
+    ButtonLook m_look;
 
     /// <summary>
     /// Hover swaps text colour and sprite; exit puts them back.
     /// </summary>
     public void OnPointerEnter(PointerEventData eventData)
     {
-        m_color = this.GetComponentInChildren<UnityEngine.UI.Text>().color;
-        m_sprite = this.GetComponent<UnityEngine.UI.Image>().sprite;
+        m_look = new ButtonLook(this);
         this.GetComponentInChildren<UnityEngine.UI.Text>().color = Color.black;
         this.GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("Sprites/GameMenu/images/others/blue-back-c");
     }
     public void OnPointerExit(PointerEventData eventData)
     {
-        this.GetComponentInChildren<UnityEngine.UI.Text>().color = m_color;
-        this.GetComponent<UnityEngine.UI.Image>().sprite = m_sprite;
+        m_look.PutBack(this);
     }
 }
